@@ -1,4 +1,3 @@
-using UnityEngine;
 using bririlin.unity.util;
 
 namespace data

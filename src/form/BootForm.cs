@@ -10,9 +10,6 @@ using java.lang;
 using java.io;
 using java.util;
 using bririlin.common.cfg;
-using bririlin.unity.primitive;
-using Assets.Scripts.data;
-using Assets.Scripts.game;
 using Object = bririlin.reserved.Object;
 
 namespace form

@@ -1,8 +1,6 @@
 using game;
 using java.lang;
-using bririlin.unity;
 using bririlin.unity.form;
-using bririlin.unity.main;
 using bririlin.unity.ui;
 using main;
 using surface;

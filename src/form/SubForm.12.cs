@@ -1,20 +1,11 @@
 namespace form
 {
-	using image;
 	using java.lang;
 	using java.util;
-	using java.util.zip;
-	using bririlin.unity;
-	using bririlin.unity.collision;
 	using bririlin.unity.surface;
 	using bririlin.unity.ui;
 	using bririlin.unity.util;
 	using main;
-	using pokefarm;
-	using pokefarm.kaisou;
-	using pokelib;
-	using status;
-	using wp;
 	using Language = bririlin.unity.util.Language;
 
 	public partial class SubForm : MyFormBase

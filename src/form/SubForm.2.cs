@@ -1,6 +1,5 @@
 using game;
 using bririlin.common.cfg;
-using bririlin.unity;
 using bririlin.unity.form;
 using bririlin.unity.m3d4.util3d;
 using bririlin.unity.ui;

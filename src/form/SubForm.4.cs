@@ -1,15 +1,11 @@
 using System;
 using game;
 using data;
-using bririlin.common.geom;
 using bririlin.unity.ui;
-using bririlin.unity.osmp;
-using bririlin.unity.sound;
 using bririlin.unity.util;
 using bririlin.unity.surface;
+using surface;
 using bririlin.unity.form;
-using bririlin.common.util;
-using bririlin.common;
 using bririlin.common.cfg;
 using java.lang;
 

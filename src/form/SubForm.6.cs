@@ -9,7 +9,7 @@ namespace form
 	/// <summary>
 	/// サブフォーム.
 	/// </summary>
-	public class SubForm : MyFormBase
+	public partial class SubForm : MyFormBase
 	{
 		/// <summary>
 		/// 描画処理

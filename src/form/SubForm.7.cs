@@ -2,7 +2,7 @@ using bririlin.unity.surface;
 using bririlin.unity.ui;
 namespace form
 {
-    public class SubForm : MyFormBase
+    public partial class SubForm : MyFormBase
     {
         private void _draw6(Graphics g)
         {

@@ -1,5 +1,4 @@
 using java.lang;
-using UnityEngine;
 
 namespace form
 {

@@ -2,7 +2,6 @@ using System;
 using bririlin.common.cfg;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using bririlin.unity;
 using java.lang;
 using game;
 using data;

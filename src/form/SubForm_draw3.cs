@@ -1,12 +1,8 @@
 using System;
-using bririlin;
-using root;
 using data;
-using ev;
 using surface;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
-using util;
 namespace form
 {
     public partial class SubForm : MyFormBase {

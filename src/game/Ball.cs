@@ -295,8 +295,8 @@ namespace game
 					// Ground friction ramps from 0.99 to 0.93 per frame over the first CLEAR_DISY
 					// (60) frames after the last SetSavePos. This keeps a fresh roll fast and then
 					// slows it quickly.
-					float val0 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, CLEAR_DISY, FRICTION_START_VX, FRICTION_END_VX, true);
-					float val1 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, CLEAR_DISY, FRICTION_START_VZ, FRICTION_END_VZ, true);
+					float val0 = GameUtil.RateConvert(savePosFrame_, 0, CLEAR_DISY, FRICTION_START_VX, FRICTION_END_VX, true);
+					float val1 = GameUtil.RateConvert(savePosFrame_, 0, CLEAR_DISY, FRICTION_START_VZ, FRICTION_END_VZ, true);
 					v_.x_ = v_.x_ * val0;
 					v_.z_ = v_.z_ * val1;
 				}
@@ -317,13 +317,13 @@ namespace game
 							// The air friction ramp runs across the predicted flight time. The
 							// multiplication happens before the /100 division so the integer math
 							// keeps its precision.
-							val0 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME_LONG / 100, FRICTION_AIR_VX, FRICTION_AIR_VX_LONG, true);
-							val1 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME_LONG / 100, FRICTION_AIR_VZ, FRICTION_AIR_VZ_LONG, true);
+							val0 = GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME_LONG / 100, FRICTION_AIR_VX, FRICTION_AIR_VX_LONG, true);
+							val1 = GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME_LONG / 100, FRICTION_AIR_VZ, FRICTION_AIR_VZ_LONG, true);
 						}
 						else
 						{
-							val0 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME / 100, FRICTION_AIR_VX, FRICTION_AIR_VX2, true);
-							val1 = bririlin.unity.util.GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME / 100, FRICTION_AIR_VZ, FRICTION_AIR_VZ2, true);
+							val0 = GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME / 100, FRICTION_AIR_VX, FRICTION_AIR_VX2, true);
+							val1 = GameUtil.RateConvert(savePosFrame_, 0, fallTime_ * FRICTION_AIR_F2TIME / 100, FRICTION_AIR_VZ, FRICTION_AIR_VZ2, true);
 						}
 						v_.x_ = v_.x_ * val0;
 						v_.y_ = v_.y_ * FRICTION_AIR_VY;
@@ -742,12 +742,12 @@ namespace game
 				float rate = 50.0f;
 				float speed = (float)java.lang.JMath.Sqrt(owner_.v_.x_ * owner_.v_.x_ + owner_.v_.z_ * owner_.v_.z_);
 				//速度レートを取得する
-				rate = bririlin.unity.util.GameUtil.RateConvert(speed, 0, 10, 0, 100, true);
+				rate = GameUtil.RateConvert(speed, 0, 10, 0, 100, true);
 
-				int outputX_1 = (int)bririlin.unity.util.GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][0][0], Ball.DRIBBLE_DIRECT_DIS[direct_][1][0], true);
-				int outputX_2 = (int)bririlin.unity.util.GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][2][0], Ball.DRIBBLE_DIRECT_DIS[direct_][3][0], true);
-				int outputY_1 = (int)bririlin.unity.util.GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][0][1], Ball.DRIBBLE_DIRECT_DIS[direct_][1][1], true);
-				int outputY_2 = (int)bririlin.unity.util.GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][2][1], Ball.DRIBBLE_DIRECT_DIS[direct_][3][1], true);
+				int outputX_1 = (int)GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][0][0], Ball.DRIBBLE_DIRECT_DIS[direct_][1][0], true);
+				int outputX_2 = (int)GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][2][0], Ball.DRIBBLE_DIRECT_DIS[direct_][3][0], true);
+				int outputY_1 = (int)GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][0][1], Ball.DRIBBLE_DIRECT_DIS[direct_][1][1], true);
+				int outputY_2 = (int)GameUtil.RateConvert(rate, 0, 100, Ball.DRIBBLE_DIRECT_DIS[direct_][2][1], Ball.DRIBBLE_DIRECT_DIS[direct_][3][1], true);
 
 				//算出したオフセットから内分点計算をしてオフセット値を求める
 				int offTmpCycle = owner_.ballDribbleTime_ % DRIBBLE_DIRECT_CYCLE;
@@ -1075,7 +1075,7 @@ namespace game
 				float len_rate = len / 400.0f;
 
 				//スローインの速度を距離で変動させる
-				int frame_num = (int)bririlin.unity.util.GameUtil.RateConvert(len, 100, 400, 8.0f, PASS_DISY_MAX, true);
+				int frame_num = (int)GameUtil.RateConvert(len, 100, 400, 8.0f, PASS_DISY_MAX, true);
 
 				a_.y_ = PASS_GRAVITY_NORMAL * 0.8f;
 
@@ -1346,7 +1346,7 @@ namespace game
 					tmp10 = 0;
 				}
 
-				tmp20 = bririlin.unity.util.GameUtil.RateConvert((float)(GameUtil.Random(130) - 30), 0.0f, 100.0f, target_goal[0].x_, target_goal[1].x_, false);
+				tmp20 = GameUtil.RateConvert((float)(GameUtil.Random(130) - 30), 0.0f, 100.0f, target_goal[0].x_, target_goal[1].x_, false);
 
 				float tmp3 = 0.7f;
 				float tmp4 = 1 - tmp3;
@@ -1361,9 +1361,9 @@ namespace game
 
 				// When the keeper is nearer, the aim goes to the half of the goal on the opposite
 				// side of the shooter's x.
-				float pos_key = bririlin.unity.util.GameUtil.RateConvert(pos_.x_, target_goal[0].x_, target_goal[1].x_, 0 - goal_len / 4, 0 + goal_len / 4, true);
+				float pos_key = GameUtil.RateConvert(pos_.x_, target_goal[0].x_, target_goal[1].x_, 0 - goal_len / 4, 0 + goal_len / 4, true);
 
-				g1.x_ = bririlin.unity.util.GameUtil.RateConvert((float)GameUtil.Random(100), 0, 100 - 1, (pos_key + target_goal[0].x_) / 2, (pos_key + target_goal[1].x_) / 2, true);
+				g1.x_ = GameUtil.RateConvert((float)GameUtil.Random(100), 0, 100 - 1, (pos_key + target_goal[0].x_) / 2, (pos_key + target_goal[1].x_) / 2, true);
 				g1.z_ = target_goal[0].z_;
 			}
 
@@ -1402,9 +1402,9 @@ namespace game
 				float i = (float)java.lang.JMath.Sqrt((g1.z_ - pos_.z_) * (g1.z_ - pos_.z_));
 				// The random number is shifted by 20 to 70, more at shorter range, before it picks
 				// between a downward header and an upward one.
-				rand_chance += (int)bririlin.unity.util.GameUtil.RateConvert(i, 200, CLEAR_DISY, -20, -70, true);
+				rand_chance += (int)GameUtil.RateConvert(i, 200, CLEAR_DISY, -20, -70, true);
 
-				v_.y_ = bririlin.unity.util.GameUtil.RateConvert((float)rand_chance, 0.00f, 99.00f, -y * 350 / 100, y * MaxHeadShootUpRate / 100, true);
+				v_.y_ = GameUtil.RateConvert((float)rand_chance, 0.00f, 99.00f, -y * 350 / 100, y * MaxHeadShootUpRate / 100, true);
 
 				a_.y_ = PASS_GRAVITY_NORMAL;
 			}
@@ -1618,8 +1618,8 @@ namespace game
 					// frame.
 					if (init_a.y_ == 0 || saveV_.y_ == 0)
 					{
-						rateX = bririlin.unity.util.GameUtil.RateConvert(idx, 0, CLEAR_DISY, FRICTION_START_VX, FRICTION_END_VX, true);
-						rateZ = bririlin.unity.util.GameUtil.RateConvert(idx, 0, CLEAR_DISY, FRICTION_START_VZ, FRICTION_END_VZ, true);
+						rateX = GameUtil.RateConvert(idx, 0, CLEAR_DISY, FRICTION_START_VX, FRICTION_END_VX, true);
+						rateZ = GameUtil.RateConvert(idx, 0, CLEAR_DISY, FRICTION_START_VZ, FRICTION_END_VZ, true);
 						saveV_.x_ = saveV_.x_ * rateX;
 						saveV_.z_ = saveV_.z_ * rateZ;
 					}
@@ -1628,13 +1628,13 @@ namespace game
 						if (init_a.y_ == PASS_GRAVITY_LONG ||
 							init_a.y_ == PASS_GRAVITY_LONG_PASS)
 						{
-							rateX = bririlin.unity.util.GameUtil.RateConvert(cou, 0, frictionTimeLong, FRICTION_AIR_VX, FRICTION_AIR_VX_LONG, true);
-							rateZ = bririlin.unity.util.GameUtil.RateConvert(cou, 0, frictionTimeLong, FRICTION_AIR_VZ, FRICTION_AIR_VZ_LONG, true);
+							rateX = GameUtil.RateConvert(cou, 0, frictionTimeLong, FRICTION_AIR_VX, FRICTION_AIR_VX_LONG, true);
+							rateZ = GameUtil.RateConvert(cou, 0, frictionTimeLong, FRICTION_AIR_VZ, FRICTION_AIR_VZ_LONG, true);
 						}
 						else
 						{
-							rateX = bririlin.unity.util.GameUtil.RateConvert(cou, 0, frictionTime, FRICTION_AIR_VX, FRICTION_AIR_VX2, true);
-							rateZ = bririlin.unity.util.GameUtil.RateConvert(cou, 0, frictionTime, FRICTION_AIR_VZ, FRICTION_AIR_VZ2, true);
+							rateX = GameUtil.RateConvert(cou, 0, frictionTime, FRICTION_AIR_VX, FRICTION_AIR_VX2, true);
+							rateZ = GameUtil.RateConvert(cou, 0, frictionTime, FRICTION_AIR_VZ, FRICTION_AIR_VZ2, true);
 						}
 						saveV_.x_ = saveV_.x_ * rateX;
 						saveV_.y_ = saveV_.y_ * FRICTION_AIR_VY;

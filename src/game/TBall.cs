@@ -1,10 +1,9 @@
 using java.io;
 using java.util;
-using game.udat;
-using game.data;
+using data;
 using bririlin.unity.m3d4.util3d;
-using game.form;
-using game.app;
+using form;
+using main;
 using java.lang;
 using bririlin.unity.ui;
 

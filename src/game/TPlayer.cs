@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using bririlin.unity;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using bririlin.unity.m3d4;
 using bririlin.unity.m3d4.util3d;
 using java.lang;
 using java.util;

@@ -1,11 +1,7 @@
 using System;
 using bririlin.unity.util;
-using bririlin.unity;
-using bririlin.common.util;
-using bririlin.common.sys;
 using bririlin.common.cfg;
 using bririlin.unity.form;
-using bririlin.sound;
 
 namespace game
 {

@@ -1,10 +1,9 @@
 using bririlin.unity.ui;
 using bririlin.unity.form;
 using java.util;
-using game.data;
-using game.form;
+using data;
+using form;
 using main;
-using UnityEngine;
 
 namespace game
 {

@@ -5,7 +5,6 @@ using java.util;
 using java.lang;
 using data;
 using bririlin.unity.m3d4.util3d;
-using bririlin.unity.m3d;
 using form;
 
 namespace game

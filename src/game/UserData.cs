@@ -4,7 +4,7 @@ namespace game {
 	using bririlin.unity.util;
 	using System;
 
-	using game.data;
+	using data;
 	using main;
 	using form;
 	using java.io;

@@ -2,7 +2,6 @@ using bririlin.unity.form;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using game;
-using system;
 using surface;
 using form;
 using java.lang;
