@@ -276,7 +276,7 @@ namespace form
 						{
 							data.PlayerData _tmpd = this.apdat_.pData_[data.TrainingData.TRA_PLAYER[i]];
 							SetFontSize(g, 10);
-							if (this.En())
+							if (En())
 							{
 								g.DrawString(_tmpd.name_, (float)_x, (float)(_y + 2 + 1), 2);
 							}
@@ -294,7 +294,7 @@ namespace form
 					if (select_ == 3)
 					{
 						g.SetColor(FormConst.SC_WINDOW_SELECT);
-						if ((this.En()))
+						if ((En()))
 						{
 							g.FillRect(63, _py, 93, 16);
 						}
@@ -315,7 +315,7 @@ namespace form
 					g.DrawString("ﾄﾚｰﾆﾝｸﾞ", 20, 177);
 					ResetFontSize(g);
 					g.SetColor(FormConst.SC_WINDOW_BLACK);
-					if (this.En())
+					if (En())
 					{
 						g.DrawString(_d2.name_, 110, 177, 2);
 					}
@@ -325,7 +325,7 @@ namespace form
 					}
 
 					_x = 152;
-					if (this.En())
+					if (En())
 					{
 						_x += 7;
 					}
@@ -345,7 +345,7 @@ namespace form
 
 					g.SetColor(Graphics.GetColorOfRGB(151, 151, 152));
 					SetFontSize(g, 10);
-					if (this.En())
+					if (En())
 					{
 						g.DrawString("消費", _x + TYPE_FAN_SPONSOR2, 179);
 					}
@@ -447,7 +447,7 @@ namespace form
 
 							if (_d.IsNew())
 							{
-								this.Draw_newMark(g, _x - 5, _y + 2, frame_);
+								Draw_newMark(g, _x - 5, _y + 2, frame_);
 							}
 
 							if (i == (this.select_ + this.page_ * 5))
@@ -583,11 +583,11 @@ namespace form
 										// another.
 										if ((_w6 < 10))
 										{
-											this.Draw_upParam(g, TYPE_GAME_BUS, _ex + 6, _ey + 15 + _py, _w6, 1);
+											Draw_upParam(g, TYPE_GAME_BUS, _ex + 6, _ey + 15 + _py, _w6, 1);
 										}
 										else
 										{
-											this.Draw_upParam(g, 35, _ex + 6, _ey + 15 + _py, _w6, 1);
+											Draw_upParam(g, 35, _ex + 6, _ey + 15 + _py, _w6, 1);
 										}
 
 										g.PopClip();
@@ -614,7 +614,7 @@ namespace form
 								if (training_cnt >= FormConst.TRA_ANIME_TIME2[1])
 								{
 									//丸判定
-									if ((this.En()))
+									if ((En()))
 									{
 										g.DrawImage(this.apdat_.resCom2_.img[DEF_WSIZE_W5], 101, 131);
 									}
@@ -869,7 +869,7 @@ namespace form
 									{
 										g.SetColor(FormConst.SC_WINDOW_BLUE);
 										SetFontSize(g, 10);
-										if (!this.En())
+										if (!En())
 										{
 											g.DrawString("方針", 36, 193);
 										}
@@ -880,14 +880,14 @@ namespace form
 
 										ResetFontSize(g);
 										_x = 140;
-										if (this.En())
+										if (En())
 										{
 											_x += 6;
 										}
 
 										_y = 190;
 										int _w = 124;
-										if (this.En())
+										if (En())
 										{
 											_w -= 16;
 										}
@@ -923,7 +923,7 @@ namespace form
 										SetFontSize(g, 10);
 										g.SetColor(FormConst.SC_WINDOW_BLUE);
 										g.DrawString("月給", 28, 218);
-										if ((this.En()))
+										if ((En()))
 										{
 											g.DrawString("就任", 116, 218);
 										}
@@ -934,7 +934,7 @@ namespace form
 
 										g.SetColor(FormConst.SC_WINDOW_BLACK);
 										g.DrawString(MyFormBase.YEN("万", (long)_d1.GetSallay()), 105, 218, 4);
-										if ((this.En()))
+										if ((En()))
 										{
 											g.DrawString(LT("<0>ヵ月", main.AppData.CommaSeparate(_d1.workMonth_)), 214, 218, 4);
 										}
@@ -1020,7 +1020,7 @@ namespace form
 										data.FormationData _d2 = this.apdat_.formationData_[_d.formation_];
 										g.SetColor(FormConst.SC_WINDOW_BLUE);
 										SetFontSize(g, 10);
-										if (!this.En())
+										if (!En())
 										{
 											g.DrawString("ﾌｫｰﾒｰｼｮﾝ", _px, _py);
 										}
@@ -1041,14 +1041,14 @@ namespace form
 										if (select_ == 0)
 										{
 											//入れ替え
-											this.Draw_btmMsg(g, "入替え", 120 - _d071, _py, true, true);
-											this.Draw_btmMsg(g, "延長する", 120 + _d071, _py, false, false);
+											Draw_btmMsg(g, "入替え", 120 - _d071, _py, true, true);
+											Draw_btmMsg(g, "延長する", 120 + _d071, _py, false, false);
 										}
 										else if (select_ == 1)
 										{
 											//入れ替え
-											this.Draw_btmMsg(g, "入替え", 120 - _d071, _py, false, false);
-											this.Draw_btmMsg(g, "延長する", 120 + _d071, _py, true, true);
+											Draw_btmMsg(g, "入替え", 120 - _d071, _py, false, false);
+											Draw_btmMsg(g, "延長する", 120 + _d071, _py, true, true);
 										}
 
 										_d071 = TYPE_GAME_QUESTMATCH_LIST;
@@ -1078,7 +1078,7 @@ namespace form
 											SetFontSize(g, 10);
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
 											g.DrawString("名前", 44, _py);
-											if ((this.En()))
+											if ((En()))
 											{
 												g.DrawString("交渉費用", 142, _py);
 											}
@@ -1138,7 +1138,7 @@ namespace form
 
 												g.DrawString(MyFormBase.YEN("万", (long)_d.cost_), 214, _y + 2, 4);
 												_x = 142;
-												if ((this.En()))
+												if ((En()))
 												{
 													_x += -10;
 												}
@@ -1151,7 +1151,7 @@ namespace form
 												_y = _py + _i * 17;
 												if (_d.IsNew())
 												{
-													this.Draw_newMark(g, _x - 20, _y + 2, frame_);
+													Draw_newMark(g, _x - 20, _y + 2, frame_);
 												}
 
 												if (i == this.select_)
@@ -1175,14 +1175,14 @@ namespace form
 											g.DrawImage(this.apdat_.resCom2_.img[126], _px - 2, _py + 6);
 											this.apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, _d1.lv_, _px + 25, _py + 4, 0, 2);
 											_x = TYPE_GAME_CHANGESTATE;
-											if ((this.En()))
+											if ((En()))
 											{
 												_x = TYPE_HUMANR_PLAYER;
 											}
 
 											g.SetColor(FormConst.SC_WINDOW_BLUE);
 											SetFontSize(g, 10);
-											if ((this.En()))
+											if ((En()))
 											{
 												g.DrawString("人気", _x, _py + 5 + 1);
 											}
@@ -1193,7 +1193,7 @@ namespace form
 
 											ResetFontSize(g);
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
-											if ((this.En()))
+											if ((En()))
 											{
 												g.DrawString(_d1.popularP_.ToString(), _x + TYPE_EDITFORMATION_PRINT, _py + 5, 4);
 											}
@@ -1203,7 +1203,7 @@ namespace form
 											}
 
 											_x = TYPE_FAN_FANACT;
-											if ((this.En()))
+											if ((En()))
 											{
 												_x = TYPE_LEAGUEINFO;
 											}
@@ -1211,7 +1211,7 @@ namespace form
 											g.SetColor(FormConst.SC_WINDOW_BLUE);
 											g.DrawString("気持", _x, _py + 22);
 											_x = 89;
-											if ((this.En()))
+											if ((En()))
 											{
 												_x = 106;
 											}
@@ -1232,7 +1232,7 @@ namespace form
 											g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W6, 248, 200));
 											g.FillRect(20, 206, 111, 16);
 											_x = _px + 9;
-											if ((this.En()))
+											if ((En()))
 											{
 												_x += -6;
 											}

@@ -14,6 +14,12 @@ namespace game
 		public const int STATE_NEW_MAIN = 12;
 		public const int STATE_NEW_TRAINING_STOP = 13;
 		public const int STATE_NEW_TRAINING_CHANGE = 14;
+		// Training modes (tMode_), as GetAreaMaxNum and GetAreaBallNum count them; 5 is the rest area.
+		public const int MODE_NORMAL = 0;
+		public const int MODE_PASS = 1;
+		public const int MODE_DOLIBBLE_ON_WAN = 2;
+		public const int MODE_CORNER_SHOOT = 3;
+		public const int MODE_DOLIBBLE_OFF_WAN = 4;
 
 		//---------------------------------.
 		// クラス内データー

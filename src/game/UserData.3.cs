@@ -49,7 +49,7 @@ namespace game
 						} else if (et_cur [0] == 2) {
 							// Each menu event runs only the first time its entry is chosen.
 							if (!apdat_.CheckAlreadyEvent (163)) {
-								apdat_.ExecEvent (163, (string)null, (string)null);
+								apdat_.ExecEvent (163, (string)null, (int[])null);
 							}
 							apdat_.Push (new SubForm (POPUPMEM_ID_CON_SPONSOR));
 							return false;
@@ -57,12 +57,12 @@ namespace game
 
 						} else if (et_cur [0] == 0) {
 							if (!apdat_.CheckAlreadyEvent (161)) {
-								apdat_.ExecEvent (161, (string)null, (string)null);
+								apdat_.ExecEvent (161, (string)null, (int[])null);
 							}
 							ChangeEditPhase (9, isSoccerForm);
 						} else if (et_cur [0] == 1) {
 							if (!apdat_.CheckAlreadyEvent (162)) {
-								apdat_.ExecEvent (162, (string)null, (string)null);
+								apdat_.ExecEvent (162, (string)null, (int[])null);
 							}
 							ChangeEditPhase (10, isSoccerForm);
 						} else if (et_cur [0] == 3) {
@@ -303,7 +303,7 @@ namespace game
 					ChangeEditPhase (12, isSoccerForm);
 					// The event id is 70 plus the chosen style. The text is the formation name and
 					// the style name, separated by a tab.
-					apdat_.ExecEvent (70 + selectFormationType_, formationData.name_ + "\t" + FORMATIONTYPE_STR [selectFormationType_], (string)null);
+					apdat_.ExecEvent (70 + selectFormationType_, formationData.name_ + "\t" + FORMATIONTYPE_STR [selectFormationType_], (int[])null);
 				} else if (apdat_.IsPushSoftLabel (2)) {
 					ChangeEditPhase (1, isSoccerForm);
 				}

@@ -1359,7 +1359,7 @@ namespace main
 								DrawSeb(g, go[6], go[7], resCom2_.seb[go[4]], resCom2_.img[go[3]], go[5]);
 								if (debug)
 								{
-									var pos = game.UserData.COLLISION_SPOS[1];
+									var pos = udat_.COLLISION_SPOS[1];
 									g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 									for (int k = 0; k < pos.Length; k++)
 									{

@@ -607,7 +607,7 @@ namespace main
         public void DrawMoney(Graphics g, int seb, long in_value, int x, int y, int padding, int comma_padding, int anchor, bool kmark)
         {
             bool english = false;
-            if (this.IsLanguageOther())
+            if (IsLanguageOther())
             {
                 english = true;
                 in_value *= 10L;
@@ -720,7 +720,7 @@ namespace main
         public void DrawMoney2(Graphics g, int seb, long in_value, int x, int y, int padding, int comma_padding, int anchor)
         {
             bool english = false;
-            if (this.IsLanguageOther())
+            if (IsLanguageOther())
             {
                 english = true;
                 in_value *= 10L;
