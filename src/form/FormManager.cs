@@ -43,21 +43,26 @@ namespace form
 
 		public bool Pop()
 		{
-			if (forms_.Count == 0)
+			return Remove(GetTopForm());
+		}
+
+		/// <summary>Takes a form out of the stack, wherever it is.</summary>
+		public bool Remove(FormBase form)
+		{
+			bool top = form == GetTopForm();
+			if (!forms_.Remove(form))
 			{
 				return false;
 			}
-			FormBase f = forms_[forms_.Count - 1];
-			forms_.RemoveAt(forms_.Count - 1);
-			f.Finish();
-			if (forms_.Count > 0)
+			form.Finish();
+			if (top && forms_.Count > 0)
 			{
-				forms_[forms_.Count - 1].Resume();
+				GetTopForm().Resume();
 			}
 			return true;
 		}
 
-		/// <summary>Clears the stack and makes form the only one.</summary>
+		/// <summary>Clears the stack and makes form the only one (every caller passes keep false).</summary>
 		public bool ChangeCurrentForm(FormBase form, bool keep)
 		{
 			RemoveAllForms();

@@ -1,7 +1,6 @@
 using game;
 using data;
 using main;
-using java.util;
 using bririlin.unity.ui;
 using bririlin.unity.graphics;
 using bririlin.unity.m3d4.util3d;
@@ -24,7 +23,7 @@ namespace form
 		public static int VIEW_H = 240 - VIEW_Y;
 		/// <summary>Frames of training between two gains of experience.</summary>
 		public static int TRAINING_GETEXP_TIME = 40;
-		/// <summary>Frames since the players were called to the bus (state 2).</summary>
+		/// <summary>Frames since the players were called to the bus (state 2); UserData.Init_bus clears it.</summary>
 		public static int busgather_ph_cnt;
 		/// <summary>Frames of one game hour; a week is 24 hours, a month 4 weeks.</summary>
 		public const int HOUR_TIME = 10;
@@ -44,7 +43,6 @@ namespace form
 		internal bool touchDragCamera_ = false;
 		internal bool touchBuildDrag_ = false;
 		int timeCnt_;
-		int select_;
 
 		public GameForm() : base(9)
 		{
@@ -101,10 +99,6 @@ namespace form
 			{
 				SetAllDraw();
 				apdat_.PlayBgm(1);
-			}
-			else if (state_ == 2)
-			{
-				busgather_ph_cnt = 0;
 			}
 		}
 
@@ -505,25 +499,6 @@ namespace form
 		public int GetGameHeight()
 		{
 			return (view_.GetGameHeight() - VIEW_Y) * 100 / scale_;
-		}
-
-		public override int GetTouchValue(int type, int index)
-		{
-			if ((int)(type & 0xFFFF0000L) == 0x00020000)
-			{
-				return select_;
-			}
-			return base.GetTouchValue(type, index);
-		}
-
-		public override void SetTouchValue(int type, int value)
-		{
-			if ((int)(type & 0xFFFF0000L) == 0x00020000)
-			{
-				select_ = value;
-				return;
-			}
-			base.SetTouchValue(type, value);
 		}
 
 		public override bool OnTouchEvent(TouchEvent e)

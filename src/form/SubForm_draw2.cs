@@ -45,17 +45,18 @@ namespace form
 		//--- windows
 
 		/// <summary>
-		/// A window with its title. The box (WNDFLAG_BOX) is inset by boxLeft, boxTop, boxBottom
-		/// and boxRight; the arrows (WNDFLAG_LEFT_ARW, WNDFLAG_RIGHT_ARW) sit on the sides and
+		/// A window with its title. The box (WNDFLAG_BOX) is inset by boxTop under the title bar,
+		/// boxBottom above the window's bottom and boxSide left and right (the fourth value is not
+		/// used). The arrows (WNDFLAG_LEFT_ARW, WNDFLAG_RIGHT_ARW) sit on the sides and
 		/// press LEFT and RIGHT. Returns the geometry by WNDRET_*; the array is reused.
 		/// </summary>
-		private int[] DrawWindow(Graphics g, int w, int h, string title, int flags, int boxLeft, int boxTop, int boxBottom, int boxRight)
+		private int[] DrawWindow(Graphics g, int w, int h, string title, int flags, int boxTop, int boxBottom, int unused, int boxSide)
 		{
-			return DrawWindow2(g, w, h, title, flags, boxLeft, boxTop, boxBottom, boxRight, -1);
+			return DrawWindow2(g, w, h, title, flags, boxTop, boxBottom, unused, boxSide, -1);
 		}
 
-		/// <summary>As DrawWindow, with the box's left edge at boxX (-1: inset by boxLeft).</summary>
-		private int[] DrawWindow2(Graphics g, int w, int h, string title, int flags, int boxLeft, int boxTop, int boxBottom, int boxRight, int boxX)
+		/// <summary>As DrawWindow, with the box's left edge at boxX (-1: inset by boxSide).</summary>
+		private int[] DrawWindow2(Graphics g, int w, int h, string title, int flags, int boxTop, int boxBottom, int unused, int boxSide, int boxX)
 		{
 			int[] r = drawWindow_tmp ?? (drawWindow_tmp = new int[WNDRET_BOX_END]);
 			apdat_.DrawWindow(g, w, h, 0, title);
@@ -63,9 +64,9 @@ namespace form
 			r[WNDRET_TOP] = (240 - h) / 2 + SoccerForm.VIEW_Y / 2;
 			r[WNDRET_RIGHT] = r[WNDRET_LEFT] + w;
 			r[WNDRET_BOTTOM] = r[WNDRET_TOP] + h;
-			r[WNDRET_BOX_LEFT] = boxX >= 0 ? boxX : r[WNDRET_LEFT] + boxLeft;
-			r[WNDRET_BOX_TOP] = r[WNDRET_TOP] + boxTop;
-			r[WNDRET_BOX_RIGHT] = r[WNDRET_RIGHT] - boxRight;
+			r[WNDRET_BOX_LEFT] = boxX >= 0 ? boxX : r[WNDRET_LEFT] + boxSide;
+			r[WNDRET_BOX_TOP] = r[WNDRET_TOP] + 2 + TITLE_HEIGHT + boxTop;
+			r[WNDRET_BOX_RIGHT] = r[WNDRET_RIGHT] - boxSide;
 			r[WNDRET_BOX_BOTTOM] = r[WNDRET_BOTTOM] - boxBottom;
 			if ((flags & WNDFLAG_BOX) != 0)
 			{

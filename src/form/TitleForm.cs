@@ -90,7 +90,7 @@ namespace form
 				{
 					return StartNewGame();
 				}
-				menu_ = new SubForm(SubForm.TYPE_SAVE_MENU);
+				menu_ = new SubForm(SubForm.TYPE_SAVE_MENU, 120, 40 + select_ * 44);
 				return Push(menu_);
 			}
 			return true;

@@ -158,7 +158,11 @@ namespace game
 			state_ = state;
 			stateCnt_ = 0;
 			Ball ball = udat_.ball_;
-			if (state == STATE_KICKOFF)
+			if (state == STATE_PLAY)
+			{
+				restartPlayer_ = null;
+			}
+			else if (state == STATE_KICKOFF)
 			{
 				SetKickoffPos();
 			}
@@ -237,7 +241,6 @@ namespace game
 		/// <summary>Kick-off line-up: everyone in the own half, kicker and partner at the centre.</summary>
 		private void SetKickoffPos()
 		{
-			restartPlayer_ = null;
 			gameState_ = kickSide_;
 			for (int s = 0; s < 2; s++)
 			{
@@ -348,7 +351,6 @@ namespace game
 				if (stateCnt_ >= WAIT_KICKOFF[1])
 				{
 					restartPlayer_.Kick(Ball.PASSMODE_ALLY, kickPartner_.p_id_, false, PlayerData.ACTSCORE_PASS);
-					restartPlayer_ = null;
 					ChangeState(STATE_PLAY);
 				}
 			}
@@ -387,7 +389,6 @@ namespace game
 					{
 						p.Kick(Ball.PASSMODE_CENTERING, 0, true, PlayerData.ACTSCORE_CENTERING);
 					}
-					restartPlayer_ = null;
 					ChangeState(STATE_PLAY);
 				}
 			}
@@ -445,6 +446,7 @@ namespace game
 			bool high = ball.pos_.y_ > Ball.TRAP_ABLE_H;
 			bool centering = BitUtil.Check(ball.flag_, Ball.FLG_CENTERING);
 			Player hit = null;
+			Player block = null;
 			int hitAct = 0;
 			float hitLen = float.MaxValue;
 			for (int s = 0; s < 2; s++)
@@ -484,6 +486,10 @@ namespace game
 						act = 2;
 						able = i != 0 && ball.pos_.y_ <= Ball.HEADING_H_MAX && p.script_.Size() == 0;
 					}
+					if (!able && act == 1 && !high && p.script_.Size() == 0)
+					{
+						block = p;
+					}
 					float len = Player.Length(p.pos_, ball.pos_);
 					if (able && len < hitLen)
 					{
@@ -495,6 +501,11 @@ namespace game
 			}
 			if (hit == null)
 			{
+				//	速すぎて止められないボールは時々体に当たって跳ね返る
+				if (block != null && GameUtil.Random(100) < 30)
+				{
+					Block(block, ball);
+				}
 				return;
 			}
 			if (hitAct == 0)
@@ -511,7 +522,23 @@ namespace game
 			}
 		}
 
-		/// <summary>Keeper contact: catch, or parry away from the goal.</summary>
+		/// <summary>A ball too fast to trap glances off the player.</summary>
+		private void Block(Player p, Ball ball)
+		{
+			float speed = ball.v_len_ * 0.4f;
+			int ang = (int)(System.Math.Atan2(ball.v_.z_, ball.v_.x_) * 180 / System.Math.PI) + 120 + GameUtil.Random(120);
+			ball.ReceiveBall(p);
+			if (!BitUtil.Check(p.flag_, Ball.FLG_HAVEBALL))
+			{
+				return;
+			}
+			ball.ReleaseBall(p);
+			ball.v_.Set(speed * GameUtil.Cos(ang), GameUtil.SetVStop(6, 6), speed * GameUtil.Sin(ang));
+			ball.a_.Set(0, GameUtil.SetAStop(6, 6), 0);
+			ball.SetSavePos(ball.pos_, ball.v_, ball.a_);
+		}
+
+		/// <summary>Keeper contact: catch, or parry (away from the goal, or tipped over the line).</summary>
 		private void Save(Player gk, Ball ball)
 		{
 			bool front = !BitUtil.Check(gk.flag_, 8);
@@ -525,10 +552,20 @@ namespace game
 			if (result == 0)
 			{
 				ball.ReleaseBall(gk);
-				int ang = GameUtil.Random(180) + gk.team_id_ * 180;
 				float speed = GameUtil.RateConvert((float)GameUtil.Random(100), 0, 99, 4f, 9f, true);
-				ball.v_.Set(speed * GameUtil.Cos(ang), GameUtil.SetVStop(12, 8), speed * GameUtil.Sin(ang));
-				ball.a_.Set(0, GameUtil.SetAStop(12, 8), 0);
+				if (GameUtil.Random(2) == 0)
+				{
+					int ang = GameUtil.Random(180) + gk.team_id_ * 180;
+					ball.v_.Set(speed * GameUtil.Cos(ang), GameUtil.SetVStop(12, 8), speed * GameUtil.Sin(ang));
+					ball.a_.Set(0, GameUtil.SetAStop(12, 8), 0);
+				}
+				else
+				{
+					//	バーの上へ
+					int back = gk.team_id_ == 0 ? -1 : 1;
+					ball.v_.Set(ball.pos_.x_ < gk.pos_.x_ ? -2 : 2, GameUtil.SetVStop(30, 8), back * speed / 2);
+					ball.a_.Set(0, GameUtil.SetAStop(30, 8), 0);
+				}
 				ball.SetSavePos(ball.pos_, ball.v_, ball.a_);
 			}
 			else

@@ -179,13 +179,11 @@ namespace game
 		{
 			for (int b = 2; b < TRAIN_COAT_BLOCK.Length; b++)
 			{
-				int[] a0 = new int[2];
-				int[] a1 = new int[2];
-				ConvertGlobalToAddress(TRAIN_COAT_BLOCK[b][0], a0);
-				ConvertGlobalToAddress(TRAIN_COAT_BLOCK[b][1], a1);
-				for (int y = a0[1]; y < a1[1]; y++)
+				int x0 = GetAddressX(TRAIN_COAT_BLOCK[b][0]);
+				int y0 = GetAddressY(TRAIN_COAT_BLOCK[b][0]);
+				for (int y = y0; y < GetAddressY(TRAIN_COAT_BLOCK[b][1]); y++)
 				{
-					for (int x = a0[0]; x < a1[0]; x++)
+					for (int x = x0; x < GetAddressX(TRAIN_COAT_BLOCK[b][1]); x++)
 					{
 						int id = udat_.tAreaRootNum_ >= 2 ? mapchipBase_[y][x] : mapchip_vacant.id_ + (x % 2) * 2 + 1 - y % 2;
 						SetChip(x, y, id);
@@ -194,11 +192,15 @@ namespace game
 			}
 		}
 
-		/// <summary>Main-map address of a global position.</summary>
-		public static void ConvertGlobalToAddress(Vector3D gpos, int[] address)
+		/// <summary>The main-map address corner nearest to a global position (the inverse of A).</summary>
+		static int GetAddressX(Vector3D gpos)
 		{
-			Camera.CAMERA_ADS_GPOS.Set(gpos.x_ - Camera.CAMERA_BASE_GPOS.x_, 0, gpos.z_ - Camera.CAMERA_BASE_GPOS.z_);
-			Camera.ConvertGlobalToAddressMain(Camera.CAMERA_ADS_GPOS, address);
+			return (int)((gpos.x_ - Camera.MAP_GLOBAL_LEFT) * Map.MAPCHIP_COAT_WNUM / Camera.MAP_GLOBAL_W + 0.5f);
+		}
+
+		static int GetAddressY(Vector3D gpos)
+		{
+			return (int)((gpos.z_ - Camera.MAP_GLOBAL_TOP) * Map.MAPCHIP_COAT_HNUM / Camera.MAP_GLOBAL_H + 0.5f);
 		}
 
 		/// <summary>

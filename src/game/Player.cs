@@ -123,6 +123,9 @@ namespace game
 		public Player(int obj_type)
 		{
 			obj_type_ = obj_type;
+			apdat_ = AppData.GetInstance();
+			canvas_ = Canvas.GetInstance();
+			udat_ = UserData.GetInstance();
 		}
 
 		private static int[][] MakeBodyOff()
@@ -159,10 +162,6 @@ namespace game
 		/// </summary>
 		public void Init_match(int teamId, int pId, int pDataId, int[] formation, int bodyImg, int tDataId)
 		{
-			apdat_ = AppData.GetInstance();
-			canvas_ = Canvas.GetInstance();
-			udat_ = UserData.GetInstance();
-
 			team_id_ = teamId;
 			p_id_ = pId;
 			pData_id_ = pDataId;
@@ -513,7 +512,7 @@ namespace game
 			int face = faceImg_;
 			if (pData_id_ >= 0)
 			{
-				face = AppData.GetInstance().pData_[pData_id_].faceImg_;
+				face = apdat_.pData_[pData_id_].faceImg_;
 			}
 			return SetDrawParam(face, bodyImg_, seb, frame);
 		}
@@ -571,7 +570,7 @@ namespace game
 		/// </summary>
 		public void Draw(Graphics g, int x, int y, int param, bool game)
 		{
-			AppData ap = AppData.GetInstance();
+			AppData ap = apdat_;
 			int seb = draw_param[5];
 			int dir = draw_param[4];
 			int bx = x + body_off[seb][0];

@@ -124,10 +124,10 @@ namespace game
 		public static readonly int[][] EDIT_POS_MENU_M = new int[][] { new int[] { 14, 28 }, new int[] { 14, -120 } };
 		public static readonly int[][] EDIT_POS_TOPHELP_F = new int[][] { new int[] { 14, 90 }, new int[] { 14, 115 } };
 		public static readonly int[][] EDIT_POS_TOPHELP_M = new int[][] { new int[] { 14, 90 }, new int[] { 14, 260 } };
-		public static readonly int[][] EDIT_POS_FOR_F = new int[][] { new int[] { 14, 108 }, new int[] { 14, 132 } };
-		public static readonly int[][] EDIT_POS_FOR_M = new int[][] { new int[] { 14, 108 }, new int[] { 14, 140 } };
-		public static readonly int[][] EDIT_POS_FOR_ENE = new int[][] { new int[] { 14, 132 }, new int[] { 254, 132 } };
-		public static readonly int[][] EDIT_POS_ENE_FOR = new int[][] { new int[] { -226, 132 }, new int[] { 14, 132 } };
+		public static readonly int[][] EDIT_POS_FOR_F = new int[][] { new int[] { 14, 114 }, new int[] { 14, 138 } };
+		public static readonly int[][] EDIT_POS_FOR_M = new int[][] { new int[] { 14, 114 }, new int[] { 14, 140 } };
+		public static readonly int[][] EDIT_POS_FOR_ENE = new int[][] { new int[] { 14, 138 }, new int[] { 254, 138 } };
+		public static readonly int[][] EDIT_POS_ENE_FOR = new int[][] { new int[] { -226, 138 }, new int[] { 14, 138 } };
 		/// <summary>Size of the formation pitch of the edit screen.</summary>
 		public const int EDIT_FOR_W = 212;
 		public const int EDIT_FOR_H = 93;
@@ -497,16 +497,11 @@ namespace game
 		}
 
 		/// <summary>
-		/// Applies the game data to what the map shows, after a new game or a load: the team kit,
-		/// the club name (kept in the game save), the facilities and the training pitches on the map.
+		/// Applies the game data to what the map shows, after a new game or a load: the
+		/// facilities and the training pitches.
 		/// </summary>
 		public void ReflectContinueGameData()
 		{
-			TeamData td = apdat_.tData_[0];
-			td.name_ = apdat_.save_.strs[0];
-			td.bodyImg_ = selectUniform_;
-			td.keeperImg_ = UNIFORM_KEEPER[selectUniform_];
-			td.uniform_ = selectUniform_;
 			apdat_.mapMain_.UpdateTrainingCoatNum();
 			apdat_.mapMain_.UpdateTenantMapcip();
 		}

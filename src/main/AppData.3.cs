@@ -238,6 +238,8 @@ namespace main
 			SetNowStoreIndex(slot);
 			save_ = new SaveData();
 			save_.strs[0] = teamName;
+			// Starting funds in 万円; quality: drawing first.
+			save_.lngs[0] = 1000;
 			save_.ints[12] = 1;
 			eventNum_ = new int[eventData_.Length];
 			delayEvents_.RemoveAllElements();
@@ -442,13 +444,21 @@ namespace main
 			return IsPushSoftLabel(index) || Canvas.GetInstance().CheckKeyPulse(key);
 		}
 
-		/// <summary>Closes every menu and dialog above the screen form.</summary>
+		/// <summary>Closes every menu form; a screen just opened from a menu stays.</summary>
 		public bool RemoveAllMenuForms()
 		{
 			FormManager fm = FormManager.GetInstance();
-			while (fm.GetTopForm() is SubForm && fm.GetTopForm() != fm.GetForm(0))
+			for (int i = 0; fm.GetForm(i) != null; )
 			{
-				fm.Pop();
+				SubForm f = fm.GetForm(i) as SubForm;
+				if (f != null && f.IsMenu())
+				{
+					fm.Remove(f);
+				}
+				else
+				{
+					i++;
+				}
 			}
 			return true;
 		}
