@@ -81,9 +81,10 @@ namespace form
 			return formMan_.Push(this, form);
 		}
 
+		/// <summary>Takes this form off the stack.</summary>
 		public bool Pop()
 		{
-			return formMan_.Pop();
+			return formMan_.Remove(this);
 		}
 
 		/// <summary>A touch value: the type code in the high 16 bits, the value in the low ones.</summary>

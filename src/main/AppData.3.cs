@@ -545,13 +545,16 @@ namespace main
 				{
 					continue;
 				}
+				// Effects keep screen positions; they are drawn at the camera's view of them.
+				int[] pos = new int[2];
+				int[] spos = e[0] <= 1 || e[0] == 5 || e[0] == 6 ? new int[] { e[2], e[3] } : udat_.GetTPlayer(e[2]).screen_pos_;
+				Camera.ConvertScreenToCamera(spos, pos);
 				if (e[0] <= 1)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawArc(e[2] - t * 2, e[3] - t * 2, t * 4, t * 4, 0, 360);
+					g.DrawArc(pos[0] - t * 2, pos[1] - t * 2, t * 4, t * 4, 0, 360);
 					continue;
 				}
-				int[] pos = e[0] == 5 || e[0] == 6 ? new int[] { e[2], e[3] } : udat_.GetTPlayer(e[2]).screen_pos_;
 				int[] dy = EFF_DY[e[0]];
 				int rt = Math.Min(t, EFF_TIME[e[0]][0]);
 				int y = e[0] == 3 ? dy[1] : dy[0] + (e[e.Length - 2] * rt + e[e.Length - 1] * rt * (rt + 1) / 2) / EVA_MAX;
