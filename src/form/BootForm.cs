@@ -197,7 +197,7 @@ public class BootForm : MyFormBase , JRunnable {
       string str = LT("ｱﾌﾟﾘ起動中");
       // Adds one dot for every WAIT frames, but only while bowWait_ is 0. During the final pause
       // the text stays without dots.
-      for (int i = WAIT; i < frame_ && bowWait_ == 0; i += WAIT) {
+      for (int i = WAIT; i < frame_wait && bowWait_ == 0; i += WAIT) {
         str += ".";
       }
       LoadBox(g, str, loadCnt_, loadMax_);
@@ -207,7 +207,7 @@ public class BootForm : MyFormBase , JRunnable {
     	  str = LT("認証中");
       else
     	  str = main.AppData.resourceString[6];
-      for (int i = WAIT; i < frame_ && bowWait_ == 0; i += WAIT) {
+      for (int i = WAIT; i < frame_wait && bowWait_ == 0; i += WAIT) {
         str += ".";
       }
       LoadBox(g, str, 0, 0);

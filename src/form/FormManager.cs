@@ -15,6 +15,7 @@ namespace form
 	{
 		static FormManager instance_;
 		readonly List<FormBase> forms_ = new List<FormBase>();
+		FormBase current_;
 		Graphics g_;
 		int frames_;
 		int fps_;
@@ -90,9 +91,10 @@ namespace form
 			return forms_.Count == 0 ? null : forms_[forms_.Count - 1];
 		}
 
+		/// <summary>The form whose Update runs now (the top one at the frame's start), while it is stacked.</summary>
 		public FormBase GetCurrentForm()
 		{
-			return GetTopForm();
+			return current_ != null && forms_.Contains(current_) ? current_ : GetTopForm();
 		}
 
 		/// <summary>Index 0 is the bottom form.</summary>
@@ -109,7 +111,8 @@ namespace form
 				return false;
 			}
 			GameView.GetInstance().ProcessTouch(GetTopForm());
-			GetTopForm().Update();
+			current_ = GetTopForm();
+			current_.Update();
 			return forms_.Count > 0;
 		}
 

@@ -11,8 +11,8 @@ namespace form
 {
 	/// <summary>
 	/// The club map (id 9): the facilities, the training pitches, the trainees and the bus. While
-	/// it is on top the club's time runs: the clock and calendar, the trainings and facilities,
-	/// the delayed events and the popups, and the next match when its week comes.
+	/// it is on top the club's time runs: the clock and calendar, the trainings, facilities and
+	/// fan activities, the delayed events and the popups, and the next match when its week comes.
 	/// State 0 is the map, 2 the way to the next match, 3 the dark moment of a scene change.
 	/// </summary>
 	public class GameForm : MyFormBase
@@ -156,6 +156,10 @@ namespace form
 				{
 					apdat_.tenantData_[i].Update();
 				}
+				for (int i = 0; i < apdat_.fanActData_.Length; i++)
+				{
+					apdat_.fanActData_[i].Update();
+				}
 				UpdatePopup();
 				UpdateDelayEvent();
 				UpdateTime();
@@ -235,12 +239,18 @@ namespace form
 					ints[2] = 0;
 					ints[1]++;
 					udat_.ShiftTPlayStock();
+					// The year-end meeting (年末人事): the squad, the coach's contract, releases.
+					apdat_.ExecEvent(110, apdat_.tData_[0].name_ + "\t" + udat_.memberPDataist_.Size());
 				}
 				udat_.ResetMonthRecord();
 				for (int i = 0; i < udat_.tenants_.Length; i++)
 				{
 					udat_.tenants_[i].PayKeepCost();
 				}
+				// The coach's monthly salary (人件費) and months in charge.
+				SupervisorData sv = apdat_.svisorData_[udat_.selectSupervisorId_];
+				apdat_.SubMoney(sv.GetSallay(), 3);
+				sv.workMonth_++;
 			}
 			// The match week of the league or cup.
 			int join = udat_.GetMatchInfoJoin();

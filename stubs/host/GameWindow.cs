@@ -57,6 +57,7 @@ namespace engine {
 			internal string[] labels_;
 			readonly Dictionary<Keys, int> down_ = new Dictionary<Keys, int>();
 			bool dragging_;
+			int softKey_;
 
 			public Screen(Image screen, int w, int h) {
 				screen_ = screen;
@@ -132,6 +133,12 @@ namespace engine {
 
 			protected override void OnMouseDown(MouseEventArgs e) {
 				if (e.Button != MouseButtons.Left) return;
+				// A click on the soft-key bar presses the soft key whose label is on that half.
+				if (e.Y >= h_ * SCALE) {
+					softKey_ = e.X < w_ * SCALE / 2 ? 1 << 21 : 1 << 22;
+					Canvas.GetInstance().KeyDown(softKey_);
+					return;
+				}
 				dragging_ = true;
 				Canvas.GetInstance().Pointer(0, e.X / SCALE, e.Y / SCALE);
 			}
@@ -141,6 +148,7 @@ namespace engine {
 			}
 
 			protected override void OnMouseUp(MouseEventArgs e) {
+				if (softKey_ != 0) { Canvas.GetInstance().KeyUp(softKey_); softKey_ = 0; }
 				if (!dragging_ || e.Button != MouseButtons.Left) return;
 				dragging_ = false;
 				Canvas.GetInstance().Pointer(2, e.X / SCALE, e.Y / SCALE);
