@@ -70,17 +70,15 @@ namespace tests
 			}
 		}
 
-		/// <summary>The next match of the joined league from the club map, to the kick-off in play.</summary>
+		/// <summary>From the club map to the kick-off of the joined league's next match, in play.</summary>
 		static void KickOff()
 		{
 			Ap.save_.ints[13] = 0;
-			Ap.frmGame_.SetBattleData();
-			Fm.ChangeCurrentForm(Sf, false);
 			PlayUntil(() => Top == Sf && Sf.state_ == SoccerForm.STATE_MAIN && Gm.state_ == GameManager.STATE_PLAY, 2000);
 		}
 
 		/// <summary>The ball, last touched by a player of side, free at (x, y, z) with speed vz; one frame.</summary>
-		static void Ball(int side, float x, float y, float z, float vz)
+		static void PutBall(int side, float x, float y, float z, float vz)
 		{
 			Ball b = U.ball_;
 			if (b.owner_ != null)
@@ -139,10 +137,12 @@ namespace tests
 			PlayUntil(() =>
 			{
 				goals += Gm.state_ == GameManager.STATE_GOAL && last != GameManager.STATE_GOAL ? 1 : 0;
-				if (Gm.state_ != last) System.IO.File.AppendAllText("/tmp/jc/dbg.txt", last + "->" + Gm.state_ + " sc=" + Gm.score_[0] + "-" + Gm.score_[1] + " t=" + (int)Gm.gameTime_ + " sf=" + Sf.state_ + " cnt=" + Gm.stateCnt_ + "\n");
 				last = Gm.state_;
-				return Sf.state_ == SoccerForm.STATE_MATCHEND;
+				return Gm.state_ == GameManager.STATE_FULLTIME;
 			});
+			// At normal speed the whistle's last frame shows STATE_MATCHEND.
+			Ap.save_.ints[13] = 0;
+			PlayUntil(() => Sf.state_ == SoccerForm.STATE_MATCHEND, GameManager.WAIT_WHISTLE[0] + 1);
 			Assert.True(Gm.halfTime && Gm.gameTime_ >= GameManager.HALFTIME * 2);
 			Assert.Equal(goals, Gm.score_[0] + Gm.score_[1]);
 			PlayUntil(() => Top == Ap.frmGame_, 3000);
@@ -214,25 +214,26 @@ namespace tests
 			NewGame(2);
 			JoinLeague();
 			KickOff();
-			Ball(0, 0, 5, 895, 10);
+			PutBall(0, 0, 5, 895, 10);
 			Assert.Equal(GameManager.STATE_GOAL, Gm.state_);
 			Assert.Equal(new[] { 1, 0 }, Gm.score_);
+			// The side that conceded kicks off.
 			Assert.Equal(1, Gm.gameState_);
-			// Half time as the match menu's skip sets it, through the edit screen.
+			// Half time as the match menu's skip sets the clock, through the edit screen.
 			PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);
 			Gm.gameTime_ = GameManager.HALFTIME;
 			PlayUntil(() => Gm.halfTime && Sf.state_ == SoccerForm.STATE_MAIN && Gm.state_ == GameManager.STATE_PLAY, 400);
-			Ball(1, 0, 5, -895, -10);
+			PutBall(1, 0, 5, -895, -10);
 			Assert.Equal(new[] { 2, 0 }, Gm.score_);
 			PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);
-			Ball(0, 0, 5, 895, 10);
+			PutBall(0, 0, 5, 895, 10);
 			Assert.Equal(new[] { 2, 1 }, Gm.score_);
 		}
 
 		// Side 0 attacks +z: over the side line the other side throws in; over an end line the
-		// defenders' keeper kicks off the goal line, or the attackers take a corner.
+		// defenders' keeper takes a goal kick, or the attackers a corner kick.
 		[Fact]
-		public void TheBallOverALineStartsTheRightRestart()
+		public void TheBallOverALineStartsTheRightRestartAndACardStopsTheClock()
 		{
 			NewGame(2);
 			JoinLeague();
@@ -249,7 +250,7 @@ namespace tests
 			foreach (var c in cases)
 			{
 				PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);
-				Ball(c.side, c.x, 0, c.z, 0);
+				PutBall(c.side, c.x, 0, c.z, 0);
 				Assert.Equal(c.state, Gm.state_);
 				Assert.Equal(c.taker, Gm.gameState_);
 				Assert.Equal(c.taker, Gm.restartPlayer_.team_id_);
@@ -259,6 +260,15 @@ namespace tests
 				Assert.Equal(GameManager.STATE_PLAY, Gm.state_);
 				Assert.True(Math.Abs(U.ball_.pos_.x_) <= 450 && Math.Abs(U.ball_.pos_.z_) <= 900);
 			}
+			// A foul's card stops the play and the clock while it shows.
+			PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);
+			Sf.AddCommandCard(1, 1, 4);
+			Frame();
+			float clock = Gm.gameTime_;
+			Assert.True(Gm.state_ == GameManager.STATE_CARD && Gm.time_card == 1 && Gm.time_team == 1 && Gm.time_pId == 4);
+			PlayUntil(() => Gm.state_ != GameManager.STATE_CARD, GameManager.WAIT_CARD[1]);
+			Assert.Equal(GameManager.STATE_PLAY, Gm.state_);
+			Assert.True(Gm.gameTime_ - clock <= GameManager.GAMETIME_ADD);
 		}
 
 		[Fact]

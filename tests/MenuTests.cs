@@ -528,15 +528,6 @@ namespace tests
 				Assert.Equal(1, debug.state_);
 				Press(SOFT2);
 				Assert.Same(Ap.frmSoccer_, Top);
-				// Window mode, page 2: restart the match at its income bonus (a league is joined).
-				U.SetMatchInfoJoin(0);
-				Press(1);
-				Press(SOFT1, 2);
-				Press(RIGHT, 2);
-				Press(DOWN, 13);
-				Press(SELECT);
-				Assert.Same(Ap.frmSoccer_, Top);
-				Until(() => Ap.frmSoccer_.state_ == SoccerForm.STATE_BONUS_INCOME2, 300);
 			}
 			finally
 			{

@@ -172,7 +172,7 @@ namespace data {
 		//
 		// 新規ゲーム時の追加データ生成
 		public void NewGame(){
-			this.state_ = STATE_NOT_FOUND;
+			this.Init();
 			// Activities flagged FLAG_INIT start as found, and new_ is cleared afterwards so they
 			// are not marked new at game start.
 			if (BitUtil.Check(this.flag_, FLAG_INIT)) {

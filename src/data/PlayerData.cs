@@ -302,6 +302,7 @@ namespace data
 		public int[] paramPhysical_ = new int[5]; 
 		public int[] paramPhysicalMax_ = new int[5]; 
 		public int popularP_;
+		int initPopularP_;
         public int[] trainingPoint_ ; 
 		public int[] salary_ = new int[2];
         public int role_;
@@ -393,6 +394,7 @@ namespace data
 			salary_[0] = java.lang.JInteger.ParseInt(param[cnt++] );
 			salary_[1] = java.lang.JInteger.ParseInt(param[cnt++] );
 			popularP_ = java.lang.JInteger.ParseInt(param[cnt++] );			
+			initPopularP_ = popularP_;
 			flag_ = java.lang.JInteger.ParseInt(param[cnt++] );
 			
 			// SetLv reads paramPhysicalMax_, so the max stats must be parsed before it.
@@ -405,7 +407,11 @@ namespace data
 
 		}
 
+		/// <summary>Back to the data row: level, experience, training, aura, record and popularity.</summary>
 		public void NewGame(){
+			Init();
+			SetLv(initLv_);
+			popularP_ = initPopularP_;
 		}
 		
 		/// <summary>

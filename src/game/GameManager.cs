@@ -102,7 +102,7 @@ namespace game
 			gameState_ = side >= 0 ? side : 2;
 		}
 
-		/// <summary>A new match: score, clock, the players' match scores, the ball and the sides.</summary>
+		/// <summary>A new match: score, clock, the players' match scores and the ball.</summary>
 		public void StartSoccerMatch()
 		{
 			AppData apdat = AppData.GetInstance();
@@ -126,14 +126,6 @@ namespace game
 			}
 			udat_.ball_ = new Ball();
 			udat_.ball_.Init();
-			// The sides are there from the start: the debug screen can start a match past its kick-off.
-			udat_.ProcCommonMethod();
-			udat_.teams_ = new Team[2];
-			for (int s = 0; s < 2; s++)
-			{
-				udat_.teams_[s] = new Team();
-				udat_.teams_[s].Init(s, s, true);
-			}
 		}
 
 		/// <summary>

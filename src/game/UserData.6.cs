@@ -206,7 +206,7 @@ namespace game
 		}
 
 		//======================================
-		// Saved game state (Serialize/Deserialize)
+		// Saved game state (Serialize/Deserialize); Init sets what NewGame and Deserialize leave
 		//======================================
 		public int teamEvaRank_;
 		public int ticketPrice_ = 1000;
@@ -225,10 +225,10 @@ namespace game
 		public Vector memberPDataist_ = new Vector();
 
 		/// <summary>Yearly record [years ago][money, wins, draws, losses, research x4, team evaluation].</summary>
-		public int[][] tpplay_stock = JTool.MakeArray<int[][]>(new int[] { 5, 9 });
+		public int[][] tpplay_stock;
 		public int tpplay_battleNum;
 		/// <summary>Match log: {match number, team id * 10000 + own score * 100 + opponent score}.</summary>
-		public Vector tpplay_battleRecode = new Vector();
+		public Vector tpplay_battleRecode;
 
 		public int matchInfoWeek_;
 		public int matchFlgVictory_;
@@ -239,7 +239,7 @@ namespace game
 		public int[][] league_fightCombi_;
 		public int[][] league_fightResult_;
 		/// <summary>Wins, draws, losses.</summary>
-		public int[] matchResult_ = new int[3];
+		public int[] matchResult_;
 		public int matchGetGoalTotal_;
 		public int[] retNextBattleData = new int[2];
 
@@ -257,15 +257,15 @@ namespace game
 		public int[] fanParam_ = new int[3];
 		public int game_winConsecutive_;
 		public long customer_total_;
-		public int[] customer_month_ = new int[12];
+		public int[] customer_month_;
 		public int game_matchEva_;
 
 		public TPlayer tp_svisor_;
 
 		/// <summary>Income and spending [month][RECORD_NAME row][0 in, 1 out], in 万.</summary>
-		public int[][][] records_ = JTool.MakeArray<int[][][]>(new int[] { 12, 5, 2 });
+		public int[][][] records_;
 		/// <summary>Spectators of each home match (JInteger).</summary>
-		public Vector record_customer = new Vector();
+		public Vector record_customer;
 
 		public int tAreaRootNum_ = 1;
 		public int tAreaLv_;
@@ -296,7 +296,7 @@ namespace game
 		public int phase_;
 		public int phaseCnt_;
 		/// <summary>Cursors: [0] menu, [1] formation, [2][3] pitch cells, [4] style, [5][6] members.</summary>
-		public int[] et_cur = new int[7];
+		public int[] et_cur;
 		public int scrollValue_;
 		public int editMemDispMode;
 		public int emdm_cnt;

@@ -522,6 +522,21 @@ namespace game {
 			this.disp_player = new Player(0);
 
 			this.researchPoint_ = new int[4];
+			this.eventActFlg_ = 0;
+			this.selectFormationId_ = 0;
+			this.selectFormationType_ = 0;
+			this.tpplay_stock = JTool.MakeArray<int[][]>(new int[]{5, 9});
+			this.tpplay_battleNum = 0;
+			this.tpplay_battleRecode = new Vector();
+			this.matchFlgVictory_ = 0;
+			this.matchResult_ = new int[3];
+			this.matchGetGoalTotal_ = 0;
+			this.game_winConsecutive_ = 0;
+			this.customer_total_ = 0;
+			this.customer_month_ = new int[12];
+			this.records_ = JTool.MakeArray<int[][][]>(new int[]{12, 5, 2});
+			this.record_customer = new Vector();
+			this.et_cur = new int[7];
 
 			// There are 15 tenants; NewGame indexes TenantData.TENANT_ROOT and INIT_TENANTID with
 			// the same positions, so those tables need at least 15 entries.

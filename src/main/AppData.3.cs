@@ -232,9 +232,10 @@ namespace main
 			nowStoreIndex_ = index;
 		}
 
-		/// <summary>Starts a game in a slot: a new game save, event counts and player states.</summary>
+		/// <summary>Starts a game in a slot: fresh user data, a new game save, event counts, player and team states.</summary>
 		public void NewGame(int slot, string teamName)
 		{
+			udat_.Init();
 			SetNowStoreIndex(slot);
 			save_ = new SaveData();
 			save_.strs[0] = teamName;
@@ -250,6 +251,8 @@ namespace main
 			{
 				pData_[i].NewGame();
 			}
+			foreach (TeamData d in tData_) d.NewGame();
+			TrainingData.Load2();
 		}
 
 		/// <summary>Writes the game to the current slot; saveLine_ tells how far it got.</summary>
@@ -319,6 +322,8 @@ namespace main
 			{
 				return false;
 			}
+			// What the save does not hold starts as in a new session.
+			udat_.Init();
 			SetNowStoreIndex(slot);
 			save_ = new SaveData();
 			save_.Deserialize(s);
