@@ -70,9 +70,7 @@ namespace tests
 			NewGame(3);
 			TenantData goods = Ap.tenantData_[U.tenants_[0].tenantDataId_];
 			SupervisorData coach = Ap.svisorData_[U.selectSupervisorId_];
-			// This month's record also holds what earlier games in this run left in it.
 			long sum = 0;
-			for (int r = 0; r < 5; r++) sum -= U.records_[0][r][0] - U.records_[0][r][1];
 			int income = U.records_[0][1][0];
 			Until(() => Ap.save_.ints[2] == 1, 1200);
 			Assert.Equal(0, Ap.save_.ints[3]);
@@ -227,8 +225,7 @@ namespace tests
 		{
 			NewGame(3);
 			FanActData fa = Ap.fanActData_[0];
-			// One step below the next rank (a new game does not reset the rank).
-			fa.rank_ = 0;
+			// One step below the next rank.
 			fa.rankPoint_ = 99;
 			U.researchPoint_[fa.costType_] = 0;
 			Menu(2, 1);

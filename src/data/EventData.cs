@@ -6,7 +6,6 @@ namespace data {
 	/// One event of events.txt: id, name (a note only), script. AppData.ExecEvent runs the script.
 	/// </summary>
 	public class EventData : BaseData {
-		public string name_;
 		public int[][] execsScript_;
 
 		/// <summary>
@@ -27,7 +26,7 @@ namespace data {
 			string[] ary = StringUtil.Split(src, "\t");
 
 			this.id_ = JInteger.ParseInt(ary[i++]);
-			this.name_ = ary[i++];
+			i++;
 			this.execsScript_ = ReadScript(ary[i++]);
 		}
 

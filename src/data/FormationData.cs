@@ -20,7 +20,6 @@ namespace data {
 		public bool new_;
 
 		public const int FLAG_INIT = 1;
-		public const int FLAG_EDIT = 2;
 
 		public FormationData() {
 		}

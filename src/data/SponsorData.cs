@@ -52,10 +52,7 @@ namespace data {
 			this.costType_ = JInteger.ParseInt(ary[i++]);
 			this.cost_ = JInteger.ParseInt(ary[i++]);
 			this.difficult_ = JInteger.ParseInt(ary[i++]);
-			string[] inc = StringUtil.Split(ary[i++], "&");
-			for (int ii = 0; ii < this.income_.Length; ii++) {
-				this.income_[ii] = JInteger.ParseInt(inc[ii]);
-			}
+			SupervisorData.ReadInts(ary[i++], this.income_);
 			this.privilegeType_ = JInteger.ParseInt(ary[i++]);
 			this.privilegeValue_ = JInteger.ParseInt(ary[i++]);
 			this.execsScript_ = EventData.ReadScript(ary[i++]);

@@ -12,7 +12,6 @@ namespace data {
 	/// </summary>
 	public class TrainingData : BaseData {
 		public string name_;
-		public string explain_;
 		public int icon_;
 		public int tMode_;
 		public int costType_;
@@ -57,7 +56,7 @@ namespace data {
 				this.eff_[ii][0] = JInteger.ParseInt(eff[ii * 2]);
 				this.eff_[ii][1] = JInteger.ParseInt(eff[ii * 2 + 1]);
 			}
-			this.explain_ = ary[i++];
+			i++;
 			this.flag_ = JInteger.ParseInt(ary[i++]);
 		}
 

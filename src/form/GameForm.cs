@@ -310,13 +310,6 @@ namespace form
 				offGameScreen_.Dispose();
 			}
 			offGameScreen_ = Offscreen.CreateOffscreen(RenderGameScreen, StaticRender, GameScreenLayout, 0);
-			apdat_.offSeason_ = -1;
-			apdat_.offYear_ = -1;
-			apdat_.offMonth_ = -1;
-			apdat_.offWeek_ = -1;
-			apdat_.offHour_ = -1;
-			apdat_.offSec_ = -1;
-			apdat_.offMoney_ = long.MinValue;
 		}
 
 		public void GameScreenLayout(out int width, out int height, out Image.Format format, out Image.Filter filterMode)
@@ -414,21 +407,16 @@ namespace form
 		void Draw_topBar(Graphics g)
 		{
 			int[] ints = apdat_.save_.ints;
-			apdat_.offYear_ = ints[1];
-			apdat_.offMonth_ = ints[2];
-			apdat_.offWeek_ = ints[3];
-			apdat_.offHour_ = ints[9] % WEEK_HOUR;
-			apdat_.offSeason_ = apdat_.GetSeason();
-			apdat_.offMoney_ = apdat_.save_.lngs[0];
+			long money = apdat_.save_.lngs[0];
 			int w = view_.GetGameWidth();
 			g.SetColor(Graphics.GetColorOfRGB(20, 60, 110));
 			g.FillRect(0, 0, w, VIEW_Y - 1);
 			g.DrawImage(apdat_.resCom2_.img[32], 0, 0, 0, 0, w, VIEW_Y - 1);
 			g.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
-			g.DrawString(LT("<0>年目<1>月<2>週", (apdat_.offYear_ + 1) + "\t" + (apdat_.offMonth_ + 1) + "\t" + (apdat_.offWeek_ + 1)), 4, 4);
-			g.DrawString(LT("<0>時", apdat_.offHour_), 104, 4);
-			g.SetColor(apdat_.offMoney_ < 0 ? Graphics.GetColorOfRGB(255, 120, 100) : Graphics.GetColorOfRGB(255, 255, 160));
-			g.DrawString(YEN("万", apdat_.offMoney_), w - 4, 4, 4);
+			g.DrawString(LT("<0>年目<1>月<2>週", (ints[1] + 1) + "\t" + (ints[2] + 1) + "\t" + (ints[3] + 1)), 4, 4);
+			g.DrawString(LT("<0>時", ints[9] % WEEK_HOUR), 104, 4);
+			g.SetColor(money < 0 ? Graphics.GetColorOfRGB(255, 120, 100) : Graphics.GetColorOfRGB(255, 255, 160));
+			g.DrawString(YEN("万", money), w - 4, 4, 4);
 		}
 
 		/// <summary>The name of the trainee, coach or facility under the cursor.</summary>

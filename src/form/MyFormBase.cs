@@ -28,10 +28,10 @@ namespace form
 		Activity app;
 		public AppData apdat_ { get { return apdat ?? (apdat = AppData.GetInstance()); } set { apdat = value; } }
 		public UserData udat_ { get { return udat ?? (udat = UserData.GetInstance()); } set { udat = value; } }
-		public Canvas canvas_ { get { return canvas ?? (canvas = Canvas.GetInstance()); } set { canvas = value; } }
-		public FormManager formMan_ { get { return formMan ?? (formMan = FormManager.GetInstance()); } set { formMan = value; } }
-		public GameView view_ { get { return view ?? (view = GameView.GetInstance()); } set { view = value; } }
-		public Activity app_ { get { return app ?? (app = Activity.GetInstance()); } set { app = value; } }
+		public Canvas canvas_ { get { return canvas ?? (canvas = Canvas.GetInstance()); } }
+		public FormManager formMan_ { get { return formMan ?? (formMan = FormManager.GetInstance()); } }
+		public GameView view_ { get { return view ?? (view = GameView.GetInstance()); } }
+		public Activity app_ { get { return app ?? (app = Activity.GetInstance()); } }
 
 		protected MyFormBase(int id) : base(id)
 		{

@@ -1,6 +1,5 @@
 using main;
 using bririlin.unity.ui;
-using bririlin.unity.surface;
 
 namespace form
 {

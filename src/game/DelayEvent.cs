@@ -9,7 +9,6 @@ namespace game
 		public int delayId_;
 		public int line_;
 		public int delay_;
-		public int type_;
 		public int startTime_;
 		public string args_;
 		public int[] argi_;
@@ -24,7 +23,6 @@ namespace game
 			delayId_ = delayId;
 			line_ = line;
 			delay_ = delay;
-			type_ = type;
 			startTime_ = startTime;
 			args_ = args;
 			argi_ = argi;

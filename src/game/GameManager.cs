@@ -178,7 +178,7 @@ namespace game
 				if (state == STATE_THROWIN)
 				{
 					side = ball.lastOwner_ != null ? 1 - ball.lastOwner_.team_id_ : 0;
-					restartPos_.Set(o.x_ > 0 ? 449 : -449, 0, Clamp(o.z_, 880));
+					restartPos_.Set(o.x_ > 0 ? 449 : -449, 0, Player.Clamp(o.z_, 880));
 					restartPlayer_ = GetNearest(side, restartPos_);
 				}
 				else if (state == STATE_GOALKICK)
@@ -310,11 +310,6 @@ namespace game
 				}
 			}
 			return near;
-		}
-
-		private static float Clamp(float v, float max)
-		{
-			return v < -max ? -max : v > max ? max : v;
 		}
 
 		public void Update()

@@ -48,29 +48,17 @@ namespace game
 		/// <summary>Camera position (screen) of a new game: MOVE_POINT[3].</summary>
 		public static readonly int[] DEFAULT_INIT_CAMERA_POS = new int[] { 600, -120 };
 
-		// Goal parts of the training pitches, as Map's: offsets, and {image, seb, depth, ...}.
-		public static int[][] GOAL1_PARTS_POS = new int[][]
+		// Goal parts of the training pitches: copies of Map's (offsets, and {image, seb, depth, ...}),
+		// which the debug screen tunes apart from the match pitch's.
+		public static int[][] GOAL1_PARTS_POS = Copy(Map.GOAL1_PARTS_POS);
+		public static int[][] GOAL2_PARTS_POS = Copy(Map.GOAL2_PARTS_POS);
+		public static int[][] GOAL1_PARTS_GRA = Copy(Map.GOAL1_PARTS_GRA);
+		public static int[][] GOAL2_PARTS_GRA = Copy(Map.GOAL2_PARTS_GRA);
+
+		static int[][] Copy(int[][] t)
 		{
-			new int[]{-25,-12},new int[]{-1,0},new int[]{23,12},
-			new int[]{-16,-45},new int[]{8,-33},new int[]{32,-21},new int[]{-33,-23},new int[]{38,12}
-		};
-		public static int[][] GOAL2_PARTS_POS = new int[][]
-		{
-			new int[]{-24,-12},new int[]{0,0},new int[]{24,12},
-			new int[]{-32,-35},new int[]{-8,-23},new int[]{16,-11},new int[]{-40,-17},new int[]{34,20}
-		};
-		public static int[][] GOAL1_PARTS_GRA = new int[][]
-		{
-			new int[]{3,1,-5,37,46,1,-1},new int[]{3,1,-5,37,46,1,-1},new int[]{3,1,-5,37,46,1,-1},
-			new int[]{5,3,29,31,18,1,-1},new int[]{5,3,29,31,18,1,-1},new int[]{5,3,29,31,18,1,-1},
-			new int[]{4,2,-8,20,41,-1,1},new int[]{4,2,-4,20,41,1,-1}
-		};
-		public static int[][] GOAL2_PARTS_GRA = new int[][]
-		{
-			new int[]{6,4,-7,36,42,-1,1},new int[]{6,4,-7,36,42,-1,1},new int[]{6,4,-7,36,42,-1,1},
-			new int[]{5,3,23,31,18,1,-1},new int[]{5,3,23,31,18,1,-1},new int[]{5,3,26,31,18,1,-1},
-			new int[]{7,5,-4,20,37,-1,1},new int[]{7,5,-4,20,37,1,-1}
-		};
+			return Array.ConvertAll(t, r => (int[])r.Clone());
+		}
 
 		/// <summary>First of the four chips of an empty lot (top, left, right, bottom).</summary>
 		public static MapchipMain mapchip_vacant;

@@ -124,7 +124,6 @@ namespace game
 		{
 			obj_type_ = obj_type;
 			apdat_ = AppData.GetInstance();
-			canvas_ = Canvas.GetInstance();
 			udat_ = UserData.GetInstance();
 		}
 
@@ -968,7 +967,7 @@ namespace game
 			return (float)java.lang.JMath.Sqrt(dx * dx + dz * dz);
 		}
 
-		private static float Clamp(float v, float max)
+		public static float Clamp(float v, float max)
 		{
 			return v < -max ? -max : v > max ? max : v;
 		}

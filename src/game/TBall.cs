@@ -1,9 +1,7 @@
 using java.io;
 using java.util;
-using data;
 using bririlin.unity.m3d4.util3d;
 using form;
-using main;
 using java.lang;
 using bririlin.unity.ui;
 

@@ -209,7 +209,7 @@ namespace game
 		public void Amefto_start()
 		{
 			int dir = team_id_ == 0 ? 1 : -1;
-			amefto_goalPos_[0].z_ = ClampZ(udat_.ball_.pos_.z_ + dir * amefto_pz, 900);
+			amefto_goalPos_[0].z_ = Player.Clamp(udat_.ball_.pos_.z_ + dir * amefto_pz, 900);
 			amefto_cnt_ = amefto_oneChargeTime;
 		}
 
@@ -227,7 +227,7 @@ namespace game
 			bool attack = owner != null && owner.team_id_ == team_id_;
 			if (gm.state_ == 0 && attack && ball.owner_ != null && --amefto_cnt_ <= 0)
 			{
-				amefto_goalPos_[0].z_ = ClampZ(amefto_goalPos_[0].z_ + dir * amefto_pz, 900);
+				amefto_goalPos_[0].z_ = Player.Clamp(amefto_goalPos_[0].z_ + dir * amefto_pz, 900);
 				amefto_cnt_ = amefto_oneChargeTime;
 			}
 
@@ -243,7 +243,7 @@ namespace game
 			{
 				fPos_[1] = ball.pos_.z_ - dir * (fPos_[3] / 4 + FORMATION_RATE_DEFFECNE);
 			}
-			fPos_[1] = ClampZ(fPos_[1], AppData.ClampMin((int)(900 - fPos_[3] / 2), 0));
+			fPos_[1] = Player.Clamp(fPos_[1], AppData.ClampMin((int)(900 - fPos_[3] / 2), 0));
 
 			if (gm.state_ == 0 || gm.state_ == 3 || gm.state_ == 4 || gm.state_ == 5)
 			{
@@ -257,7 +257,7 @@ namespace game
 					}
 					float x = fPos_[0] + (p.formation_[0] - 4) * fPos_[2] / 8 * dir;
 					float z = fPos_[1] + (4 - p.formation_[1]) * fPos_[3] / 8 * dir;
-					p.formationGo_.Set(ClampZ(x, 430), 0, ClampZ(z, 870));
+					p.formationGo_.Set(Player.Clamp(x, 430), 0, Player.Clamp(z, 870));
 					SetArea(p, eva);
 					if (attack)
 					{
@@ -329,11 +329,6 @@ namespace game
 					}
 				}
 			}
-		}
-
-		private static float ClampZ(float v, float max)
-		{
-			return v < -max ? -max : v > max ? max : v;
 		}
 
 		public void Draw(Graphics g, bool offscreen)

@@ -637,7 +637,7 @@ namespace game
 			int top = isSoccerForm ? SoccerForm.VIEW_Y : GameForm.VIEW_Y;
 			g.ClipRect(4f, (float)top, 232f, (float)(236 - top), true);
 			int[] b = GetEditForBase(isSoccerForm);
-			Draw_editPitch(g, b[0], b[1], editForPos, 0, isSoccerForm);
+			Draw_editPitch(g, b[0], b[1], editForPos, 0);
 			if (phase_ == 2 || phase_ == 3)
 			{
 				int c = phase_ == 2 ? et_cur[2] : et_cur[3];
@@ -654,12 +654,12 @@ namespace game
 			}
 			if (isSoccerForm && (phase_ == 14 || phase_ == 15 || phase_ == 16))
 			{
-				Draw_editPitch(g, b[2], b[3], editForPosEnemy, 1, true);
+				Draw_editPitch(g, b[2], b[3], editForPosEnemy, 1);
 			}
 			g.PopClip();
 		}
 
-		void Draw_editPitch(Graphics g, int x, int y, int[][] pos, int team, bool isSoccerForm)
+		void Draw_editPitch(Graphics g, int x, int y, int[][] pos, int team)
 		{
 			g.SetColor(Graphics.GetColorOfRGB(60, 150, 60));
 			g.FillRect(x, y, EDIT_FOR_W, EDIT_FOR_H);

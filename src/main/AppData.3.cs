@@ -166,13 +166,11 @@ namespace main
 		{
 			try
 			{
-				byte[] d = RecordStore.Exists(0) ? RecordStore.ReadRecord(0, 1) : null;
-				if (d == null || d.Length < 4 || d[3] != 1)
+				InputStream s = RecordStore.Exists(0) ? OpenRecord(1) : null;
+				if (s == null)
 				{
 					return false;
 				}
-				InputStream s = new ByteArrayInputStream(d);
-				StreamUtil.ReadInt(s);
 				sysSave_ = new SaveData();
 				sysSave_.Deserialize(s);
 			}
@@ -289,9 +287,10 @@ namespace main
 			saveLine_ = 6;
 		}
 
-		static InputStream OpenSlot(int slot)
+		/// <summary>A save record of store 0 after its version, or null when it holds no save.</summary>
+		static InputStream OpenRecord(int id)
 		{
-			byte[] d = RecordStore.ReadRecord(0, 2 + slot);
+			byte[] d = RecordStore.ReadRecord(0, id);
 			if (d == null || d.Length < 4 || d[3] != 1)
 			{
 				return null;
@@ -304,7 +303,7 @@ namespace main
 		/// <summary>The game save of a slot, or null when the slot is empty.</summary>
 		public SaveData PeekGame(int slot)
 		{
-			InputStream s = OpenSlot(slot);
+			InputStream s = OpenRecord(2 + slot);
 			if (s == null)
 			{
 				return null;
@@ -317,7 +316,7 @@ namespace main
 		/// <summary>Reads a slot into the game state; false when the slot is empty.</summary>
 		public bool LoadGame(int slot)
 		{
-			InputStream s = OpenSlot(slot);
+			InputStream s = OpenRecord(2 + slot);
 			if (s == null)
 			{
 				return false;
@@ -640,8 +639,7 @@ namespace main
 
 		public void DrawExp(Graphics g, int x, int y)
 		{
-			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("EXP", x, y);
+			DrawLv(g, "EXP", x, y);
 		}
 
 		/// <summary>Position name and its rank band (0..6; 9 = cannot keep goal).</summary>

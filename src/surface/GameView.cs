@@ -116,7 +116,7 @@ namespace surface
 					TouchOption o = held_.opt;
 					if (o != null && o.drag != null && o.drag.Length < 6)
 					{
-						TouchEvent e = new TouchEvent { type = 1, x = x, y = y, dx = x - lastX_, dy = y - lastY_ };
+						TouchEvent e = new TouchEvent { type = 1, dx = x - lastX_, dy = y - lastY_ };
 						e.component.id = held_.type;
 						e.component.value = held_.value;
 						top.OnTouchEvent(e);

@@ -6,7 +6,7 @@ using bririlin.unity.util;
 namespace bririlin.unity.form {
 	public class FormBase {
 		readonly int id_;
-		string left_, right_, left2_, right2_;
+		string left_, right_;
 
 		protected FormBase(int id) { id_ = id; }
 		public int GetId() { return id_; }
@@ -21,7 +21,7 @@ namespace bririlin.unity.form {
 		// false = the event was used.
 		public virtual bool OnTouchEvent(TouchEvent e) { return true; }
 
-		public void SetSoftLabel(string left, string right, string left2, string right2) { left_ = left; right_ = right; left2_ = left2; right2_ = right2; }
+		public void SetSoftLabel(string left, string right, string left2, string right2) { left_ = left; right_ = right; }
 		public string GetLeftSoftLabel() { return left_; }
 		public string GetRightSoftLabel() { return right_; }
 

@@ -22,7 +22,6 @@ namespace java.io {
 		public abstract void Write(int b);
 		public virtual void Write(byte[] b, int off, int len) { for (int i = 0; i < len; i++) Write(b[off + i]); }
 		public void Write(byte[] b) { Write(b, 0, b.Length); }
-		public virtual void Close() { }
 	}
 
 	public class ByteArrayInputStream : InputStream {

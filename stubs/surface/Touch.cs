@@ -3,7 +3,6 @@ namespace bririlin.unity.surface {
 	// type 1 = drag, 12 = pinch; dx, dy the drag since the last event; pinch the change of the pinch.
 	public class TouchEvent {
 		public int type;
-		public int x, y;
 		public int dx, dy;
 		public int pinch;
 		public TouchComponent component = new TouchComponent();
@@ -17,20 +16,19 @@ namespace bririlin.unity.surface {
 
 	// Options of a touch area, built fluently: Create(...).Margin(...).Flag(...).ExtendValues(...).
 	public class TouchOption {
-		public int mode;
-		public int maximum, largeChange, value;   // scroll bars: Create(maximum, largeChange, value)
+		public int maximum, largeChange;          // scroll bars: Create(maximum, largeChange, value)
 		public int[] drag;                        // Drag(...) arguments as given
 		public int left, right, top, bottom;      // hit margins around the area
-		public int flag;
 		public int[] extendValues;
 
+		// The mode, a scroll bar's value and the flags change nothing here.
 		public static TouchOption Create() { return new TouchOption(); }
-		public static TouchOption Create(int mode) { return new TouchOption { mode = mode }; }
-		public static TouchOption Create(int maximum, int largeChange, int value) { return new TouchOption { maximum = maximum, largeChange = largeChange, value = value }; }
+		public static TouchOption Create(int mode) { return new TouchOption(); }
+		public static TouchOption Create(int maximum, int largeChange, int value) { return new TouchOption { maximum = maximum, largeChange = largeChange }; }
 		public static TouchOption Drag(params int[] args) { return new TouchOption { drag = args }; }
 
 		public TouchOption Margin(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; return this; }
-		public TouchOption Flag(int flag) { this.flag = flag; return this; }
+		public TouchOption Flag(int flag) { return this; }
 		public TouchOption ExtendValues(params int[] values) { extendValues = values; return this; }
 	}
 }

@@ -4,11 +4,10 @@ using bririlin.unity.util;
 
 namespace bririlin.unity.ui {
 	public class Dialog {
-		readonly int type_;
 		readonly string title_;
 		string text_ = string.Empty;
 
-		public Dialog(int type, string title) { type_ = type; title_ = title; }
+		public Dialog(int type, string title) { title_ = title; }
 		public void SetText(string text) { text_ = text; }
 		// Modal, as on the handset: returns when the box is closed.
 		public void Show() {

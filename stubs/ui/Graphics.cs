@@ -240,11 +240,9 @@ namespace bririlin.unity.ui {
 		}
 	}
 
-	// The framework's mesh batcher draws by depth; here the drawing order is the depth, so the values are only kept.
+	// The framework's mesh batcher draws by depth; here the drawing order is the depth, so the values are dropped.
 	public class MeshManager {
-		int depth_;
-		bool flag_;
-		public void SetDepth(int depth, bool flag) { depth_ = depth; flag_ = flag; }
-		public void SetDepthFront() { depth_ = 0; }
+		public void SetDepth(int depth, bool flag) { }
+		public void SetDepthFront() { }
 	}
 }

@@ -87,24 +87,19 @@ namespace bririlin.unity.ui {
 
 	// A sound of a pack; silent here.
 	public class Sound {
-		int loop_, type_;
 		// -1 loops forever.
-		public void SetLoop(int loop) { loop_ = loop; }
+		public void SetLoop(int loop) { }
 		// 0 music, 1 effect.
-		public void SetSoundType(int type) { type_ = type; }
+		public void SetSoundType(int type) { }
 	}
 
-	// Silent: keeps the volume (0..255) and mute state of each channel.
+	// Silent: plays nothing; volume (0..255) and mute of each channel change nothing.
 	public class SoundPlayer {
 		static readonly SoundPlayer instance_ = new SoundPlayer();
 		public static SoundPlayer GetInstance() { return instance_; }
 
-		readonly int[] volume_ = { 255, 255 };
-		readonly bool[] mute_ = new bool[2];
-		Sound playing_;
-
-		public void Play(Sound s) { playing_ = s; }
-		public void SetVolume(int channel, int volume) { volume_[channel] = volume; }
-		public void SetMute(int channel, bool mute) { mute_[channel] = mute; }
+		public void Play(Sound s) { }
+		public void SetVolume(int channel, int volume) { }
+		public void SetMute(int channel, bool mute) { }
 	}
 }
