@@ -126,6 +126,14 @@ namespace game
 			}
 			udat_.ball_ = new Ball();
 			udat_.ball_.Init();
+			// The sides are there from the start: the debug screen can start a match past its kick-off.
+			udat_.ProcCommonMethod();
+			udat_.teams_ = new Team[2];
+			for (int s = 0; s < 2; s++)
+			{
+				udat_.teams_[s] = new Team();
+				udat_.teams_[s].Init(s, s, true);
+			}
 		}
 
 		/// <summary>
