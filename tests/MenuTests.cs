@@ -189,6 +189,21 @@ namespace tests
 			Until(() => Top == Ap.frmGame_);
 		}
 
+		[Fact]
+		public void TeamEditButtonSelectsOnTheFirstTapAndOpensOnTheSecond()
+		{
+			NewGame(1);
+			Menu(3);
+			Talks();
+			Until(() => U.phase_ == 0);
+			// 監督, the first button of the second row.
+			Tap(48, 64);
+			Assert.Equal(3, U.et_cur[0]);
+			Assert.Equal(SubForm.TYPE_TEAMEDIT, TypeOf(Top));
+			Tap(48, 64);
+			Assert.Equal(SubForm.TYPE_SUPERVISOR_DATA, TypeOf(Top));
+		}
+
 		/// <summary>From the club map to the trade list (its guide, then the number of offers).</summary>
 		static void OpenTrades()
 		{

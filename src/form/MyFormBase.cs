@@ -93,13 +93,24 @@ namespace form
 			return (int)(type & 0xFFFF0000L) | (value & 0xFFFF);
 		}
 
+		/// <summary>The team edit's cursor udat_.et_cur[kind] that a touch type 0xC0000 + (kind &lt;&lt; 16) stands for, or -1.</summary>
+		public static int EditKind(int type)
+		{
+			int kind = (int)((type & 0xFFFF0000L) - 0xC0000) >> 16;
+			return kind >= 0 && kind < 7 ? kind : -1;
+		}
+
 		/// <summary>
 		/// Option values of the config screen: quality and speed live in the game save (ints[12]:
 		/// 1 = drawing first, ints[13]: 1 = fast), BGM and SE volume 0..5, currency and screen
-		/// rotation (-1 = automatic) in the system save.
+		/// rotation (-1 = automatic) in the system save; the team edit's cursors.
 		/// </summary>
 		public override int GetTouchValue(int type, int index)
 		{
+			if (EditKind(type) >= 0)
+			{
+				return udat_.et_cur[EditKind(type)];
+			}
 			switch ((int)(type & 0xFFFF0000L))
 			{
 				case 0x60000: return apdat_.save_.ints[12];
@@ -141,7 +152,16 @@ namespace form
 						app_.SetOrientation(value);
 					}
 					break;
-				default: base.SetTouchValue(type, value); break;
+				default:
+					if (EditKind(type) >= 0)
+					{
+						udat_.et_cur[EditKind(type)] = value;
+					}
+					else
+					{
+						base.SetTouchValue(type, value);
+					}
+					break;
 			}
 		}
 	}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using bririlin.unity.form;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
+using form;
 
 namespace surface
 {
@@ -11,7 +12,7 @@ namespace surface
 	/// only the top form's areas stay (FormManager clears them before each form draws). A press
 	/// takes the area nearest to it, whole-screen areas last. A value names a key (below 32, or
 	/// 0x10000 | key), or is a touch value for the top form's SetTouchValue (type in the high 16
-	/// bits); tapping the 0x20000 (select) value already selected presses the select key. Scroll
+	/// bits); tapping the 0x20000 (select) or team-edit value already selected presses the select key. Scroll
 	/// bars and sliders set their value from the touch position; other drag areas hand the drag
 	/// to the top form's OnTouchEvent.
 	/// </summary>
@@ -200,7 +201,7 @@ namespace surface
 					Canvas.GetInstance().PressKey(1 << low);
 				}
 			}
-			else if (type == 0x20000 && top.GetTouchValue(type, 0) == low)
+			else if ((type == 0x20000 || MyFormBase.EditKind(type) >= 0) && top.GetTouchValue(type, 0) == low)
 			{
 				Canvas.GetInstance().PressKey(Canvas.KY_ACTIVE);
 			}
