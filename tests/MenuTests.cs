@@ -459,6 +459,8 @@ namespace tests
 			Assert.Equal(SubForm.TYPE_MANUAL, manual.type_);
 			Press(DOWN);
 			Assert.Equal(1, manual.page_);
+			// The last page is the about page, so the second text needs a page before it.
+			Assert.True(manual.page_ < Ap.manualTexts_.Length - 1);
 			Press(UP);
 			Assert.Equal(0, manual.page_);
 			Press(SELECT);

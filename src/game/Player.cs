@@ -13,19 +13,15 @@ namespace game
 	public class Player
 	{
 		//	スクリプトコマンド（TPlayer.SCR_* と同じ番号）
-		private const int SCR_MOVE = 0;
 		private const int SCR_WAIT = 1;
-		private const int SCR_CHANGE_STATE = 2;
 		private const int SCR_CHANGE_SEB = 3;
 		private const int SCR_CHANGE_DIRECT = 4;
-		private const int SCR_FLAG = 5;
 		private const int SCR_FLAG_ON = 6;
 		private const int SCR_FLAG_OFF = 7;
 		private const int SCR_KICK = 8;
 		private const int SCR_SAVING = 9;
 		private const int SCR_SLIDING = 10;
 		private const int SCR_HEAD = 11;
-		private const int SCR_VOLLEY = 12;
 		private const int SCR_THROWIN = 13;
 		private const int SCR_GOAL_GLAD = 14;
 		private const int SCR_GOAL_SAD = 15;
@@ -250,66 +246,12 @@ namespace game
 					insertScriptIndex_ = 1;
 					int[] buf = GetFirstScript();
 					int cmd = buf[0];
-					if (cmd == SCR_MOVE)
-					{
-						pos_.x_ += v_.x_;
-						pos_.z_ += v_.z_;
-						buf[1]--;
-						if (buf[1] <= 0)
-						{
-							script_.RemoveElementAt(0);
-							continue;
-						}
-					}
-					else if (cmd == SCR_WAIT)
-					{
-						if (buf[2] == 1)
-						{
-							flag_ = BitUtil.On(flag_, 1);
-						}
-						buf[1]--;
-						if (buf[1] <= 0)
-						{
-							script_.RemoveElementAt(0);
-							continue;
-						}
-					}
-					else if (cmd == SCR_CHANGE_STATE)
-					{
-						ChangeState(buf[1]);
-						script_.RemoveElementAt(0);
-						continue;
-					}
-					else if (cmd == SCR_CHANGE_SEB)
+					if (cmd == SCR_CHANGE_SEB)
 					{
 						seb_ = buf[1];
 						sebCnt_ = 0;
 						frame_ = 0;
 						flag_ = BitUtil.On(flag_, 2);
-						script_.RemoveElementAt(0);
-						continue;
-					}
-					else if (cmd == SCR_CHANGE_DIRECT)
-					{
-						direct_ = buf[1];
-						script_.RemoveElementAt(0);
-						continue;
-					}
-					else if (cmd == SCR_FLAG)
-					{
-						flag_ = buf[1];
-						script_.RemoveElementAt(0);
-						continue;
-					}
-					else if (cmd == SCR_FLAG_ON)
-					{
-						flag_ = BitUtil.On(flag_, buf[1]);
-						script_.RemoveElementAt(0);
-						continue;
-					}
-					else if (cmd == SCR_FLAG_OFF)
-					{
-						flag_ = BitUtil.Off(flag_, buf[1]);
 						script_.RemoveElementAt(0);
 						continue;
 					}
@@ -379,11 +321,6 @@ namespace game
 							script_.RemoveElementAt(0);
 							continue;
 						}
-					}
-					else if (cmd == SCR_VOLLEY)
-					{
-						script_.RemoveElementAt(0);
-						continue;
 					}
 					else if (cmd == SCR_GOAL_GLAD)
 					{
