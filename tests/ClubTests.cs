@@ -112,13 +112,10 @@ namespace tests
 			Ap.frmGame_.OnTouchEvent(e);
 			Frame();
 			Assert.True(Camera.pos.x_ > x);
-			// A pinch past either end of the zoom stops at the limit.
-			TouchEvent pinch = new TouchEvent { type = 12, pinch = 1000 };
-			pinch.component.id = 17;
-			Ap.frmGame_.OnTouchEvent(pinch);
+			// A pinch (the window's wheel) over the map zooms; past either end it stops at the limit.
+			Touch("Pinch", 120, 130, 1000);
 			Assert.Equal(200, Ap.frmGame_.scale_);
-			pinch.pinch = -2000;
-			Ap.frmGame_.OnTouchEvent(pinch);
+			Touch("Pinch", 120, 130, -2000);
 			Assert.Equal(60, Ap.frmGame_.scale_);
 
 			TPlayer coach = U.tp_svisor_;

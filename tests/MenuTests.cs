@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using bririlin.common.cfg;
 using bririlin.unity.form;
 using bririlin.unity.ui;
@@ -61,11 +60,8 @@ namespace tests
 
 		static void Tap(int x, int y)
 		{
-			MethodInfo m = typeof(Canvas).GetMethod("Pointer", BindingFlags.NonPublic | BindingFlags.Instance);
-			m.Invoke(Canvas.GetInstance(), new object[] { 0, x, y });
-			Frame();
-			m.Invoke(Canvas.GetInstance(), new object[] { 2, x, y });
-			Frame();
+			Touch("Pointer", 0, x, y);
+			Touch("Pointer", 2, x, y);
 		}
 
 		/// <summary>Presses OK until the form on top is no longer of the type.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using bririlin.unity.form;
 using bririlin.unity.ui;
 using form;
@@ -43,6 +44,14 @@ namespace tests
 			bool alive = Fm.Update();
 			Fm.Draw(screen_);
 			return alive;
+		}
+
+		/// <summary>A pointer event as the window hands it to Canvas (Pointer: action, x, y; Pinch: x, y, step), then a frame.</summary>
+		public static void Touch(string kind, params int[] args)
+		{
+			MethodInfo m = typeof(Canvas).GetMethod(kind, BindingFlags.NonPublic | BindingFlags.Instance);
+			m.Invoke(Canvas.GetInstance(), Array.ConvertAll(args, a => (object)a));
+			Frame();
 		}
 
 		/// <summary>Empty frames until done() holds; fails after max frames.</summary>

@@ -13,8 +13,8 @@ namespace surface
 	/// takes the area nearest to it, whole-screen areas last. A value names a key (below 32, or
 	/// 0x10000 | key), or is a touch value for the top form's SetTouchValue (type in the high 16
 	/// bits); tapping the 0x20000 (select) or team-edit value already selected presses the select key. Scroll
-	/// bars and sliders set their value from the touch position; other drag areas hand the drag
-	/// to the top form's OnTouchEvent.
+	/// bars and sliders set their value from the touch position; other drag areas hand the drag,
+	/// and a pinch over them, to the top form's OnTouchEvent.
 	/// </summary>
 	public class GameView
 	{
@@ -112,17 +112,14 @@ namespace surface
 						Press(top, held_, x, y);
 					}
 				}
-				else if (held_ != null && ev[0] == 1)
+				else if (ev[0] == 3)
+				{
+					Drag(top, Hit(x, y), new TouchEvent { type = 12, pinch = ev[3] });
+				}
+				else if (held_ != null && ev[0] == 1 && !Drag(top, held_, new TouchEvent { type = 1, dx = x - lastX_, dy = y - lastY_ }))
 				{
 					TouchOption o = held_.opt;
-					if (o != null && o.drag != null && o.drag.Length < 6)
-					{
-						TouchEvent e = new TouchEvent { type = 1, dx = x - lastX_, dy = y - lastY_ };
-						e.component.id = held_.type;
-						e.component.value = held_.value;
-						top.OnTouchEvent(e);
-					}
-					else if (o != null && (o.drag != null || o.maximum > 0))
+					if (o != null && (o.drag != null || o.maximum > 0))
 					{
 						Press(top, held_, x, y);
 					}
@@ -134,6 +131,19 @@ namespace surface
 				lastX_ = x;
 				lastY_ = y;
 			}
+		}
+
+		/// <summary>Hands a drag or pinch on a drag area to the top form's OnTouchEvent; false if a is none.</summary>
+		static bool Drag(FormBase top, Area a, TouchEvent e)
+		{
+			if (a == null || a.opt == null || a.opt.drag == null || a.opt.drag.Length >= 6)
+			{
+				return false;
+			}
+			e.component.id = a.type;
+			e.component.value = a.value;
+			top.OnTouchEvent(e);
+			return true;
 		}
 
 		Area Hit(int x, int y)

@@ -147,6 +147,11 @@ namespace engine {
 				if (dragging_) Canvas.GetInstance().Pointer(1, e.X / SCALE, e.Y / SCALE);
 			}
 
+			// The wheel is the pinch: a notch up spreads (zooms in) by 10, a notch down pinches by 10.
+			protected override void OnMouseWheel(MouseEventArgs e) {
+				if (e.Y < h_ * SCALE) Canvas.GetInstance().Pinch(e.X / SCALE, e.Y / SCALE, e.Delta / 12);
+			}
+
 			protected override void OnMouseUp(MouseEventArgs e) {
 				if (softKey_ != 0) { Canvas.GetInstance().KeyUp(softKey_); softKey_ = 0; }
 				if (!dragging_ || e.Button != MouseButtons.Left) return;

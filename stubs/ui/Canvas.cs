@@ -50,7 +50,8 @@ namespace bririlin.unity.ui {
 		// The key counts as pressed (state, pulse and repeat) for the current frame.
 		public void PressKey(int mask) { state_ |= mask; pulse_ |= mask; repeat_ |= mask; }
 
-		// {action, x, y} since the last call: action 0 press, 1 drag, 2 release, in game-screen pixels.
+		// {action, x, y} since the last call: action 0 press, 1 drag, 2 release, 3 pinch (its step
+		// in [3]), in game-screen pixels.
 		public List<int[]> TakePointerEvents() {
 			List<int[]> l = pointer_;
 			pointer_ = new List<int[]>();
@@ -60,6 +61,7 @@ namespace bririlin.unity.ui {
 		internal void KeyDown(int mask) { if ((down_ & mask) == 0) pressed_ |= mask; down_ |= mask; }
 		internal void KeyUp(int mask) { down_ &= ~mask; }
 		internal void Pointer(int action, int x, int y) { pointer_.Add(new int[] { action, x, y }); }
+		internal void Pinch(int x, int y, int step) { pointer_.Add(new int[] { 3, x, y, step }); }
 		// Runs a on the UI thread at the start of the next frame.
 		internal void Post(Action a) { posted_.Add(a); }
 
