@@ -107,9 +107,10 @@ namespace form
 		/// </summary>
 		public override int GetTouchValue(int type, int index)
 		{
-			if (EditKind(type) >= 0)
+			int kind = EditKind(type);
+			if (kind >= 0)
 			{
-				return udat_.et_cur[EditKind(type)];
+				return udat_.et_cur[kind];
 			}
 			switch ((int)(type & 0xFFFF0000L))
 			{
@@ -153,9 +154,10 @@ namespace form
 					}
 					break;
 				default:
-					if (EditKind(type) >= 0)
+					int kind = EditKind(type);
+					if (kind >= 0)
 					{
-						udat_.et_cur[EditKind(type)] = value;
+						udat_.et_cur[kind] = value;
 					}
 					else
 					{
