@@ -210,10 +210,12 @@ namespace data {
 			}
 			
 			// debug用
-			FB_GOAL_50 = 41;
-			// These two are set to fixed indices after the scan, replacing whatever the flags
-			// found.
-			FB_GOAL_100 = 42;
+			if (bririlin.common.cfg.Config.DEBUG_CMD) {
+				FB_GOAL_50 = 41;
+				// In debug builds these two are set to fixed indices after the scan, replacing
+				// whatever the flags found.
+				FB_GOAL_100 = 42;
+			}
 
 		}
 		
