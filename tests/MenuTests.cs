@@ -432,6 +432,15 @@ namespace tests
 			Talks();
 			Assert.Equal(members - 1, U.memberPDataist_.Size());
 			Assert.Equal(-1, U.memberPDataist_.IndexOf(last));
+			// The keeper, a starter of the club's own: the one moving up into his slot keeps goal.
+			Press(SELECT);
+			Talks();
+			Press(SELECT);
+			Press(UP);
+			Press(SELECT);
+			Talks();
+			Assert.Equal(members - 2, U.memberPDataist_.Size());
+			Assert.Equal(PlayerData.POSITIONID_GK, ((PlayerData)U.memberPDataist_.ElementAt(0)).role_);
 			// Eleven left: no one more can go.
 			while (U.memberPDataist_.Size() > 11)
 			{

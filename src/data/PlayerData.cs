@@ -541,11 +541,11 @@ namespace data
 			player.speed_min = game.GameUtil.RateConvert(
 				(float)param_speed, 
 				0, 1000, 
-				SPEEDMIN_MIN, SPEEDMAX_MIN);
+				SPEEDMIN_MIN, SPEEDMIN_MAX);
 			player.speed_max = game.GameUtil.RateConvert(
 				(float)param_speed, 
 				0, 1000, 
-				SPEEDMIN_MAX, SPEEDMAX_MAX); 
+				SPEEDMAX_MIN, SPEEDMAX_MAX); 
 
 			player.pass_data = game.GameUtil.RateConvert(
 				(float)param_pass, 
@@ -1140,12 +1140,10 @@ namespace data
 			userData.memberPDataist_.RemoveElementAt(p_position);
 			
 			int cpu_id = p_data.id_ - CPU_OFF;
-			if(cpu_id < 0 || cpu_id >= appData.tradeData_.Length){
-				return; 
+			if(cpu_id >= 0 && cpu_id < appData.tradeData_.Length){
+				TradeData t_data = appData.tradeData_[cpu_id];
+				t_data.ChangeState(TradeData.STATE_CHECK);
 			}
-			
-			TradeData t_data = appData.tradeData_[cpu_id];
-			t_data.ChangeState(TradeData.STATE_CHECK);
 			
 			// The first 11 list slots are treated as the starting lineup. The index is taken
 			// before removal, so only removing a starter updates the roles.
