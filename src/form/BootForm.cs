@@ -147,9 +147,15 @@ public class BootForm : MyFormBase , JRunnable {
         // The second line of the registration reply is a version number. When it is higher than
         // APPLI_VERSION, ints[5] is set to 1 before the update dialog so the next boot registers
         // again.
-        string[] args = StringUtil.Split(JString.New(regist_), "\n");
+        bool verUp = false;
+        try {
+          string[] args = StringUtil.Split(JString.New(regist_), "\n");
+          verUp = JInteger.ParseInt(args[1]) > AppData.APPLI_VERSION;
+        } catch (System.Exception) {
+          verUp = false;
+        }
         //ver upが必要な場合
-        if ( JInteger.ParseInt(args[1]) > AppData.APPLI_VERSION ){
+        if ( verUp ){
           apdat_.sysSave_.ints[5] = 1;
           apdat_.SaveSystem();
           formMan_.Push ( SubForm.MakeDialog (  "ｱﾌﾟﾘのﾊﾞｰｼﾞｮﾝｱｯﾌﾟを行います" ) );
