@@ -65,7 +65,7 @@ namespace form
 					surface.GameView.AddTouch(g, 20, num5 - 20, num2 - 6, 240, num3, 131072 | num6, TouchOption.Create().ExtendValues(65554));
 					// Drag area spanning the space between the two step touches; its value is the
 					// volume setting, and the row tag is passed as an extra value.
-					surface.GameView.AddTouch(g, 19, num4 + 25, num2 - 6, num5 - num4 - 50, num3, CONFIG_VALUES[num6], TouchOption.Drag(num4 + 25, 0, num5 - num4 - 50, 0, 6, 0).Flag(4).ExtendValues(131072 | num6));
+					surface.GameView.AddTouch(g, 19, num4 + 25, num2 - 6, num5 - num4 - 50, num3, CONFIG_EN_VALUES[num6], TouchOption.Drag(num4 + 25, 0, num5 - num4 - 50, 0, 6, 0).Flag(4).ExtendValues(131072 | num6));
 				}
 				else
 				{
