@@ -1165,7 +1165,7 @@ namespace form
 			10 + SubForm.S_ANIME_TIME2[3],
 			10 + SubForm.S_ANIME_TIME2[3] * 2,
 			10 + SubForm.S_ANIME_TIME2[3] * 3,
-			20 + SubForm.S_ANIME_TIME2[3] * 3
+			10 + SubForm.S_ANIME_TIME2[3] * 4
 		};
 
 		/// <summary>
