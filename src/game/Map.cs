@@ -450,11 +450,11 @@ namespace game
 				    }
 				    Team.DEAFULT_FORMATION_EVA[i][j] = (int)c;
 				    float c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j];
-				    if (c > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j+1])
+				    if (c2 > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j+1])
 				    {
 					    c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j+1];
 				    }
-				    if (c > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i+1][j])
+				    if (c2 > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i+1][j])
 				    {
 					    c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i+1][j];
 				    }
@@ -472,16 +472,16 @@ namespace game
 					    c = Team.DEAFULT_FORMATION_EVA[i+1][j];
 				    }
 				    Team.DEAFULT_FORMATION_EVA[i][j] = (int)c;
-				    float c2 = Team.DEAFULT_FORMATION_EVA[i][j];
-				    if (c2 > Team.DEAFULT_FORMATION_EVA[i][j-1])
+				    float c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j];
+				    if (c2 > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j-1])
 				    {
-					    c2 = Team.DEAFULT_FORMATION_EVA[i][j-1];
+					    c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j-1];
 				    }
-				    if (c2 > Team.DEAFULT_FORMATION_EVA[i+1][j])
+				    if (c2 > Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i+1][j])
 				    {
-					    c2 = Team.DEAFULT_FORMATION_EVA[i+1][j];
+					    c2 = Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i+1][j];
 				    }
-				    Team.DEAFULT_FORMATION_EVA[i][j] = (int)c2;
+				    Team.DEAFULT_FORMATION_EVA_PENALTYAREA[i][j] = (int)c2;
 			    }
 		    }
 
