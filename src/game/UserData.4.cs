@@ -130,7 +130,7 @@ namespace game
 					}
 					data.TeamData teamData2 = this.apdat_.tData_[this.gm_.teamId_[1]];
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(teamData.name_, (float)(num + 81), (float)(i + 4), 2);
+					g.DrawString(teamData2.name_, (float)(num + 81), (float)(i + 4), 2);
 					if (this.phase_ == 0)
 					{
 						if (this.et_cur[0] == 1)
