@@ -38,7 +38,7 @@ namespace game
 			int baseY1_ = baseY1;
 			
 			if (phase_ == 14 || phase_ == 15 || phase_ == 16){
-				SetPlayerParam(enemyTData.warP_paramPhysical_, enemyTData.warP_paramPhysical_);
+				SetPlayerParam(myTData.warP_paramPhysical_, enemyTData.warP_paramPhysical_);
 			}
 			// In phases 9 to 13 the base slides over phaseCnt_ 0 to 4 between the stored rows of
 			// EDIT_POS_FOR_F and EDIT_POS_FOR_M. Phases 14 to 16 move both teams along X only in
