@@ -92,7 +92,7 @@ namespace tests
 			Frame();
 		}
 
-		// Job 8: choose and join a league (refused without the fee), then its standings.
+		// Choose and join a league (refused without the fee), then its standings.
 		[Fact]
 		public void JoiningALeaguePaysTheFeeAndShowsTheStandings()
 		{
@@ -122,7 +122,7 @@ namespace tests
 			Assert.Same(Ap.frmGame_, Top);
 		}
 
-		// Job 9 and the match run frame by frame: full time is STATE_MATCHEND with the goals as
+		// The match runs frame by frame: full time is STATE_MATCHEND with the goals as
 		// the score; the result and bonus screens lead back to the club map with the table updated.
 		[Fact]
 		public void ALeagueMatchPlaysToFullTimeAndUpdatesTheTable()
@@ -154,7 +154,7 @@ namespace tests
 			Assert.Equal(U.league_dispOlder_.Select(r => r[0]).ToList().IndexOf(0) + 1, row[7]);
 		}
 
-		// Job 10: a cup match is refused without the fee, paid with it, played, and ends the cup.
+		// A cup match is refused without the fee, paid with it, played, and ends the cup.
 		[Fact]
 		public void ACupMatchPaysItsCostAndEndsTheCup()
 		{
@@ -183,7 +183,7 @@ namespace tests
 			Assert.Equal(Gm.score_[0] > Gm.score_[1] ? 4 : 1, cup.trophy_);
 		}
 
-		// Job 11: withdrawing asks first; いいえ keeps the league, はい leaves it.
+		// Withdrawing asks first; いいえ keeps the league, はい leaves it.
 		[Fact]
 		public void WithdrawingLeavesTheLeagueOnlyWhenConfirmed()
 		{
