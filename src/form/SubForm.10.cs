@@ -16,25 +16,25 @@ namespace form {
         /// </summary>
         private bool Update2() {
             if (type_ == TYPE_FAN_SPONSOR) {
-                int num = ary1.Size();
-                // Up and down wrap around the list. The + num keeps the left operand of %
-                // non-negative when select_ is 0. An empty list would make num zero and throw on
+                int count = ary1.Size();
+                // Up and down wrap around the list. The + count keeps the left operand of %
+                // non-negative when select_ is 0. An empty list would make count zero and throw on
                 // the modulo.
                 if (canvas_.CheckKeyRepeat(131072)) {
-                    select_ = (select_ - 1 + num) % num;
+                    select_ = (select_ - 1 + count) % count;
                 }
                 if (canvas_.CheckKeyRepeat(524288)) {
-                    select_ = (select_ + 1) % num;
+                    select_ = (select_ + 1) % count;
                 }
-                int num2 = 6;
+                int rows = 6;
                 // Keeps the selected row inside a 6-row window. If select_ moves above the window,
                 // the window follows it up; if it moves past the last visible row, the window
                 // scrolls so select_ is the bottom row.
                 if (scrollValue_ > select_) {
                     scrollValue_ = select_;
                 }
-                if (scrollValue_ + num2 <= select_) {
-                    scrollValue_ = select_ - num2 + 1;
+                if (scrollValue_ + rows <= select_) {
+                    scrollValue_ = select_ - rows + 1;
                 }
                 if (canvas_.CheckKeyPulse(1048576)) {
                     SponsorData.RemoveNew();
@@ -82,34 +82,34 @@ namespace form {
                 }
             } else if (type_ == TYPE_FAN_SPONSOR_EF2) {
                 for (int i = 0; i < UserData.NEGOTIATE_RESULT_TH.Length; i++) {
-                    int num3 = UserData.NEGOTIATE_RESULT_TH[i];
+                    int th = UserData.NEGOTIATE_RESULT_TH[i];
                     // Frame at which negotiation stage i is reached: WAIT_TIME[i] is a percentage
                     // of the span from SP_ANIME_TIME[0] to SP_ANIME_TIME[1], then offset by -5.
                     // For example, a span of 100 frames starting at 20 with WAIT_TIME 50 gives
                     // 100*50/100+20-5 = 65.
-                    int num4 = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[i] / 100 + SP_ANIME_TIME[0] - 5;
+                    int stageFrame = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[i] / 100 + SP_ANIME_TIME[0] - 5;
                     // The sound plays once, on the frame right after a stage whose threshold flag
                     // is 1 is reached, so it is not repeated each frame.
-                    if (num3 == 1 && frame_ - num4 == 1) {
+                    if (th == 1 && frame_ - stageFrame == 1) {
                         apdat_.PlaySe(26);
                     }
                 }
                 if (Config.DEBUG_CMD || Config.PTW) {
-                    if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(TYPE_MEMBERINFO_EXPLAIN_P)) {
+                    if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(32)) {
                         frame_++;
                     }
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP))) {
+                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
                     // Confirm skips ahead only when the gauge computed from elapsed frames has
                     // reached 100. The loop jumps frame_ to the next stage boundary not yet
                     // passed, or to SP_ANIME_TIME[3] once every stage is behind it.
                     int feelPtEf = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
                     if (feelPtEf >= 100) {
                         for (int j = 0; j < UserData.NEGOTIATE_RESULT_TH.Length; j++) {
-                            int num5 = UserData.NEGOTIATE_RESULT_TH[j];
-                            int num6 = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[j] / 100 + SP_ANIME_TIME[0] - 5;
-                            if (frame_ < num6) {
-                                frame_ = num6;
+                            int th = UserData.NEGOTIATE_RESULT_TH[j];
+                            int stageFrame = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[j] / 100 + SP_ANIME_TIME[0] - 5;
+                            if (frame_ < stageFrame) {
+                                frame_ = stageFrame;
                                 break;
                             }
                             if (j == UserData.NEGOTIATE_RESULT_TH.Length - 1 && frame_ < SP_ANIME_TIME[3]) {
@@ -199,14 +199,14 @@ namespace form {
                     }
                     // Training starts only if at least one slot holds a player; -1 marks an empty
                     // slot.
-                    bool flag = false;
+                    bool anyPlayer = false;
                     for (int i = 0; i < TrainingData.TRA_PLAYER.Length; i++) {
                         if (TrainingData.TRA_PLAYER[i] != -1) {
-                            flag = true;
+                            anyPlayer = true;
                             break;
                         }
                     }
-                    if (flag) {
+                    if (anyPlayer) {
                         // The cost is charged here at start, using the trainer chosen earlier. The
                         // trainer form only checked that it could be afforded.
                         TrainingData trainingData = apdat_.trainingData_[TrainingData.TRA_SELECT_TRA];
@@ -234,20 +234,20 @@ namespace form {
             } else if (type_ == TYPE_FAN_TRAINING_T) {
                 // Number of items on the current 5-item page. For example, with 12 items, page 2
                 // gives min(15,12)-1 = 11, then 11%5+1 = 2.
-                int num7 = (main.AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1) % 5 + 1;
+                int pageItems = (main.AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1) % 5 + 1;
                 if (canvas_.CheckKeyRepeat(131072)) {
-                    select_ = (select_ - 1 + num7) % num7;
+                    select_ = (select_ - 1 + pageItems) % pageItems;
                 }
                 if (canvas_.CheckKeyRepeat(524288)) {
-                    select_ = (select_ + 1) % num7;
+                    select_ = (select_ + 1) % pageItems;
                 }
                 // Index of the last page, for example (12-1)/5 = 2.
-                int num8 = (ary1.Size() - 1) / 5;
+                int maxPage = (ary1.Size() - 1) / 5;
                 if (canvas_.CheckKeyRepeat(65536)) {
                     page_ = main.AppData.ClampMin(page_ - 1, 0);
                 }
                 if (canvas_.CheckKeyRepeat(262144)) {
-                    page_ = main.AppData.ClampMax(page_ + 1, num8);
+                    page_ = main.AppData.ClampMax(page_ + 1, maxPage);
                 }
                 // After a page change, a cursor beyond the last item is pulled back onto the final
                 // item of the last page.
@@ -256,11 +256,11 @@ namespace form {
                 }
                 if (canvas_.CheckKeyPulse(1048576)) {
                     TrainingData.RemoveNew();
-                    TrainingData trainingData2 = (TrainingData)ary1.ElementAt(select_ + page_ * 5);
-                    if (udat_.ChResearchPoin(trainingData2.costType_, trainingData2.cost_)) {
+                    TrainingData trainingData = (TrainingData)ary1.ElementAt(select_ + page_ * 5);
+                    if (udat_.ChResearchPoin(trainingData.costType_, trainingData.cost_)) {
                         // Only the affordability is checked here. Points are deducted when
                         // training actually starts.
-                        TrainingData.TRA_SELECT_TRA = trainingData2.id_;
+                        TrainingData.TRA_SELECT_TRA = trainingData.id_;
                         return Pop();
                     }
                     apdat_.ExecEvent(12, null, null);
@@ -273,19 +273,19 @@ namespace form {
                     return true;
                 }
             } else if (type_ == TYPE_FAN_TRAINING_P) {
-                int num9 = ary1.Size();
+                int count = ary1.Size();
                 if (canvas_.CheckKeyRepeat(131072)) {
-                    select_ = (select_ - 1 + num9) % num9;
+                    select_ = (select_ - 1 + count) % count;
                 }
                 if (canvas_.CheckKeyRepeat(524288)) {
-                    select_ = (select_ + 1) % num9;
+                    select_ = (select_ + 1) % count;
                 }
-                int num10 = 8;
+                int rows = 8;
                 if (scrollValue_ > select_) {
                     scrollValue_ = select_;
                 }
-                if (scrollValue_ + num10 <= select_) {
-                    scrollValue_ = select_ - num10 + 1;
+                if (scrollValue_ + rows <= select_) {
+                    scrollValue_ = select_ - rows + 1;
                 }
                 if (canvas_.CheckKeyPulse(1048576)) {
                     PlayerData playerData = (PlayerData)ary1.ElementAt(select_);
@@ -306,9 +306,9 @@ namespace form {
                     // During the repeating phase the sound plays once per 25-frame cycle, at
                     // offset TRA_AT[0].
                     if (training_cnt >= TRA_ANIME_TIME2[0] && training_cnt < TRA_ANIME_TIME2[1]) {
-                        int num11 = training_cnt - TRA_ANIME_TIME2[0];
-                        int num13 = num11 % 25;
-                        if (num13 == TRA_AT[0]) {
+                        int elapsed = training_cnt - TRA_ANIME_TIME2[0];
+                        int offset = elapsed % 25;
+                        if (offset == TRA_AT[0]) {
                             apdat_.PlaySe(26);
                         }
                     }
@@ -321,13 +321,13 @@ namespace form {
                         // result is capped at the end of the phase. For example, with start 10 and
                         // TRA_AT[1] = 5, frame 47 (cycle 1, offset 12) jumps to 2*25+5+10 = 65.
                         if (training_cnt >= TRA_ANIME_TIME2[0] && training_cnt < TRA_ANIME_TIME2[1]) {
-                            int num14 = training_cnt - TRA_ANIME_TIME2[0];
-                            int num15 = num14 / 25;
-                            int num16 = num14 % 25;
-                            if (num16 < TRA_AT[1]) {
-                                training_cnt = num15 * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
+                            int elapsed = training_cnt - TRA_ANIME_TIME2[0];
+                            int cycle = elapsed / 25;
+                            int offset = elapsed % 25;
+                            if (offset < TRA_AT[1]) {
+                                training_cnt = cycle * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
                             } else {
-                                training_cnt = (num15 + 1) * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
+                                training_cnt = (cycle + 1) * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
                             }
                             if (training_cnt >= TRA_ANIME_TIME2[1]) {
                                 training_cnt = TRA_ANIME_TIME2[1];
@@ -340,14 +340,14 @@ namespace form {
                                 if (TrainingData.TRA_PLAYER[k] == -1) {
                                     continue;
                                 }
-                                PlayerData playerData2 = apdat_.pData_[TrainingData.TRA_PLAYER[k]];
-                                playerData2.AddPhysicalParam(TrainingData.TRA_ADD[k]);
+                                PlayerData playerData = apdat_.pData_[TrainingData.TRA_PLAYER[k]];
+                                playerData.AddPhysicalParam(TrainingData.TRA_ADD[k]);
                                 // The event announcing a parameter of 1000 or more fires at most
                                 // once per save. Only the first such parameter found is named.
                                 if (!apdat_.CheckAlreadyEvent(189)) {
-                                    for (int l = 0; l < playerData2.paramPhysical_.Length; l++) {
-                                        if (playerData2.paramPhysical_[l] >= 1000) {
-                                            apdat_.ExecEvent(189, playerData2.name_ + "\t" + LT(PlayerData.PARAM_NAME[l]), null);
+                                    for (int l = 0; l < playerData.paramPhysical_.Length; l++) {
+                                        if (playerData.paramPhysical_[l] >= 1000) {
+                                            apdat_.ExecEvent(189, playerData.name_ + "\t" + LT(PlayerData.PARAM_NAME[l]), null);
                                             break;
                                         }
                                     }
@@ -358,17 +358,17 @@ namespace form {
                     }
                     return true;
                 } else if (type_ == 50) {
-                    int num17 = SupervisorData.TRAINING_POLICY_STR.Length;
-                    int num18 = select_;
+                    int count = SupervisorData.TRAINING_POLICY_STR.Length;
+                    int prevSelect = select_;
                     if (canvas_.CheckKeyRepeat(65536)) {
-                        select_ = (select_ - 1 + num17) % num17;
+                        select_ = (select_ - 1 + count) % count;
                     }
                     if (canvas_.CheckKeyRepeat(262144)) {
-                        select_ = (select_ + 1) % num17;
+                        select_ = (select_ + 1) % count;
                     }
                     // The right soft label is swapped only when the cursor moves. It shows the
                     // apply button only while the choice differs from the current policy.
-                    if (num18 != select_) {
+                    if (prevSelect != select_) {
                         if (select_ != udat_.selectTrainingPolicy_) {
                             SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[13], null, null);
                         } else {
@@ -392,8 +392,8 @@ namespace form {
                                 subForm.humanCharaIndex_ = udat_.selectSupervisorId_;
                             }
                             udat_.ChangeTraining();
-                            apdat_.AddPopupMessage(TYPE_MATCHEND, null);
-                            Log.Info("■SubForm.java update2() UserData.POPUPMEM_ID_CHANGE_POLICY = " + TYPE_MATCHEND, null);
+                            apdat_.AddPopupMessage(37, null);
+                            Log.Info("■SubForm.java update2() UserData.POPUPMEM_ID_CHANGE_POLICY = " + 37, null);
                         }
                         return Pop();
                     }
@@ -402,26 +402,26 @@ namespace form {
                     }
                     return true;
                 } else if (type_ == TYPE_SUPERVISOR_CHANGE) {
-                    int num19 = select_;
-                    int num20 = ary1.Size();
+                    int prevSelect = select_;
+                    int count = ary1.Size();
                     if (canvas_.CheckKeyRepeat(65536)) {
-                        select_ = (select_ - 1 + num20) % num20;
+                        select_ = (select_ - 1 + count) % count;
                     }
                     if (canvas_.CheckKeyRepeat(262144)) {
-                        select_ = (select_ + 1) % num20;
+                        select_ = (select_ + 1) % count;
                     }
                     // The preview is refreshed only when the cursor moves, and shows the
                     // highlighted coach's physical parameters.
-                    if (num19 != select_) {
+                    if (prevSelect != select_) {
                         SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
                         udat_.SetPlayerParam(supervisorData.paramPhysical_, supervisorData.paramPhysical_);
                     }
                     if (canvas_.CheckKeyPulse(1048576)) {
-                        int num21 = udat_.selectSupervisorId_;
+                        int curId = udat_.selectSupervisorId_;
                         SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
                         // Picking a coach other than the current one makes a new contract. Picking
                         // the current one renews it. Each case has its own event.
-                        if (num21 != supervisorData.id_) {
+                        if (curId != supervisorData.id_) {
                             SupervisorData.ContractSupervisor(supervisorData.id_, false, true);
                             SubForm subForm = apdat_.ExecEvent(113, null, null);
                             subForm.humanCharaType_ = 3;
@@ -482,27 +482,27 @@ namespace form {
                         }
                         subForm_ = null;
                     }
-                    int num22 = select_;
-                    int num23 = ary1.Size();
+                    int prevSelect = select_;
+                    int count = ary1.Size();
                     if (canvas_.CheckKeyRepeat(131072)) {
-                        select_ = (select_ - 1 + num23) % num23;
+                        select_ = (select_ - 1 + count) % count;
                     }
                     if (canvas_.CheckKeyRepeat(524288)) {
-                        select_ = (select_ + 1) % num23;
+                        select_ = (select_ + 1) % count;
                     }
-                    int num24 = 5;
+                    int rows = 5;
                     if (scrollValue_ > select_) {
                         scrollValue_ = select_;
                     }
-                    if (scrollValue_ + num24 <= select_) {
-                        scrollValue_ = select_ - num24 + 1;
+                    if (scrollValue_ + rows <= select_) {
+                        scrollValue_ = select_ - rows + 1;
                     }
                     if (canvas_.CheckKeyPulse(1048576)) {
                         TradeData.RemoveNew();
                         TradeData tradeData = (TradeData)ary1.ElementAt(select_);
-                        PlayerData playerData3 = apdat_.pData_[tradeData.playerDataId_];
+                        PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
                         // The explanation event id is offset by the player's category.
-                        apdat_.ExecEvent(73 + playerData3.category_, null, null);
+                        apdat_.ExecEvent(73 + playerData.category_, null, null);
                         subForm_ = new SubForm(TYPE_TRADELIST_CHECK);
                         subForm_.tradeData_ = tradeData;
                         return Push(subForm_);
@@ -514,8 +514,8 @@ namespace form {
                     if (apdat_.IsPushSoftLabel(8)) {
                         TradeData.RemoveNew();
                         TradeData tradeData = (TradeData)ary1.ElementAt(select_);
-                        PlayerData playerData3 = apdat_.pData_[tradeData.playerDataId_];
-                        apdat_.ExecEvent(73 + playerData3.category_, null, null);
+                        PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
+                        apdat_.ExecEvent(73 + playerData.category_, null, null);
                     }
                     return true;
                 } else if (type_ == TYPE_TRADELIST_CHECK) {
@@ -558,25 +558,25 @@ namespace form {
                     return true;
                 } else if (type_ == TYPE_TRADELIST_EF) {
                     for (int m = 0; m < UserData.NEGOTIATE_RESULT_TH.Length; m++) {
-                        int num25 = UserData.NEGOTIATE_RESULT_TH[m];
-                        int num26 = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[m] / 100 + SP_ANIME_TIME[0] - 5;
-                        if (num25 == 1 && frame_ - num26 == 1) {
+                        int th = UserData.NEGOTIATE_RESULT_TH[m];
+                        int stageFrame = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[m] / 100 + SP_ANIME_TIME[0] - 5;
+                        if (th == 1 && frame_ - stageFrame == 1) {
                             apdat_.PlaySe(26);
                         }
                     }
                     if (Config.DEBUG_CMD || Config.PTW) {
-                        if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(TYPE_MEMBERINFO_EXPLAIN_P)) {
+                        if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(32)) {
                             frame_++;
                         }
                     }
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP))) {
+                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
                         int feelPtEf = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
                         if (feelPtEf >= 100) {
                             for (int n = 0; n < UserData.NEGOTIATE_RESULT_TH.Length; n++) {
-                                int num27 = UserData.NEGOTIATE_RESULT_TH[n];
-                                int num28 = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[n] / 100 + SP_ANIME_TIME[0] - 5;
-                                if (frame_ < num28) {
-                                    frame_ = num28;
+                                int th = UserData.NEGOTIATE_RESULT_TH[n];
+                                int stageFrame = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[n] / 100 + SP_ANIME_TIME[0] - 5;
+                                if (frame_ < stageFrame) {
+                                    frame_ = stageFrame;
                                     break;
                                 }
                                 if (n == UserData.NEGOTIATE_RESULT_TH.Length - 1 && frame_ < SP_ANIME_TIME[3]) {
@@ -586,7 +586,7 @@ namespace form {
                         }
                         if (frame_ >= SP_ANIME_TIME[4]) {
                             TradeData tradeData = tradeData_;
-                            PlayerData playerData3 = apdat_.pData_[tradeData.playerDataId_];
+                            PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
                             tradeData.feelPt_ = UserData.NEGOTIATE_RESULT_DISPVALUE[3];
                             if (tradeData.feelPt_ >= 100) {
                                 apdat_.ExecEvent(145, null, null);
@@ -614,14 +614,14 @@ namespace form {
                     // so the success screen cannot be skipped at once.
                     if (frame_ >= 50 && canvas_.CheckKeyPulse(1048576)) {
                         TradeData tradeData = tradeData_;
-                        PlayerData playerData3 = apdat_.pData_[tradeData.playerDataId_];
+                        PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
                         // The fan gain is worked out from the trade's value before the player is
                         // employed and the trade script is run.
                         int dispParamToEva = FanActData.GetDispParamToEva(tradeData.getNameValue_, 2);
                         FanActData.AddFanParam(dispParamToEva, 2);
-                        PlayerData.Employ(playerData3.id_);
-                        apdat_.ExecuteScript(tradeData.execsScript_, true, null, null, 0, 1, playerData3.id_);
-                        apdat_.ExecEvent(ANIME_Y, null, null);
+                        PlayerData.Employ(playerData.id_);
+                        apdat_.ExecuteScript(tradeData.execsScript_, true, null, null, 0, 1, playerData.id_);
+                        apdat_.ExecEvent(146, null, null);
                         apdat_.ExecEvent(147, null, null);
                         if (!apdat_.CheckAlreadyEvent(173)) {
                             apdat_.ExecEvent(173, null, null);
@@ -638,19 +638,19 @@ namespace form {
                     }
                     return true;
                 } else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
-                    int num29 = ary1.Size();
+                    int count = ary1.Size();
                     if (canvas_.CheckKeyRepeat(131072)) {
-                        select_ = (select_ - 1 + num29) % num29;
+                        select_ = (select_ - 1 + count) % count;
                     }
                     if (canvas_.CheckKeyRepeat(524288)) {
-                        select_ = (select_ + 1) % num29;
+                        select_ = (select_ + 1) % count;
                     }
-                    int num30 = 6;
+                    int rows = 6;
                     if (scrollValue_ > select_) {
                         scrollValue_ = select_;
                     }
-                    if (scrollValue_ + num30 <= select_) {
-                        scrollValue_ = select_ - num30 + 1;
+                    if (scrollValue_ + rows <= select_) {
+                        scrollValue_ = select_ - rows + 1;
                     }
                     if (canvas_.CheckKeyPulse(1048576)) {
                         SubForm subForm = new SubForm(TYPE_GAME_QUESTMATCH_LIST2);
@@ -699,24 +699,24 @@ namespace form {
                     }
                     return true;
                 } else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
-                    int num31 = select_;
-                    int num32 = ary1.Size();
+                    int prevSelect = select_;
+                    int count = ary1.Size();
                     if (canvas_.CheckKeyRepeat(131072)) {
-                        select_ = (select_ - 1 + num32) % num32;
+                        select_ = (select_ - 1 + count) % count;
                     }
                     if (canvas_.CheckKeyRepeat(524288)) {
-                        select_ = (select_ + 1) % num32;
+                        select_ = (select_ + 1) % count;
                     }
-                    int num33 = 6;
+                    int rows = 6;
                     if (scrollValue_ > select_) {
                         scrollValue_ = select_;
                     }
-                    if (scrollValue_ + num33 <= select_) {
-                        scrollValue_ = select_ - num33 + 1;
+                    if (scrollValue_ + rows <= select_) {
+                        scrollValue_ = select_ - rows + 1;
                     }
                     // The description text layout is rebuilt only when the cursor moves, and only
                     // for area or stadium tenants.
-                    if (num31 != select_) {
+                    if (prevSelect != select_) {
                         TenantData tenantData = (TenantData)ary1.ElementAt(select_);
                         if (tenantData.IsTAreaOrStadiumTenant()) {
                             textLay_ = new TextLayout(false, true);
@@ -777,7 +777,7 @@ namespace form {
                                 tenant.BuildTenant(tenantData.id_);
                                 apdat_.mapMain_.UpdateTenantMapcip();
                                 formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
-                                apdat_.AddPopupMessage(TYPE_MEMBERINFO_DISMISSAL, tenantData.name_);
+                                apdat_.AddPopupMessage(31, tenantData.name_);
                             } else {
                                 apdat_.ExecEvent(14, null, null);
                                 return Pop();
@@ -816,14 +816,14 @@ namespace form {
                                 if (!tenantData.IsTAreaOrStadiumTenant()) {
                                     tenantData.StrengthTenant();
                                     formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
-                                    apdat_.AddPopupMessage(TYPE_MEMBERINFO_EXPLAIN_P, tenantData.name_);
+                                    apdat_.AddPopupMessage(32, tenantData.name_);
                                 } else if (tenantData.IsStreangth()) {
                                     formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
                                     TenantData.ProcStrenSpecialTenant(tenantData);
                                     if (tenantData.id_ == TenantData.TENANT_ID_STADIUM) {
-                                        apdat_.AddPopupMessage(TYPE_LEAGUESELECT2, tenantData.name_);
+                                        apdat_.AddPopupMessage(34, tenantData.name_);
                                     } else {
-                                        apdat_.AddPopupMessage(TYPE_LEAGUEINFO, tenantData.name_);
+                                        apdat_.AddPopupMessage(33, tenantData.name_);
                                     }
                                 } else {
                                     return Pop();
@@ -847,13 +847,13 @@ namespace form {
                         // Meter animation: page 0 runs meters 0 and 1, and page 1 runs meters 2 to
                         // 5, each in its own frame window.
                         if (frame_ >= TLUP_ANIME_TIME[4] && frame_ <= TLUP_ANIME_TIME[5]) {
-                            for (int num34 = 0; num34 < 2; num34++) {
-                                UpdateMeterParam(frame_ - TLUP_ANIME_TIME[4], num34);
+                            for (int meter = 0; meter < 2; meter++) {
+                                UpdateMeterParam(frame_ - TLUP_ANIME_TIME[4], meter);
                             }
                         }
                     } else if (frame_ >= TLUP_ANIME_TIME2[2] && frame_ <= TLUP_ANIME_TIME2[3]) {
-                        for (int num35 = 0; num35 < 4; num35++) {
-                            UpdateMeterParam(frame_ - TLUP_ANIME_TIME2[2], num35 + 2);
+                        for (int meter = 0; meter < 4; meter++) {
+                            UpdateMeterParam(frame_ - TLUP_ANIME_TIME2[2], meter + 2);
                         }
                     }
                     if (canvas_.CheckKeyPulse(1048576)) {
@@ -925,42 +925,42 @@ namespace form {
                             dialog_ = null;
                             // The cost is interpolated between cost_[0] and cost_[1] by rank over
                             // the range 0 to 6.
-                            int num36 = GameUtil.RateConvert(fanActData_.rank_, 0, 6, fanActData_.cost_[0], fanActData_.cost_[1], true);
-                            udat_.SubResearchPoint(fanActData_.costType_, num36);
+                            int cost = GameUtil.RateConvert(fanActData_.rank_, 0, 6, fanActData_.cost_[0], fanActData_.cost_[1], true);
+                            udat_.SubResearchPoint(fanActData_.costType_, cost);
                             apdat_.ExecEvent(141, null, null);
                             return Pop();
                         }
                         dialog_ = null;
                     }
                     int standartTicketPrice = udat_.GetStandartTicketPrice(apdat_.frmSoccer_.GetEvaCumstomer(false));
-                    int num37 = 1000;
+                    int minPrice = 1000;
                     // The price ceiling grows by 2000 per team rank from 3000, is capped at 20000
                     // and rounded down to a multiple of 1000. For example, rank 4 gives 11000,
                     // which becomes 11000 after rounding.
-                    int num38 = udat_.teamEvaRank_ * 2000 + 3000;
-                    num38 = main.AppData.ClampMax(num38, 20000);
-                    num38 -= num38 % 1000;
-                    int num39 = udat_.ticketPrice_;
+                    int maxPrice = udat_.teamEvaRank_ * 2000 + 3000;
+                    maxPrice = main.AppData.ClampMax(maxPrice, 20000);
+                    maxPrice -= maxPrice % 1000;
+                    int prevPrice = udat_.ticketPrice_;
                     // Left raises the price and right lowers it, in steps of 1000, between 1000
                     // and the ceiling.
                     if (canvas_.CheckKeyRepeat(65536)) {
-                        udat_.ticketPrice_ = main.AppData.ClampMax(udat_.ticketPrice_ + 1000, num38);
+                        udat_.ticketPrice_ = main.AppData.ClampMax(udat_.ticketPrice_ + 1000, maxPrice);
                     }
                     if (canvas_.CheckKeyRepeat(262144)) {
-                        udat_.ticketPrice_ = main.AppData.ClampMin(udat_.ticketPrice_ - 1000, num37);
+                        udat_.ticketPrice_ = main.AppData.ClampMin(udat_.ticketPrice_ - 1000, minPrice);
                     }
-                    if (num39 != udat_.ticketPrice_) {
+                    if (prevPrice != udat_.ticketPrice_) {
                         // The comment band depends on how far the price is below the standard
                         // price. For example, standard 5000 and price 3000 gives 2000, which falls
                         // in the 800 to 2399 band.
-                        int num40 = standartTicketPrice - udat_.ticketPrice_;
-                        if (num40 >= 2400) {
+                        int diff = standartTicketPrice - udat_.ticketPrice_;
+                        if (diff >= 2400) {
                             SetTicketWindowBtmMsg("安すぎでないでしょうか。");
-                        } else if (num40 >= 800) {
+                        } else if (diff >= 800) {
                             SetTicketWindowBtmMsg("お買い得な値段ですね。");
-                        } else if (num40 >= -800) {
+                        } else if (diff >= -800) {
                             SetTicketWindowBtmMsg("適正価格だと思います。");
-                        } else if (num40 >= -2400) {
+                        } else if (diff >= -2400) {
                             SetTicketWindowBtmMsg("少し高い気がします…。");
                         } else {
                             SetTicketWindowBtmMsg("高すぎです！");
@@ -1024,9 +1024,9 @@ namespace form {
                                             }
                                             t_data.name_ = temp_name;
                                             apdat_.frmTitle_.newGameName_ = temp_name;
-                                            string str = string.Empty;
-                                            int num42 = 0;
-                                            int num43 = 0;
+                                            string shortName = string.Empty;
+                                            int bytes = 0;
+                                            int budget = 0;
                                             // The short name is filled from the full name, up to a
                                             // byte budget chosen from the first character. In
                                             // Japanese mode that is 4 bytes for a multi-byte first
@@ -1034,27 +1034,27 @@ namespace form {
                                             // Characters are added until the total is over the
                                             // budget.
                                             for (int l = 0; l < StringEx.Length(temp_name); l++) {
-                                                char c = temp_name[l];
-                                                int stringLengthBytes = GetStringLength(System.Convert.ToString(c));
+                                                char ch = temp_name[l];
+                                                int stringLengthBytes = GetStringLength(System.Convert.ToString(ch));
                                                 if (l == 0) {
                                                     if (MyFormBase.Jp()) {
                                                         if (stringLengthBytes == 1) {
-                                                            num43 = 5;
+                                                            budget = 5;
                                                         } else {
-                                                            num43 = 4;
+                                                            budget = 4;
                                                         }
                                                     }
                                                     else {
-                                                        num43 = 8;
+                                                        budget = 8;
                                                     }
                                                 }
-                                                num42 += stringLengthBytes;
-                                                if (num42 > num43) {
+                                                bytes += stringLengthBytes;
+                                                if (bytes > budget) {
                                                     break;
                                                 }
-                                                str += c;
+                                                shortName += ch;
                                             }
-                                            t_data.name2_ = str;
+                                            t_data.name2_ = shortName;
                                         }
                                     });
                                     return true;
@@ -1154,19 +1154,19 @@ namespace form {
                                 }
                                 return true;
                             } else if (type_ == TYPE_FANBONUS_HISTORY) {
-                                int num45 = ary1.Size();
+                                int count = ary1.Size();
                                 if (canvas_.CheckKeyRepeat(131072)) {
-                                    select_ = (select_ - 1 + num45) % num45;
+                                    select_ = (select_ - 1 + count) % count;
                                 }
                                 if (canvas_.CheckKeyRepeat(524288)) {
-                                    select_ = (select_ + 1) % num45;
+                                    select_ = (select_ + 1) % count;
                                 }
-                                int num46 = 9;
+                                int rows = 9;
                                 if (scrollValue_ > select_) {
                                     scrollValue_ = select_;
                                 }
-                                if (scrollValue_ + num46 <= select_) {
-                                    scrollValue_ = select_ - num46 + 1;
+                                if (scrollValue_ + rows <= select_) {
+                                    scrollValue_ = select_ - rows + 1;
                                 }
                                 if (canvas_.CheckKeyPulse(1048576)) {
                                     FanBonusData fanBonusData = (FanBonusData)ary1.ElementAt(select_);
