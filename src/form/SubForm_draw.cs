@@ -6,20 +6,20 @@ public partial class SubForm : MyFormBase {
 			if(type_==TYPE_TRADELIST_CHECK){
 				apdat_.DrawWindow(g , 228 , 176 , 0 , "選手の獲得");
 				apdat_.DrawBox(g , 12 , 136 , 227 , 205);
-				apdat_.DrawBox(g , 97 , TYPE_TRADELIST , 227 , 134);
+				apdat_.DrawBox(g , 97 , 53 , 227 , 134);
 				data.TradeData tData = tradeData_;
 				data.PlayerData pl = apdat_.pData_[tData.playerDataId_];
 				g.DrawImage(apdat_.resEvent_.img[8], 19, 73);
 				udat_.SetDispPlayerData(0 , 0 , pl.faceImg_ , 0 , 1);
-				udat_.DrawDispPlayer(g, TYPE_TRADELIST_EF, 128);
-				vx = TYPE_TRADELIST; vy=95;
+				udat_.DrawDispPlayer(g, 55, 128);
+				vx = 53; vy=95;
 				int val = tData.feelPt_;
-				apdat_.DrawFukidashiKimochi(g, vx, vy, val, val != 100 ? TYPE_GAME_BUS : 35);
-				vx = TYPE_MEMBERINFO_DISMISSAL; vy = 133;
+				apdat_.DrawFukidashiKimochi(g, vx, vy, val, val != 100 ? 78 : 35);
+				vx = 31; vy = 133;
 				g.DrawImage(apdat_.resCom2_.img[126],vx , vy);
-				apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)pl.lv_, vx + 28, vy - 2, 0, 2);
+				apdat_.DrawNumImage(g, 79, (long)pl.lv_, vx + 28, vy - 2, 0, 2);
 
-				vx = 11; vy = TYPE_TENANT_DESTRUCT;
+				vx = 11; vy = 66;
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(197, 220, 224));
 				g.DrawRect(vx, vy, 83, 16);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(253, 255, 255));
@@ -30,14 +30,14 @@ public partial class SubForm : MyFormBase {
 			  else g.DrawString("給料", vx + 4, vy + 3);
 				ResetFontSize(g);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString(YEN("万", pl.GetSallay()), vx+TYPE_GAME_CHANGESTATE, vy+3, 4);
+				g.DrawString(YEN("万", pl.GetSallay()), vx+80, vy+3, 4);
 
-				vx = 100; vy = TYPE_TENANT_DESTRUCT;
+				vx = 100; vy = 66;
 				for (i = 0; i < 4; i++){
-					g.DrawImage(apdat_.resCom2_.img[123], vx + TYPE_MEMBERINFO_DISMISSAL * i, vy);
+					g.DrawImage(apdat_.resCom2_.img[123], vx + 31 * i, vy);
 					g.SetColor(MyFormBase.SC_WINDOW_BLACK);
 					int rank = data.PlayerData.GetPositionRank(i, pl);
-					apdat_.DrawPositionStatus(g, i, rank, vx + TYPE_MEMBERINFO_DISMISSAL * i + 4, vy + 4);
+					apdat_.DrawPositionStatus(g, i, rank, vx + 31 * i + 4, vy + 4);
 				}
 
 				vx += 20; vy = 85;
@@ -52,22 +52,22 @@ public partial class SubForm : MyFormBase {
 						xh = 13;
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 					g.DrawRect(vx, vy2, 30, xh - 1);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 223));
 					g.FillRect(vx + 1, vy2 + 1, 29, xh - 2);
 					int idx = xl[i];
 					if (main.AppData.IsLanguageJpBase(false)) idx = 12;
-					apdat_.DrawSeb(g , vx + 15 - idx, vy2 - 1 , apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img [122] , i);
+					apdat_.DrawSeb(g , vx + 15 - idx, vy2 - 1 , apdat_.resCom2_.seb[75], apdat_.resCom2_.img [122] , i);
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(108, 94, 86));
-					g.DrawRect(vx + TYPE_MEMBERINFO_DISMISSAL, vy2 + 1, 51, 10);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
-					g.FillRect(vx + TYPE_MEMBERINFO_DISMISSAL + 1, vy2 + 1 + 1, 50, 9);
+					g.DrawRect(vx + 31, vy2 + 1, 51, 10);
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(57, 57, 70));
+					g.FillRect(vx + 31 + 1, vy2 + 1 + 1, 50, 9);
 					xsmall = data.PlayerData.GetPhyParamBarW(pl.paramPhysical_[i], 50);
-					if (i == 0) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
-					else if (i == 1) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+					if (i == 0) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(252, 54, 0));
+					else if (i == 1) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(84, 188, 255));
 					else if (i == 2) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(103, 255, 121));
 					else if (i == 3) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(248, 248, 248));
 					else if (i == 4) g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 251, 0));
-					g.FillRect(vx + TYPE_MEMBERINFO_EXPLAIN_P, vy2 + 2, xsmall, 9);
+					g.FillRect(vx + 32, vy2 + 2, xsmall, 9);
 				}
 				g.SetColor(MyFormBase.SC_WINDOW_BLACK);
 				if (Jp())
@@ -79,7 +79,7 @@ public partial class SubForm : MyFormBase {
 
 				vy2 = 195;
 				vy = 193;
-				int b = TYPE_FAN_FANACT2;
+				int b = 40;
 
 				//yesno
 				if (select_ == 0){
@@ -91,9 +91,9 @@ public partial class SubForm : MyFormBase {
 					Draw_btmMsg(g, "考え直す", 120 + b, vy, true, true);
 				}
 
-				int wi0 = TYPE_GAME_QUESTMATCH_LIST;
+				int wi0 = 58;
 				for (int ij = 0; ij < 2; ij++){
-					vx = TYPE_FADE_OUT2 - wi0 / 2 + (90) * ij;
+					vx = 75 - wi0 / 2 + (90) * ij;
 					surface.GameView.AddTouch(g, 3,vx + DLGSEL_TRECT[ij][0], vy2 - 2 + DLGSEL_TRECT[ij][1], wi0 + DLGSEL_TRECT[ij][2], 16 +  DLGSEL_TRECT[ij][3], 131072|  ij);
 				}
 			}
@@ -103,28 +103,28 @@ public partial class SubForm : MyFormBase {
 				data.TradeData tde = tradeData_;
 				data.PlayerData plde = apdat_.pData_[tde.playerDataId_];
 				int i2;
-				vx = 30; vy = TYPE_TENANT_LVUP;
+				vx = 30; vy = 64;
 				g.DrawImage(apdat_.resEvent_.img[7], vx, vy);
-				vx = 16; vy = TYPE_FADE_IN;
+				vx = 16; vy = 70;
 				g.DrawImage(apdat_.resEvent_.img[8], vx, vy);
 				Draw_chara(g, 172, 0, 0, frame_, vx + 9 + 17, vy + 63);
-				Draw_chara(g, 171, 0, 0, frame_, vx + TYPE_FAN_SPONSOR_EF2, vy + 63);
+				Draw_chara(g, 171, 0, 0, frame_, vx + 44, vy + 63);
 				int[] ff = game.UserData.GetFeelPtEfCommentParam(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
 				if (ff[0] == 1){
 					string ze = game.UserData.EF_FEELPT_COMMENT_[ff[1]][ff[2]];
-					apdat_.DrawFukidashiBalloon(g, ze, vx + TYPE_LEAGUEINFO, vy + 24, MyFormBase.SC_WINDOW_BLUE);
+					apdat_.DrawFukidashiBalloon(g, ze, vx + 33, vy + 24, MyFormBase.SC_WINDOW_BLUE);
 				}
-				vx = 155; vy = TYPE_FADE_IN;
+				vx = 155; vy = 70;
 				g.DrawImage(apdat_.resEvent_.img[8],vx, vy);
 				udat_.SetDispPlayerData(0 , 0 , plde.faceImg_ , 0 , 2);
 				udat_.DrawDispPlayer(g, vx + 35, vy + 63);
 				int zo = game.UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
-				apdat_.DrawFukidashiKimochi(g, 189, 94, zo, TYPE_GAME_BUS);
+				apdat_.DrawFukidashiKimochi(g, 189, 94, zo, 78);
 				int[] zw = game.UserData.GetAddFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
 				int zi, fwt, zu, whw;
 				if (zw[0] >= 1){
 					zi = 0;
-					fwt = TYPE_GAME_BUS;
+					fwt = 78;
 					zu = 105;
 					if (zw[0] == 2){
 						zi = (frame_ % 8) / 4 * -2;
@@ -133,7 +133,7 @@ public partial class SubForm : MyFormBase {
 					}
 					whw = main.AppData.GetFig(zw[1]) * 8 + 8 + 2;
 					i2 = 208;
-					vy2 = TYPE_FADE_IN2;
+					vy2 = 76;
 					apdat_.DrawNumImage(g, fwt, (long)zw[1] , i2, vy2 + zi, 0, 4);
 					apdat_.DrawSeb(g, i2 - whw, vy2 + zi, apdat_.resCom2_.seb[fwt], apdat_.resCom2_.img[zu], 14);
 				}
@@ -154,13 +154,13 @@ public partial class SubForm : MyFormBase {
 					g.PopClip();
 				}
 
-				vx = TYPE_FAN_FANACT_EF2;
+				vx = 41;
 				vy = 169;
 				i2 = game.GameUtil.RateConvert(frame_, SP_ANIME_TIME[0], SP_ANIME_TIME[1]
 					, 0, 156, true);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
 				g.FillRect(vx, vy + 1, 158, 10);
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(115, 175, DEF_WSIZE_W5));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(115, 175, 188));
 				g.DrawRect(vx, vy + 1, 157, 9);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 254, 0));
 				g.FillRect(vx + 1, vy + 2, i2, 8);
@@ -168,7 +168,7 @@ public partial class SubForm : MyFormBase {
 				vy = 206;
 				g.ClipRect(0, vy - 20, 240, 20, true);
 				for (int i4 = 0; i4 < game.UserData.NEGOTIATE_RESULT_TH.Length; i4++){
-					vx = TYPE_FADE_IN + 50 * i4;
+					vx = 70 + 50 * i4;
 					int dy = 0;
 					int rhr = game.UserData.NEGOTIATE_RESULT_TH[i4];
 					int le = (SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * game.UserData.WAIT_TIME[i4] / 100 + SP_ANIME_TIME[0] - 5;
@@ -187,7 +187,7 @@ public partial class SubForm : MyFormBase {
 				g.DrawImage(apdat_.resEvent_.img[9], 30, 64);
 				udat_.SetDispPlayerData(15 , udat_.selectUniform_ , pl2.faceImg_ , 0 , 1);
 				udat_.DrawDispPlayer(g, 30 + 90, 123);
-				g.DrawImage(apdat_.resEvent_.img[9], 111, 120, 81, TYPE_TRADELIST_SUCCESS, 20, 7);
+				g.DrawImage(apdat_.resEvent_.img[9], 111, 120, 81, 56, 20, 7);
 				int i2 = game.GameUtil.RateConvert(frame_, 0, 50, 0, 50, true);
 				g.ClipRect(0, 157, 240, i2, true);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 114, 255));
@@ -200,7 +200,7 @@ public partial class SubForm : MyFormBase {
 				surface.GameView.AddTouch(2);
 			}
 			else if (type_ == TYPE_EDITFORMATION_PRINT){
-				int vw = FW_W;
+				int vw = 192;
 				vy = 120 - vw / 2; int vh = 60;
 				vx = 120 - vh / 2;
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
@@ -215,7 +215,7 @@ public partial class SubForm : MyFormBase {
 			}
 			else if (type_ == TYPE_GAME_QUESTMATCH_LIST){
 				apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, "カップ戦");
-				apdat_.DrawBox(g, 15, TYPE_TRADELIST_EF, 225, 201);
+				apdat_.DrawBox(g, 15, 55, 225, 201);
 				int H = 23;
 				vx = 20;
 				vy = 54 + 9;
@@ -232,7 +232,7 @@ public partial class SubForm : MyFormBase {
 					if (disp_idx >= 6) break;
 					data.QuestMatchData qmData = (data.QuestMatchData) ary1.ElementAt(i);
 					vx = 20;
-					vy = TYPE_FADE_OUT + H * disp_idx;
+					vy = 69 + H * disp_idx;
 					int trophy = qmData.trophy_;
 					apdat_.DrawSeb(g, vx - 3, vy + 3
 						, apdat_.resCom2_.seb[95], apdat_.resCom2_.img[96 + 1], trophy);
@@ -246,63 +246,63 @@ public partial class SubForm : MyFormBase {
 					SetFontSize(g, 10);
 					g.DrawString(qmData.name_, vx + 16, vy + 6);
 					ResetFontSize(g);
-					if(En()) apdat_.DrawSeb(g, vx + 122 + 5 - 1, vy + 18, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], qmData.rank_);
-					else apdat_.DrawSeb(g, vx + 122, vy + 18, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], qmData.rank_);
+					if(En()) apdat_.DrawSeb(g, vx + 122 + 5 - 1, vy + 18, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], qmData.rank_);
+					else apdat_.DrawSeb(g, vx + 122, vy + 18, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], qmData.rank_);
 					int wo = 198;
 					if (apdat_.ChPayMoney(qmData.joinCost_) || qmData.joinCost_ == 0){
 						if (Jp()){
-							apdat_.DrawNumImageComma(g , TYPE_GAME_BUS , qmData.joinCost_, vx + 195 - 16- 1, vy + 7, 0,0,4);
-							apdat_.DrawSeb(g , vx + 195 - 16 , vy + 7	, apdat_.resCom2_.seb[TYPE_GAME_BUS] , apdat_.resCom2_.img[105] , 13);
+							apdat_.DrawNumImageComma(g , 78 , qmData.joinCost_, vx + 195 - 16- 1, vy + 7, 0,0,4);
+							apdat_.DrawSeb(g , vx + 195 - 16 , vy + 7	, apdat_.resCom2_.seb[78] , apdat_.resCom2_.img[105] , 13);
 						}
 						else{
-							apdat_.DrawMoney(g, TYPE_GAME_BUS, qmData.joinCost_, vx + wo, vy + 7, 0,0,4);
+							apdat_.DrawMoney(g, 78, qmData.joinCost_, vx + wo, vy + 7, 0,0,4);
 						}
 					}
 					else{
 						if (Jp()){
-							apdat_.DrawNumImageComma(g , FW_BOTTOM_Y , qmData.joinCost_, vx + 195 - 16- 1, vy + 7, 0,0,4);
-							apdat_.DrawSeb(g , vx + 195 - 16 , vy + 7	, apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109] , 13);
+							apdat_.DrawNumImageComma(g , 91 , qmData.joinCost_, vx + 195 - 16- 1, vy + 7, 0,0,4);
+							apdat_.DrawSeb(g , vx + 195 - 16 , vy + 7	, apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109] , 13);
 						}
 						else{
-							apdat_.DrawMoney(g, FW_BOTTOM_Y, qmData.joinCost_, vx + wo, vy + 7, 0, 0, 4);
+							apdat_.DrawMoney(g, 91, qmData.joinCost_, vx + wo, vy + 7, 0, 0, 4);
 						}
 					}
 				}
 				vx = (240 - 0) / 2 - 3 + 3;
-				vy = FW_RIGHT_X;
+				vy = 216;
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("参加する大会を選んでください", vx, vy, 2);
-				apdat_.DrawVerticalScroll2(g, 20 + 207, 54 + 9 + 3, 3, ANIME_Y, scrollValue_, ary1.Size() - 1, 6);
+				apdat_.DrawVerticalScroll2(g, 20 + 207, 54 + 9 + 3, 3, 146, scrollValue_, ary1.Size() - 1, 6);
 			}
 			else if (type_ == TYPE_GAME_QUESTMATCH_LIST2){
 				apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, "カップ戦");
-				apdat_.DrawBox(g, 15, TYPE_TRADELIST_EF, 225, 201);
+				apdat_.DrawBox(g, 15, 55, 225, 201);
 				vx = 20;
 				vy = 54 + 9;
 				data.QuestMatchData qmData = qmData_;
 				if (scrollValue_ == 0){
 					data.QuestMatchData vd = qmData_;
 					if (Jp()){
-						vx = 60; vy = TYPE_FAN_TRAINING_P;
+						vx = 60; vy = 47;
 						apdat_.DrawSeb(g, vx, vy, apdat_.resCom2_.seb[95], apdat_.resCom2_.img[96 + 1], vd.trophy_);
-						vx = 120; vy = TYPE_SUPERVISOR_CHANGE;
+						vx = 120; vy = 51;
 						g.SetColor(MyFormBase.SC_WINDOW_BLUE);
 						g.DrawString(vd.name_, vx, vy, 2);
-						apdat_.DrawSeb(g, vx + 96 / 2 - 3 + 7, 63, apdat_.resCom2_.seb[TYPE_TENANT_INFO] , apdat_.resCom2_.img[TYPE_FADE_OUT2] , vd.rank_);
+						apdat_.DrawSeb(g, vx + 96 / 2 - 3 + 7, 63, apdat_.resCom2_.seb[65] , apdat_.resCom2_.img[75] , vd.rank_);
 					}
 					else{
 						int re = 26 + font.StringWidth(vd.name_) + 5 + 10;
-						vx = 120 - re / 2; vy = TYPE_FAN_TRAINING_P;
+						vx = 120 - re / 2; vy = 47;
 						apdat_.DrawSeb(g, vx, vy, apdat_.resCom2_.seb[95], apdat_.resCom2_.img[96 + 1], vd.trophy_);
-						vx = 120; vy = TYPE_SUPERVISOR_CHANGE;
+						vx = 120; vy = 51;
 						g.SetColor(MyFormBase.SC_WINDOW_BLUE);
 						g.DrawString(vd.name_, vx, vy, 2);
 						vx = 120 + re / 2 - 10;
-						apdat_.DrawSeb(g, vx, 63, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], vd.rank_);
+						apdat_.DrawSeb(g, vx, 63, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], vd.rank_);
 					}
 				}
 				else{
-					vy = TYPE_SUPERVISOR_CHANGE;
+					vy = 51;
 					g.SetColor(MyFormBase.SC_WINDOW_BLUE);
 					g.DrawString("参戦チーム一覧", 120, vy, 2);
 				}
@@ -310,7 +310,7 @@ public partial class SubForm : MyFormBase {
 					vx = 20;
 					vy = 138;
 					apdat_.DrawBox(g, vx, vy, 221, 180);
-					int wi = TYPE_EDITFORMATION_PRINT;
+					int wi = 57;
 					if (En()) wi += -10;
 					vy = 82;
 					g.SetColor(MyFormBase.SC_WINDOW_BLUE);
@@ -336,8 +336,8 @@ public partial class SubForm : MyFormBase {
 					else g.DrawString(xael[iw], wge + 8, hb + 5);
 						ResetFontSize(g);
 						if (iw == 0){
-							if (En()) apdat_.DrawSeb(g, wge + TYPE_FADE_OUT2, hb + 17 , apdat_.resCom2_.seb[TYPE_TENANT_INFO] , apdat_.resCom2_.img[TYPE_FADE_OUT2] , qmData.rank_);
-							else apdat_.DrawSeb(g, wge + TYPE_TENANT_VAC2, hb + 17 , apdat_.resCom2_.seb[TYPE_TENANT_INFO] , apdat_.resCom2_.img[TYPE_FADE_OUT2] , qmData.rank_);
+							if (En()) apdat_.DrawSeb(g, wge + 75, hb + 17 , apdat_.resCom2_.seb[65] , apdat_.resCom2_.img[75] , qmData.rank_);
+							else apdat_.DrawSeb(g, wge + 62, hb + 17 , apdat_.resCom2_.seb[65] , apdat_.resCom2_.img[75] , qmData.rank_);
 						}
 						else if (iw == 1){
 							g.SetColor(SC_WINDOW_BLACK);
@@ -346,34 +346,34 @@ public partial class SubForm : MyFormBase {
 						else if (iw == 2){
 							g.SetColor(SC_WINDOW_BLACK);
 							if (main.AppData.IsLanguageJpBase(true)){
-								g.DrawString("全", wge + TYPE_MATCH_VICTORY + 10, hb + 4, 4);
-								g.DrawString("試合", wge + TYPE_TICKET_PRICE, hb + 4);
-								apdat_.DrawNumImage(g, 35, qmData.matchEnemy_.Length, wge + TYPE_TENANT_DESTRUCT , hb + 5, 0, 4);
+								g.DrawString("全", wge + 38 + 10, hb + 4, 4);
+								g.DrawString("試合", wge + 68, hb + 4);
+								apdat_.DrawNumImage(g, 35, qmData.matchEnemy_.Length, wge + 66 , hb + 5, 0, 4);
 							}
 							else{
 								SetFontSize(g, 6);
-								g.DrawString("全", wge + TYPE_MATCH_VICTORY - 5, hb + 4 + 6);
+								g.DrawString("全", wge + 38 - 5, hb + 4 + 6);
 								ResetFontSize(g);
-								apdat_.DrawNumImage(g, 35, qmData.matchEnemy_.Length, wge + TYPE_TENANT_LVUP - 5 + 28 , hb + 5, 0, 4);
+								apdat_.DrawNumImage(g, 35, qmData.matchEnemy_.Length, wge + 64 - 5 + 28 , hb + 5, 0, 4);
 							}
 						}
 						else if (iw == 3){
 							g.SetColor(SC_WINDOW_BLACK);
 							if (main.AppData.IsLanguageJpBase(true)){
-								g.DrawString("週後", wge + TYPE_TICKET_PRICE, hb + 5);
-								apdat_.DrawNumImage(g, 35, qmData.schedule_, wge + TYPE_TENANT_DESTRUCT , hb + 6, 0, 4);
+								g.DrawString("週後", wge + 68, hb + 5);
+								apdat_.DrawNumImage(g, 35, qmData.schedule_, wge + 66 , hb + 6, 0, 4);
 							}
 							else{
 								SetFontSize(g, 10);
-								g.DrawString("週後", wge + TYPE_TICKET_PRICE - 12 - 6, hb + 5 + 6 - 4);
+								g.DrawString("週後", wge + 68 - 12 - 6, hb + 5 + 6 - 4);
 								ResetFontSize(g);
-								apdat_.DrawNumImage(g, 35, qmData.schedule_, wge + TYPE_TENANT_DESTRUCT + 6 , hb + 6, 0, 4);
+								apdat_.DrawNumImage(g, 35, qmData.schedule_, wge + 66 + 6 , hb + 6, 0, 4);
 							}
 						}
 					}
 
 					textLay_.Draw(g, 24, 155, 0);
-					Draw_chara(g, 172, 0,0, frame_, TYPE_MEMBERINFO_EXPLAIN_P, 209);
+					Draw_chara(g, 172, 0,0, frame_, 32, 209);
 					Draw_chara(g, 171, 0,1, frame_, 209, 209);
 					vy = 195;
 					if (qmData.trophy_ == 4){
@@ -387,13 +387,13 @@ public partial class SubForm : MyFormBase {
 				}
 				else{
 					vx = 19;
-					vy = TYPE_INCOME;
+					vy = 74;
 					for (i = 0; i < 16; i++){
 						int wge = vx + (i % 2) * (101);
 						int hb = vy + (i / 2) * 16;
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 223, 148));
 						g.DrawRect(wge, hb, 74, 16);
-						g.DrawRect(wge + TYPE_FADE_OUT2, hb, 26, 16);
+						g.DrawRect(wge + 75, hb, 26, 16);
 						if (i >= qmData.matchEnemy_.Length)
 							continue;
 						data.TeamData td = apdat_.tData_[qmData.matchEnemy_[i]];
@@ -404,13 +404,13 @@ public partial class SubForm : MyFormBase {
 						ResetFontSize(g);
 						apdat_.DrawNumImage(g, 35, udat_.GetRankIndex(td.warPotential_) + 1, wge + 68 + 20 + 1, hb + 4, 0, 2);
 					}
-					g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 201 - 101, 49 + 16);
-					g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 201, 49 + 16);
+					g.DrawImage(apdat_.resCom2_.img[57], 201 - 101, 49 + 16);
+					g.DrawImage(apdat_.resCom2_.img[57], 201, 49 + 16);
 				}
-				vy2 = FW_RIGHT_X;
+				vy2 = 216;
 				vy = 214;
 				//yesno
-				int b = TYPE_FAN_FANACT2;
+				int b = 40;
 				if (page_ == 0){
 					Draw_btmMsg(g, "参戦する", 120 - b, vy, true, true);
 					Draw_btmMsg(g, "考え直す", 120 + b, vy, false, false);
@@ -419,12 +419,12 @@ public partial class SubForm : MyFormBase {
 					Draw_btmMsg(g, "参戦する", 120 - b, vy, false, false);
 					Draw_btmMsg(g, "考え直す", 120 + b, vy, true, true);
 				}
-				int wi0 = TYPE_GAME_QUESTMATCH_LIST;
+				int wi0 = 58;
 				for (int ij = 0; ij < 2; ij++){
-					vx = TYPE_FADE_OUT2 - wi0 / 2 + (90) * ij;
+					vx = 75 - wi0 / 2 + (90) * ij;
 					surface.GameView.AddTouch(g, 3, vx + DLGSEL_TRECT[ij][0], vy2 - 2 + DLGSEL_TRECT[ij][1], wi0 + DLGSEL_TRECT[ij][2], 16 + DLGSEL_TRECT[ij][3], 1310720| ij);
 				}
-				apdat_.DrawVerticalScroll2(g, 228, TYPE_TENANT_DESTRUCT, 3, 147, scrollValue_, 2 - 1, 1);
+				apdat_.DrawVerticalScroll2(g, 228, 66, 3, 147, scrollValue_, 2 - 1, 1);
 			}
 
 			else if (type_ == 60 || type_ == TYPE_TENANT_VAC){
@@ -442,7 +442,7 @@ public partial class SubForm : MyFormBase {
 				else g.DrawString("建設費用", 220, vy, 4);
 				ResetFontSize(g);
 				g.DrawImage(apdat_.resCom2_.img[126], 131, vy + 1);
-				vy = TYPE_TRADELIST;
+				vy = 53;
 				apdat_.DrawBox(g, 15, vy, 224, vy + 109);
 				g.SetColor(MyFormBase.SC_WINDOW_BLACK);
 				int iw0 = 24;
@@ -482,47 +482,47 @@ public partial class SubForm : MyFormBase {
 							}
 						}
 						else{
-							apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH , tena.lv_, iw0 + 93+22, vy2 + 4 - 2, 0, 2);
+							apdat_.DrawNumImage(g, 79 , tena.lv_, iw0 + 93+22, vy2 + 4 - 2, 0, 2);
 							if (!tena.IsMaxLv()){
 								if (apdat_.ChPayMoney(tena.paramStrengthCost_)){
 									if (Jp()){
-										apdat_.DrawNumImageComma(g , TYPE_GAME_BUS , tena.paramStrengthCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
-										apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[TYPE_GAME_BUS] , apdat_.resCom2_.img[105] , 17);
+										apdat_.DrawNumImageComma(g , 78 , tena.paramStrengthCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
+										apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[78] , apdat_.resCom2_.img[105] , 17);
 									}
 									else{
-										apdat_.DrawMoney(g , TYPE_GAME_BUS , tena.paramStrengthCost_, iw0 + FW_W, vy2 + 3, 0, 0, 4);
+										apdat_.DrawMoney(g , 78 , tena.paramStrengthCost_, iw0 + 192, vy2 + 3, 0, 0, 4);
 									}
 								}
 								else{
 									if (Jp()){
-										apdat_.DrawNumImageComma(g , FW_BOTTOM_Y , tena.paramStrengthCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
-										apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109] , 17);
+										apdat_.DrawNumImageComma(g , 91 , tena.paramStrengthCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
+										apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109] , 17);
 									}
 									else{
-										apdat_.DrawMoney(g , FW_BOTTOM_Y , tena.paramStrengthCost_, iw0 + FW_W, vy2 + 3, 0, 0, 4);
+										apdat_.DrawMoney(g , 91 , tena.paramStrengthCost_, iw0 + 192, vy2 + 3, 0, 0, 4);
 									}
 								}
 							}
 							
 						}
 					} else{
-						apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tena.lv_, iw0 + 93+22, vy2 + 4 - 2, 0, 2);
+						apdat_.DrawNumImage(g, 79, tena.lv_, iw0 + 93+22, vy2 + 4 - 2, 0, 2);
 						if (apdat_.ChPayMoney(tena.buildCost_)){
 							if (Jp()){
-								apdat_.DrawNumImageComma(g , TYPE_GAME_BUS , tena.buildCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
-								apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[TYPE_GAME_BUS] , apdat_.resCom2_.img[105] , 17);
+								apdat_.DrawNumImageComma(g , 78 , tena.buildCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
+								apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[78] , apdat_.resCom2_.img[105] , 17);
 							}
 							else{
-								apdat_.DrawMoney(g , TYPE_GAME_BUS, tena.buildCost_, iw0 + FW_W, vy2 + 3, 0, 0, 4);
+								apdat_.DrawMoney(g , 78, tena.buildCost_, iw0 + 192, vy2 + 3, 0, 0, 4);
 							}
 						}
 						else{
 							if (Jp()){
-								apdat_.DrawNumImageComma(g , FW_BOTTOM_Y , tena.buildCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
-								apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109] , 17);
+								apdat_.DrawNumImageComma(g , 91 , tena.buildCost_, iw0 + 195 - 12- 1, vy2 + 3, 0,0,4);
+								apdat_.DrawSeb(g , iw0 + 195 - 12 , vy2 + 3	, apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109] , 17);
 							}
 							else{
-								apdat_.DrawMoney(g, FW_BOTTOM_Y, tena.buildCost_, iw0 + FW_W, vy2 + 3, 0, 0, 4);
+								apdat_.DrawMoney(g, 91, tena.buildCost_, iw0 + 192, vy2 + 3, 0, 0, 4);
 							}
 						}
 					}
@@ -532,10 +532,10 @@ public partial class SubForm : MyFormBase {
 					}
 				}
 				
-				apdat_.DrawVerticalScroll2(g, 240 - 14, TYPE_TENANT_LVUP, 3, 218 - 108, scrollValue_, ary1.Size() - 1, 6);
+				apdat_.DrawVerticalScroll2(g, 240 - 14, 64, 3, 218 - 108, scrollValue_, ary1.Size() - 1, 6);
 
-				vx = TYPE_LEAGUEINFO; vy = ANIME_RIGHT_X;
-				apdat_.DrawBox(g, 15, vy, 224, vy + TYPE_FAN_TRAINING_T);
+				vx = 33; vy = 168;
+				apdat_.DrawBox(g, 15, vy, 224, vy + 46);
 				data.TenantData te = (data.TenantData)ary1.ElementAt(select_);
 				if(!te.IsTAreaOrStadiumTenant()){
 					int wi = 24;
@@ -568,10 +568,10 @@ public partial class SubForm : MyFormBase {
 					vx += 5;
 					vy += 4;
 					for (int i2r = 0; i2r < 4; i2r++){
-						int ydf = vx + TYPE_MATCHEND * (i2r / 2);
+						int ydf = vx + 37 * (i2r / 2);
 						int xdf = vy + 18 * (i2r % 2);
 						apdat_.DrawSeb(g, ydf, xdf, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i2r);
-						apdat_.DrawNumImage(g, TYPE_GAME_BUS , te.paramResearch_[i2r], ydf + 26, xdf + 3, 0, 2);
+						apdat_.DrawNumImage(g, 78 , te.paramResearch_[i2r], ydf + 26, xdf + 3, 0, 2);
 					}
 				} else{
 					textLay_.Draw(g, 25, 185, 0);
@@ -580,30 +580,30 @@ public partial class SubForm : MyFormBase {
 				if (udArrowCnt > 0)
 					udArrowCnt--;
 				vx = 120;
-				vy = TYPE_FADE_IN;
+				vy = 70;
 				if (udArrowCnt == 0){
-					surface.GameView.AddTouch(g, 2, vx - 25 - 5 , vy - 50, TYPE_FADE_IN, 30, 1376456, bririlin.unity.surface.TouchOption.Create(2));
-					surface.GameView.AddTouch(g, 2, vx - 25 - 5, vy + 114, TYPE_FADE_IN, 30, 1376456, bririlin.unity.surface.TouchOption.Create(2));
+					surface.GameView.AddTouch(g, 2, vx - 25 - 5 , vy - 50, 70, 30, 1376456, bririlin.unity.surface.TouchOption.Create(2));
+					surface.GameView.AddTouch(g, 2, vx - 25 - 5, vy + 114, 70, 30, 1376456, bririlin.unity.surface.TouchOption.Create(2));
 				} else {
 					bririlin.unity.surface.TouchOption op = bririlin.unity.surface.TouchOption.Create(2);
 					bririlin.unity.surface.TouchOption opx = bririlin.unity.surface.TouchOption.Create(2);
-					surface.GameView.AddTouch(g, 24, vx, vy - 13, apdat_.resCom2_.seb[24], 0, 17, op.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-					surface.GameView.AddTouch(g, 24, vx, vy + TYPE_GAME_BUS + 13 , apdat_.resCom2_.seb[24], 1, 19,
-						opx.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+					surface.GameView.AddTouch(g, 24, vx, vy - 13, apdat_.resCom2_.seb[24], 0, 17, op.Margin(40, 40, 45, 0));
+					surface.GameView.AddTouch(g, 24, vx, vy + 78 + 13 , apdat_.resCom2_.seb[24], 1, 19,
+						opx.Margin(40, 40, -15, 60));
 
 				}
 			}
 
 			else if (type_ == TYPE_TENANT_VAC2 || type_ == 63){
 				apdat_.DrawWindow(g, 228, 176, 0, "確認");
-				apdat_.DrawBox(g, 12, TYPE_FADE_OUT, 230, DEF_WSIZE_W5);
+				apdat_.DrawBox(g, 12, 69, 230, 188);
 				data.TenantData tena = apdat_.tenantData_[tenantDataId_];
 				vx = 17;
-				vy = TYPE_TENANT_DESTRUCT;
+				vy = 66;
 				g.DrawImage(apdat_.resCom2_.img[126], vx, vy);
-				apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tena.lv_, vx + 24, vy - 2, 0, 2);
-				vx = TYPE_SUPERVISOR_YEAREND;
-				vy = TYPE_TENANT_INFO;
+				apdat_.DrawNumImage(g, 79, tena.lv_, vx + 24, vy - 2, 0, 2);
+				vx = 52;
+				vy = 65;
 				g.SetColor(MyFormBase.SC_WINDOW_BLACK);
 				g.DrawString(tena.name_, vx, vy);
 
@@ -617,14 +617,14 @@ public partial class SubForm : MyFormBase {
 					g.DrawString(YEN("万", tena.paramKeepCost_), 225, vy, 4);
 				}
 
-				vx = TYPE_GAME_QUESTMATCH_LIST2;
+				vx = 59;
 				vy = 83;
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(181, 219, 166));
 				g.DrawRect(vx, vy, 121, 75);
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(219, 249, 207));
 				g.FillRect(vx + 1, vy + 1, 121 - 1, 74);
 				g.ClipRect(vx, vy, 122, 76, true);
-				vx += TYPE_MEMBERINFO_DISMISSAL;
+				vx += 31;
 				vy += 16;
 				if (!tena.IsTAreaOrStadiumTenant()){
 					for (i = 0; i < 4; i++){
@@ -645,14 +645,14 @@ public partial class SubForm : MyFormBase {
 					else if (td.stadium_ == 0) al = 2;
 					else al = 2;
 					apdat_.DrawSeb(g, vx2, vy2, apdat_.resCom2_.seb[101 + al],
-						apdat_.resCom2_.img[DEF_WSIZE_H4 + al],
+						apdat_.resCom2_.img[185 + al],
 						0);
 				} else if(tena.id_ == data.TenantData.TENANT_ID_TRAININGAREA||
 					tena.id_ == data.TenantData.TENANT_ID_TRAININGAREA_SPRED
 					){
-					vx2 = TYPE_GAME_QUESTMATCH_LIST2; vy2 = 89;
-					g.DrawImage(apdat_.resCom2_.img[162], vx2, vy2, 0, 16, 122, TYPE_TENANT_LVUP);
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(144, MOVETOBUS_END, 163));
+					vx2 = 59; vy2 = 89;
+					g.DrawImage(apdat_.resCom2_.img[162], vx2, vy2, 0, 16, 122, 64);
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(144, 165, 163));
 					g.DrawRect(vx2, vy2, 121, 63);
 				}
 				g.PopClip();
@@ -677,19 +677,19 @@ public partial class SubForm : MyFormBase {
 					g.DrawString2(LT("", str), 120, 131 + 51, 2);
 
 				}else if (!tena.IsMaxLv()){
-					vx = TYPE_NEWGAME;
-					vy = MOVETOBUS_END;
+					vx = 71;
+					vy = 165;
 					g.DrawImage(apdat_.resCom2_.img[126], vx, vy);
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tena.lv_, vx + 24, vy - 2, 0, 2);
+					apdat_.DrawNumImage(g, 79, tena.lv_, vx + 24, vy - 2, 0, 2);
 					vx = 110;
 					vy = 169;
 					apdat_.DrawSeb(g, vx, vy, apdat_.resCom2_.seb[24], apdat_.resCom2_.img[27], 1);
 					apdat_.DrawSeb(g, vx + 9, vy, apdat_.resCom2_.seb[24], apdat_.resCom2_.img[27], 1);
 					apdat_.DrawSeb(g, vx + 18, vy, apdat_.resCom2_.seb[24], apdat_.resCom2_.img[27], 1);
 					vx = 120 + 18;
-					vy = MOVETOBUS_END;
+					vy = 165;
 					g.DrawImage(apdat_.resCom2_.img[126], vx, vy);
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tena.lv_ + 1, vx + 24, vy - 2, 0, 2);
+					apdat_.DrawNumImage(g, 79, tena.lv_ + 1, vx + 24, vy - 2, 0, 2);
 					g.SetColor(SC_WINDOW_BLACK);
 					string str = YEN("万円", tena.paramStrengthCost_);
 					if (!apdat_.ChPayMoney(tena.paramStrengthCost_)) str = "<co=FF6419>" + str + "</co>";
@@ -697,9 +697,9 @@ public partial class SubForm : MyFormBase {
 
 				} else{
 					vx = 105;
-					vy = MOVETOBUS_END;
+					vy = 165;
 					g.DrawImage(apdat_.resCom2_.img[126], vx, vy);
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tena.lv_, vx + 24, vy - 2, 0, 2);
+					apdat_.DrawNumImage(g, 79, tena.lv_, vx + 24, vy - 2, 0, 2);
 					g.SetColor(SC_WINDOW_BLUE);
 					g.DrawString("最大LVです", 120, 131 + 51, 2);
 				}
@@ -714,7 +714,7 @@ public partial class SubForm : MyFormBase {
 						ea = "投資する";
 					}
 					vy = 201;
-					int by = TYPE_FAN_FANACT2;
+					int by = 40;
 					//yesno
 					if (select_ == 0){
 						Draw_btmMsg(g, ea, 120 - by, vy, true, true);
@@ -724,9 +724,9 @@ public partial class SubForm : MyFormBase {
 						Draw_btmMsg(g, ea, 120 - by, vy, false, false);
 						Draw_btmMsg(g, "やめておく", 120 + by, vy, true, true);
 					}
-					by = TYPE_GAME_QUESTMATCH_LIST;
+					by = 58;
 					for (int ij = 0; ij < 2; ij++){
-						vx = TYPE_FADE_OUT2 - by / 2 + (90) * ij;
+						vx = 75 - by / 2 + (90) * ij;
 						surface.GameView.AddTouch(g, 3, vx + DLGSEL_TRECT[ij][0], vy2 - 2 + DLGSEL_TRECT[ij][1], by + DLGSEL_TRECT[ij][2], 16 + DLGSEL_TRECT[ij][3], 131072| ij);
 					}
 				}
