@@ -37,15 +37,15 @@ namespace form
 
 				//描画
 				_px = 30;
-				_py = TYPE_TENANT_LVUP;
+				_py = 64;
 				g.DrawImage(this.apdat_.resEvent_.img[7], (float)_px, (float)_py);
 				{
 					_px = 16;
-					_py = TYPE_FADE_IN;
+					_py = 70;
 					g.DrawImage(this.apdat_.resEvent_.img[8], (float)_px, (float)_py);
 					//話しかけるキャラ
 					this.Draw_chara(g, 172, 0, 0, this.frame_, _px + 26, _py + 63);
-					this.Draw_chara(g, 171, 0, 0, this.frame_, _px + TYPE_FAN_SPONSOR_EF2, _py + 63);
+					this.Draw_chara(g, 171, 0, 0, this.frame_, _px + 44, _py + 63);
 
 					// The sponsor animation clock starts at SP_ANIME_TIME[0]; the comment, mood
 					// and increase lookups all take the elapsed frames and the full span so they
@@ -57,16 +57,16 @@ namespace form
 					if (_iary[0] == 1)
 					{
 						_str = game.UserData.EF_FEELPT_COMMENT_[_iary[1]][_iary[2]];
-						apdat_.DrawFukidashiBalloon(g, _str, _px + TYPE_LEAGUEINFO, _py + 24, FormConst.SC_WINDOW_BLUE);
+						apdat_.DrawFukidashiBalloon(g, _str, _px + 33, _py + 24, FormConst.SC_WINDOW_BLUE);
 					}
 					_px = 155;
-					_py = TYPE_FADE_IN;
+					_py = 70;
 					g.DrawImage(this.apdat_.resEvent_.img[8], (float)_px, (float)_py);
 					data.SponsorData.Draw_sponsorChara(g, _d.charaIndex_, _px + 35, _py + 63);
 					//交渉吹き出し
 					int _kimochi = game.UserData.GetFeelPtEf(this.frame_ - FormConst.SP_ANIME_TIME[0],
 																									FormConst.SP_ANIME_TIME[1] - FormConst.SP_ANIME_TIME[0]);
-					this.apdat_.DrawFukidashiKimochi(g, 189, 94, _kimochi, TYPE_GAME_BUS);
+					this.apdat_.DrawFukidashiKimochi(g, 189, 94, _kimochi, 78);
 					//気持ちが上がる　白い文字で映る
 					int[] _iup = game.UserData.GetAddFeelPtEf(this.frame_ - FormConst.SP_ANIME_TIME[0],
 																										FormConst.SP_ANIME_TIME[1] - FormConst.SP_ANIME_TIME[0]);
@@ -77,7 +77,7 @@ namespace form
 					if (_iup[0] >= 1)
 					{
 						_yshake = 0;
-						_ax = TYPE_GAME_BUS;
+						_ax = 78;
 						_ay = 105;
 						//シェイク
 						if (_iup[0] == 2)
@@ -93,7 +93,7 @@ namespace form
 						// 10, so a 3-digit value gives 3*8+8+2 = 34 and the sign sits 34 px left
 						// of the number's x.
 						_sprW = main.AppData.GetFig(_iup[1]) * 8 + 8 + 2;
-						_y = TYPE_FADE_IN2;
+						_y = 76;
 						_x = 208;
 						this.apdat_.DrawNumImage(g, _ax, _iup[1], _x, _y + _yshake, 0, 4);
 						this.apdat_.DrawSeb(g, _x - _sprW,
@@ -137,7 +137,7 @@ namespace form
 
 					//左端からの距離　上端からの距離　横幅　縦幅
 					//交渉係数ゲージ
-					_x = TYPE_FAN_FANACT_EF2;
+					_x = 41;
 					_y = 169;
 					// Gauge fill grows from 0 to 156 px over the negotiation span; the black
 					// background is 158 wide, leaving 1 px each side inside the frame.
@@ -146,7 +146,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 					g.FillRect(_x, _y + 1, 158, 10);
 					//枠線
-					g.SetColor(Graphics.GetColorOfRGB(115, 175, DEF_WSIZE_W5));
+					g.SetColor(Graphics.GetColorOfRGB(115, 175, 188));
 					g.DrawRect(_x, _y + 1, 157, 9);
 					//係数表示
 					g.SetColor(Graphics.GetColorOfRGB(0, 254, 0));
@@ -158,7 +158,7 @@ namespace form
 					g.ClipRect(0, _y - 20, 240, 20, true);
 					for (int i = 0; i < game.UserData.NEGOTIATE_RESULT_TH.Length; i++)
 					{
-						_x = TYPE_FADE_IN + 50 * i;
+						_x = 70 + 50 * i;
 						int _draw = 0;
 						int _val = game.UserData.NEGOTIATE_RESULT_TH[i];
 						// Each threshold marker appears at WAIT_TIME[i] percent of the span, 5
@@ -192,13 +192,13 @@ namespace form
 					this.apdat_.DrawWindow(g, 228, 191, 0, "特別な練習");
 					this.apdat_.DrawBox(g, 12, 136 - 7, 227, 205 + 8);
 					_px = 14 + 16;
-					_py = TYPE_EDITFORMATION_PRINT;
+					_py = 57;
 					g.DrawImage(this.apdat_.resEvent_.img[11], (float)_px, (float)_py);
 
 					_y = 126;
 					for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 					{
-						_x = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+						_x = 66 + 54 * i;
 						// A slot value of -1 means no player is assigned; an empty frame is drawn
 						// in place of a player.
 						if (data.TrainingData.TRA_PLAYER[i] == -1)
@@ -228,24 +228,24 @@ namespace form
 
 							if (_b)
 							{
-								this.apdat_.DrawSeb(g, _x - 10, _y - 1, this.apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P],
-																					 this.apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], _d.role_);
+								this.apdat_.DrawSeb(g, _x - 10, _y - 1, this.apdat_.resCom2_.seb[47],
+																					 this.apdat_.resCom2_.img[51], _d.role_);
 							}
 							else
 							{
-								this.apdat_.DrawSeb(g, _x - 10, _y - 1, this.apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P],
-																					 this.apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], 4);
+								this.apdat_.DrawSeb(g, _x - 10, _y - 1, this.apdat_.resCom2_.seb[47],
+																					 this.apdat_.resCom2_.img[51], 4);
 							}
 						}
 
 						if (select_ == i)
 						{
-							udat_.Draw_colorRect(g, _x - 16, _y - TYPE_MEMBERINFO_EXPLAIN_P, frame_, TYPE_MEMBERINFO_DISMISSAL, TYPE_MEMBERINFO_DISMISSAL);
+							udat_.Draw_colorRect(g, _x - 16, _y - 32, frame_, 31, 31);
 						}
 
 						// Touch IDs pack the slot index into the low bits under flag 131072, so a
 						// touch reports which slot was tapped.
-						surface.GameView.AddTouch(g, 3, _x - 16 - 30, _y - TYPE_MEMBERINFO_EXPLAIN_P - 15, 92, TYPE_TENANT_VAC2, 131072 | i);
+						surface.GameView.AddTouch(g, 3, _x - 16 - 30, _y - 32 - 15, 92, 62, 131072 | i);
 					}
 
 					g.SetColor(Graphics.GetColorOfRGB(222, 234, 225));
@@ -254,7 +254,7 @@ namespace form
 					_y = 148;
 					for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 					{
-						_x = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+						_x = 66 + 54 * i;
 						//選択中描画
 						if (select_ == i)
 						{
@@ -266,7 +266,7 @@ namespace form
 																			 this.apdat_.resCom2_.img[27], 1);
 						}
 
-						surface.GameView.AddTouch(g, 3, _x - 20, _y - 3, TYPE_FAN_FANACT2, 23, 131072 | i);
+						surface.GameView.AddTouch(g, 3, _x - 20, _y - 3, 40, 23, 131072 | i);
 						g.SetColor(FormConst.SC_WINDOW_BLACK);
 						if (data.TrainingData.TRA_PLAYER[i] == -1)
 						{
@@ -306,7 +306,7 @@ namespace form
 
 					// 131075 is 131072 | 3, the same numbering as the slot rows, matching select_
 					// == 3 for the training row.
-					surface.GameView.AddTouch(g, 2, TYPE_FAN_FANACT2, _py, 160, 16, 131075, TouchOption.Create().Margin(TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P, 0, 8));
+					surface.GameView.AddTouch(g, 2, 40, _py, 160, 16, 131075, TouchOption.Create().Margin(32, 32, 0, 8));
 
 					//表示用トレーニング
 					data.TrainingData _d2 = this.apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA];
@@ -336,22 +336,22 @@ namespace form
 					//cost表示
 					if (this.udat_.ChResearchPoin(_d2.costType_, _d2.cost_))
 					{
-						this.apdat_.DrawNumImage(g, 35, _d2.cost_, _x + TYPE_FAN_FANACT_EF2, _y + 3, 0, 4);
+						this.apdat_.DrawNumImage(g, 35, _d2.cost_, _x + 41, _y + 3, 0, 4);
 					}
 					else
 					{
-						this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, _d2.cost_, _x + TYPE_FAN_FANACT_EF2, _y + 3, 0, 4);
+						this.apdat_.DrawNumImage(g, 91, _d2.cost_, _x + 41, _y + 3, 0, 4);
 					}
 
 					g.SetColor(Graphics.GetColorOfRGB(151, 151, 152));
 					SetFontSize(g, 10);
 					if (En())
 					{
-						g.DrawString("消費", _x + TYPE_FAN_SPONSOR2, 179);
+						g.DrawString("消費", _x + 43, 179);
 					}
 					else
 					{
-						g.DrawString("消費", _x + TYPE_FAN_SPONSOR2, 177);
+						g.DrawString("消費", _x + 43, 177);
 					}
 
 					ResetFontSize(g);
@@ -364,7 +364,7 @@ namespace form
 					}
 
 					// 131076 is 131072 | 4, matching select_ == 4 for the run button.
-					surface.GameView.AddTouch(g, 2, TYPE_FAN_FANACT2, _py, 160, 16, 131076, TouchOption.Create().Margin(TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P, 0, 12));
+					surface.GameView.AddTouch(g, 2, 40, _py, 160, 16, 131076, TouchOption.Create().Margin(32, 32, 0, 12));
 
 					g.SetColor(FormConst.SC_WINDOW_BLACK);
 					g.DrawString("実行する", 120, _py + 2, 2);
@@ -387,14 +387,14 @@ namespace form
 						//左ボタン
 						if (this.page_ > 0)
 						{
-							surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - this.frame_ % 20 / 5, TYPE_FAN_TRAINING_P, apdat_.resCom2_.seb[24], 0, 16);
+							surface.GameView.AddTouch(g, 1, 44 - this.frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 0, 16);
 						}
 
 						//右ボタン
 						if (this.page_ < (ary1.Size() - 1) / 5)
 						{
 							surface.GameView.AddTouch(g, 1,
-						193 + frame_ % 20 / 5, TYPE_FAN_TRAINING_P, apdat_.resCom2_.seb[24], 1, 18);
+						193 + frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 1, 18);
 						}
 						//---------------------
 						_py = 53 + 7;
@@ -430,7 +430,7 @@ namespace form
 								g.FillRect(_x + 16 + 2, _y, 176, 16);
 							}
 
-							surface.GameView.AddTouch(g, 11, _x + 16 - 16, _y, FW_W, 16, 131072 | _i, TouchOption.Create(16).Margin(30, 0, 0, 0));
+							surface.GameView.AddTouch(g, 11, _x + 16 - 16, _y, 192, 16, 131072 | _i, TouchOption.Create(16).Margin(30, 0, 0, 0));
 							g.SetColor(FormConst.SC_WINDOW_BLACK);
 							g.DrawString(_d.name_, _x + 16 + 2, _y + 2);
 							this.apdat_.DrawSeb(g, _x + 138, _y + 1, this.apdat_.resCom2_.seb[83],
@@ -442,7 +442,7 @@ namespace form
 							}
 							else
 							{
-								this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, _d.cost_, _x + 138 + 46, _y + 4, 0, 4);
+								this.apdat_.DrawNumImage(g, 91, _d.cost_, _x + 138 + 46, _y + 4, 0, 4);
 							}
 
 							if (_d.IsNew())
@@ -458,7 +458,7 @@ namespace form
 
 						//------------------
 						_py = 159;
-						this.apdat_.DrawBox(g, 14, _py, 222, _py + TYPE_FAN_TRAINING_TOP);
+						this.apdat_.DrawBox(g, 14, _py, 222, _py + 45);
 						// Detail panel for the selected entry; select_ + page_*5 must be a valid
 						// index into ary1.
 						data.TrainingData _tmpd2 = (data.TrainingData)ary1.ElementAt(this.select_ + this.page_ * 5);
@@ -466,7 +466,7 @@ namespace form
 						{
 							// Five stat boxes laid out in two rows: even i on the top row, odd i
 							// below, with the column set by i/2.
-							_x = TYPE_FAN_TRAINING_EF3 + TYPE_TEAM_INFO * (i / 2);
+							_x = 49 + 67 * (i / 2);
 							_y = _py + 14 + 21 * (i % 2);
 							g.SetColor(Graphics.GetColorOfRGB(197, 255, 183));
 							g.FillRect(_x, _y, 34, 18);
@@ -479,7 +479,7 @@ namespace form
 							}
 
 							//必要能力
-							this.apdat_.DrawSeb(g, _x - 28, _y + 3, this.apdat_.resCom2_.seb[TYPE_FADE_OUT2],
+							this.apdat_.DrawSeb(g, _x - 28, _y + 3, this.apdat_.resCom2_.seb[75],
 																			 this.apdat_.resCom2_.img[122], i);
 						}
 
@@ -503,12 +503,12 @@ namespace form
 								int[] _iary = new int[] {8, 11, 13, 9, 11};
 
 								_px = 30;
-								_py = TYPE_TENANT_LVUP;
+								_py = 64;
 								g.DrawImage(this.apdat_.resEvent_.img[11], (float)_px, (float)_py);
 								int _w6 = 0;
 								for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 								{
-									_x = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+									_x = 66 + 54 * i;
 									_y = 133;
 									if (data.TrainingData.TRA_PLAYER[i] == -1)
 									{
@@ -560,7 +560,7 @@ namespace form
 											//x位置　y位置 横幅 縦幅
 											g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
 											g.DrawRect(_ex, _ey, 30, 12);
-											g.SetColor(Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+											g.SetColor(Graphics.GetColorOfRGB(255, 255, 223));
 											g.FillRect(_ex + 1, _ey + 1, 29, 11);
 											// Per-stat x offsets centre each label in its box;
 											// Japanese-based languages use a fixed 12.
@@ -570,7 +570,7 @@ namespace form
 												_iy = 12;
 											}
 
-											this.apdat_.DrawSeb(g, _ex + 15 - _iy, _ey - 1, this.apdat_.resCom2_.seb[TYPE_FADE_OUT2],
+											this.apdat_.DrawSeb(g, _ex + 15 - _iy, _ey - 1, this.apdat_.resCom2_.seb[75],
 																						 this.apdat_.resCom2_.img[122], _it2);
 										}
 
@@ -583,7 +583,7 @@ namespace form
 										// another.
 										if ((_w6 < 10))
 										{
-											Draw_upParam(g, TYPE_GAME_BUS, _ex + 6, _ey + 15 + _py, _w6, 1);
+											Draw_upParam(g, 78, _ex + 6, _ey + 15 + _py, _w6, 1);
 										}
 										else
 										{
@@ -605,7 +605,7 @@ namespace form
 								g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 								g.FillRect(_x, _y + 1, 52, 10);
 								//枠線
-								g.SetColor(Graphics.GetColorOfRGB(115, 175, DEF_WSIZE_W5));
+								g.SetColor(Graphics.GetColorOfRGB(115, 175, 188));
 								g.DrawRect(_x, _y + 1, 51, 9);
 								//係数表示
 								g.SetColor(Graphics.GetColorOfRGB(0, 254, 0));
@@ -616,11 +616,11 @@ namespace form
 									//丸判定
 									if ((En()))
 									{
-										g.DrawImage(this.apdat_.resCom2_.img[DEF_WSIZE_W5], 101, 131);
+										g.DrawImage(this.apdat_.resCom2_.img[188], 101, 131);
 									}
 									else
 									{
-										g.DrawImage(this.apdat_.resCom2_.img[DEF_WSIZE_W5], 107, 131);
+										g.DrawImage(this.apdat_.resCom2_.img[188], 107, 131);
 									}
 								}
 
@@ -644,7 +644,7 @@ namespace form
 									g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
 									g.DrawRect(_px, _y, 30, _w5 - 1);
 									g.DrawLine(_px, _y + _w5, _px + 186 - 1, _y + _w5, 1.0f);
-									g.SetColor(Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+									g.SetColor(Graphics.GetColorOfRGB(255, 255, 223));
 									g.FillRect(_px + 1, _y + 1, 29, _w5 - 2);
 
 									_w = _iary[i];
@@ -653,13 +653,13 @@ namespace form
 										_w = 12;
 									}
 
-									this.apdat_.DrawSeb(g, _px + 15 - _w, _y - 1, this.apdat_.resCom2_.seb[TYPE_FADE_OUT2],
+									this.apdat_.DrawSeb(g, _px + 15 - _w, _y - 1, this.apdat_.resCom2_.seb[75],
 																					 this.apdat_.resCom2_.img[122], i);
 									//for文ここから
 									for (int j = 0; j < data.TrainingData.TRA_PLAYER.Length; j++)
 									{
 										//バーの終点
-										_x = _px + 30 + TYPE_SUPERVISOR_YEAREND * j;
+										_x = _px + 30 + 52 * j;
 										g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
 										g.DrawRect(_x, _y, 51, _w5 - 1);
 										if (data.TrainingData.TRA_PLAYER[j] == -1)
@@ -681,17 +681,17 @@ namespace form
 										}
 
 										//バーの暗い白
-										g.SetColor(Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
+										g.SetColor(Graphics.GetColorOfRGB(57, 57, 70));
 										g.FillRect(_x + 1, _y + 1, 50, _w5 - 2);
 										int _gw = data.PlayerData.GetPhyParamBarW(_value, 50);
 										if (i == 0)
 										{
-											g.SetColor(Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
+											g.SetColor(Graphics.GetColorOfRGB(252, 54, 0));
 										}
 										else if (i == 1)
 										{
 											//水色
-											g.SetColor(Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+											g.SetColor(Graphics.GetColorOfRGB(84, 188, 255));
 										}
 										else if (i == 2)
 										{
@@ -739,15 +739,15 @@ namespace form
 
 											//左ボタン
 											surface.GameView.AddTouch(g, 1,
-																											TYPE_FAN_SPONSOR_EF2 - this.frame_ % 20 / 5, TYPE_MATCHEND, this.apdat_.resCom2_.seb[24], 0, 16);
+																											44 - this.frame_ % 20 / 5, 37, this.apdat_.resCom2_.seb[24], 0, 16);
 
 											//右ボタン
 											surface.GameView.AddTouch(g, 1,
-																											193 + this.frame_ % 20 / 5, TYPE_MATCHEND, this.apdat_.resCom2_.seb[24], 1, 18);
+																											193 + this.frame_ % 20 / 5, 37, this.apdat_.resCom2_.seb[24], 1, 18);
 										}
 									}
 
-									this.apdat_.DrawBox(g, 18, TYPE_FAN_SPONSOR_EF2, DEF_WSIZE_W6, 203);
+									this.apdat_.DrawBox(g, 18, 44, 223, 203);
 									data.SupervisorData _d1 = null;
 									if (this.type_ == 50)
 									{
@@ -762,7 +762,7 @@ namespace form
 									}
 
 									_px = 23;
-									_py = TYPE_TENANT_VAC2;
+									_py = 62;
 									g.DrawImage(this.apdat_.resCom2_.img[125], (float)_px, (float)_py);
 									// Idle animation frame 0-3, advancing every 4 frames.
 									int _pos2 = this.frame_ % 16 / 4;
@@ -770,41 +770,41 @@ namespace form
 									this.udat_.DrawDispPlayer(g, _px + 12 + 5, _py + 27);
 									//名前
 									g.SetColor(FormConst.SC_WINDOW_BLACK);
-									g.DrawString(LT("<0> <1>", _d1.name_ + "\t" + _d1.name2_), _px + TYPE_MATCH_VICTORY - 2, _py + 3);
-									g.DrawImage(this.apdat_.resCom2_.img[126], _px + 10 + TYPE_MATCH_VICTORY, _py + 3 + 18);
-									this.apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)_d1.lv_, _px + TYPE_FAN_FANACT2 + TYPE_MATCH_VICTORY, _py + 18, 0, 2);
+									g.DrawString(LT("<0> <1>", _d1.name_ + "\t" + _d1.name2_), _px + 38 - 2, _py + 3);
+									g.DrawImage(this.apdat_.resCom2_.img[126], _px + 10 + 38, _py + 3 + 18);
+									this.apdat_.DrawNumImage(g, 79, (long)_d1.lv_, _px + 40 + 38, _py + 18, 0, 2);
 									_px = 138;
 									_py = 63;
 									//指導力
 									int _i;
 									for (_i = 0; _i < 4; _i++)
 									{
-										int _pt = _px + TYPE_MATCH_VICTORY * (_i % 2);
+										int _pt = _px + 38 * (_i % 2);
 										int _pt2 = _py + 18 * (_i / 2);
 										this.apdat_.DrawSeb(g, _pt, _pt2, this.apdat_.resCom2_.seb[83],
 																						 this.apdat_.resCom2_.img[94], _i);
-										this.apdat_.DrawNumImage(g, 35, _d1.paramResearch_[_i], _pt + TYPE_MEMBERINFO_EXPLAIN_P, _pt2 + 3, 0, 4);
+										this.apdat_.DrawNumImage(g, 35, _d1.paramResearch_[_i], _pt + 32, _pt2 + 3, 0, 4);
 									}
 
 									//------------------------
-									_px = TYPE_FADE_IN;
+									_px = 70;
 									_py = 151;
-									this.apdat_.DrawBox(g, _px - TYPE_FAN_TRAINING_TOP, _py - 63, _px - TYPE_FAN_TRAINING_TOP + 94, _py - 63 + 84);
+									this.apdat_.DrawBox(g, _px - 45, _py - 63, _px - 45 + 94, _py - 63 + 84);
 									g.SetColor(FormConst.SC_WINDOW_BLUE);
-									g.DrawString("指導", _px - 29, _py - TYPE_FAN_TRAINING_T);
-									this.apdat_.DrawSeb(g, _px + 24, _py - 35, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO],
-																					 this.apdat_.resCom2_.img[TYPE_FADE_OUT2], _d1.rankPhysical_);
+									g.DrawString("指導", _px - 29, _py - 46);
+									this.apdat_.DrawSeb(g, _px + 24, _py - 35, this.apdat_.resCom2_.seb[65],
+																					 this.apdat_.resCom2_.img[75], _d1.rankPhysical_);
 									//線
-									g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H1, 224, 255));
-									g.DrawLine(_px - TYPE_FAN_FANACT_EF2, _py - TYPE_LEAGUEINFO, _px + TYPE_FAN_TRAINING_T, _py - TYPE_LEAGUEINFO, 1.0f);
-									_x = TYPE_NEWGAME;
+									g.SetColor(Graphics.GetColorOfRGB(204, 224, 255));
+									g.DrawLine(_px - 41, _py - 33, _px + 46, _py - 33, 1.0f);
+									_x = 71;
 									_y = 151;
 									this.udat_.DrawGraph_menuElement(g, _x, _y, this.udat_.playerParam1, this.udat_.playerParam2, 100);
 									for (int i = 0; i < game.UserData.GRAPH_POS.Length; i++)
 									{
 										this.apdat_.DrawSeb(g, _x + game.UserData.GRAPH_POS[i][0],
 																						 _y + game.UserData.GRAPH_POS[i][1],
-																						 this.apdat_.resCom2_.seb[TYPE_FADE_OUT2],
+																						 this.apdat_.resCom2_.seb[75],
 																						 this.apdat_.resCom2_.img[122],
 																						 i);
 									}
@@ -813,23 +813,23 @@ namespace form
 									//フォメ
 									_px = 141;
 									_py = 122;
-									this.apdat_.DrawBox(g, _px - 18, _py - TYPE_LEAGUESELECT2, _px - 18 + 94, _py - TYPE_LEAGUESELECT2 + 84);
+									this.apdat_.DrawBox(g, _px - 18, _py - 34, _px - 18 + 94, _py - 34 + 84);
 									data.FormationData _d2 = this.apdat_.formationData_[_d1.formation_];
 									g.SetColor(FormConst.SC_WINDOW_BLUE);
 									g.DrawString("ﾌｫｰﾒｰｼｮﾝ", _px + 2, _py - 18);
 									g.SetColor(FormConst.SC_WINDOW_BLACK);
 									g.DrawString(_d2.name_, _px + 29, _py + 4, 2);
 									//線
-									g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H1, 224, 255));
+									g.SetColor(Graphics.GetColorOfRGB(204, 224, 255));
 									g.DrawLine(_px - 16, _py - 4, _px + 73, _py - 4, 1.0f);
 									//フォーメーション
-									int _pitch = TYPE_FADE_OUT2;
-									int _size = TYPE_LEAGUESELECT2;
+									int _pitch = 75;
+									int _size = 34;
 									_x = _px - 8;
 									_y = _py + 20;
-									g.SetColor(Graphics.GetColorOfRGB(179, 255, TYPE_FANBONUS_HISTORY));
+									g.SetColor(Graphics.GetColorOfRGB(179, 255, 77));
 									g.FillRect(_x, _y, _pitch, _size);
-									g.SetColor(Graphics.GetColorOfRGB(142, 215, TYPE_FAN_TRAINING_TOP));
+									g.SetColor(Graphics.GetColorOfRGB(142, 215, 45));
 									g.DrawRect(_x, _y, _pitch - 1, _size - 1);
 									int _pos3, _pos4;
 									_pos3 = _pos4 = 0;
@@ -899,7 +899,7 @@ namespace form
 										// TRAINING_POLICY_STR.
 										surface.GameView.AddTouch(g, 18, _x - _w / 2 - 5, _y + 8, apdat_.resCom2_.seb[24], 0, 16, TouchOption.Create().Margin(60, 5, 20, 20));
 										surface.GameView.AddTouch(g, 18, _x + _w / 2 + 5, _y + 8, apdat_.resCom2_.seb[24], 1, 18, TouchOption.Create().Margin(5, 50, 20, 20));
-										surface.GameView.AddTouch(g, 2, _x - _w / 2 + 20, _y - 10, _w - TYPE_FAN_FANACT2, TYPE_MATCHNEXT, 131072 | select_);
+										surface.GameView.AddTouch(g, 2, _x - _w / 2 + 20, _y - 10, _w - 40, 36, 131072 | select_);
 
 										g.SetColor(FormConst.SC_WINDOW_BLACK);
 										g.DrawString(data.SupervisorData.TRAINING_POLICY_STR[this.select_], _x, _y + 2, 2);
@@ -910,7 +910,7 @@ namespace form
 										{
 											g.ClipRect(21 + 4, 188 - 0, 20, 1 + 18, true);
 											udat_.SetDispPlayerData(0, _d1.bodyImg_, _d1.headImg_, 0, 1);
-											udat_.DrawDispPlayer(g, TYPE_MATCHNEXT, 211);
+											udat_.DrawDispPlayer(g, 36, 211);
 											g.PopClip();
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
 											g.DrawString2(_d1.explain_, _px + 21 + 4, _py + 6);
@@ -971,23 +971,23 @@ namespace form
 									if ((this.type_ == FormConst.TYPE_SUPERVISOR_YEAREND))
 									{
 										this.apdat_.DrawWindow(g, 228, 176, 0, "監督");
-										this.apdat_.DrawBox(g, 12, TYPE_TRADELIST, 227, 134);
+										this.apdat_.DrawBox(g, 12, 53, 227, 134);
 										this.apdat_.DrawBox(g, 12, 136, 227, 205);
 										data.SupervisorData _d = this.apdat_.svisorData_[udat_.selectSupervisorId_];
 										_px = 25;
-										_py = TYPE_FANBONUS_HISTORY;
+										_py = 77;
 										g.DrawImage(this.apdat_.resCom2_.img[125], (float)_px, (float)_py);
 										int _w4 = this.frame_ % 16 / 4;
 										this.udat_.SetDispPlayerData(0, _d.bodyImg_, _d.headImg_, _w4, 1);
 										this.udat_.DrawDispPlayer(g, _px + 12 + 5, _py + 27);
 										//名前
 										g.SetColor(FormConst.SC_WINDOW_BLACK);
-										g.DrawString(LT("<0> <1>", _d.name_ + "\t" + _d.name2_), (_px + TYPE_MATCH_VICTORY - 2), _py + 3);
-										g.DrawImage(this.apdat_.resCom2_.img[126], _px + 10 + TYPE_MATCH_VICTORY, _py + 3 + 18);
-										this.apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)_d.lv_, _px + TYPE_FAN_FANACT2 + TYPE_MATCH_VICTORY, _py + 18, 0, 2);
+										g.DrawString(LT("<0> <1>", _d.name_ + "\t" + _d.name2_), (_px + 38 - 2), _py + 3);
+										g.DrawImage(this.apdat_.resCom2_.img[126], _px + 10 + 38, _py + 3 + 18);
+										this.apdat_.DrawNumImage(g, 79, (long)_d.lv_, _px + 40 + 38, _py + 18, 0, 2);
 										//---------------------
 										_px = 140;
-										_py = TYPE_TICKET_PRICE;
+										_py = 68;
 										g.SetColor(Graphics.GetColorOfRGB(221, 251, 219));
 										g.FillRect(_px, _py, 80, 52);
 										g.DrawImage(this.apdat_.resCom2_.img[176], _px + 12, _py + 3);
@@ -997,24 +997,24 @@ namespace form
 										int _i;
 										for (_i = 0; _i < 4; _i++)
 										{
-											int _px2 = _px + TYPE_MATCH_VICTORY * (_i % 2);
+											int _px2 = _px + 38 * (_i % 2);
 											int _py2 = _py + 18 * (_i / 2);
 											this.apdat_.DrawSeb(g, _px2, _py2, this.apdat_.resCom2_.seb[83],
 																							 this.apdat_.resCom2_.img[94], _i);
-											this.apdat_.DrawNumImage(g, 35, _d.paramResearch_[_i], _px2 + TYPE_MEMBERINFO_EXPLAIN_P, _py2 + 3, 0, 4);
+											this.apdat_.DrawNumImage(g, 35, _d.paramResearch_[_i], _px2 + 32, _py2 + 3, 0, 4);
 										}
 
 										//-------------------
 										//線
-										g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+										g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
 										g.DrawLine(14, 123, 224, 123, 1.0f);
 										//---------------------
 										_px = 24 + 4;
 										_py = 128;
 										g.SetColor(FormConst.SC_WINDOW_BLUE);
 										g.DrawString("指導", _px, _py);
-										this.apdat_.DrawSeb(g, _px + TYPE_TRADELIST, _py + 12, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO],
-																						 this.apdat_.resCom2_.img[TYPE_FADE_OUT2], _d.rankPhysical_);
+										this.apdat_.DrawSeb(g, _px + 53, _py + 12, this.apdat_.resCom2_.seb[65],
+																						 this.apdat_.resCom2_.img[75], _d.rankPhysical_);
 										_px = 115;
 										_py = 127;
 										data.FormationData _d2 = this.apdat_.formationData_[_d.formation_];
@@ -1031,13 +1031,13 @@ namespace form
 
 										ResetFontSize(g);
 										g.SetColor(FormConst.SC_WINDOW_BLACK);
-										g.DrawString(_d2.name_, _px + TYPE_GAME_CHANGESTATE, _py, 2);
+										g.DrawString(_d2.name_, _px + 80, _py, 2);
 										g.SetColor(FormConst.SC_WINDOW_BLACK);
 										g.DrawString(LT("<0>さんと契約延長しますか", _d.name_), 120, 157, 2);
 										g.DrawString2(LT("<co=4B8FFF>月給</co> <0>", MyFormBase.YEN("万", (long)_d.GetSallay())), 120, 177, 2);
 										_y = 185 + 10;
 										_py = 193;
-										int _d071 = TYPE_FAN_FANACT2;
+										int _d071 = 40;
 										if (select_ == 0)
 										{
 											//入れ替え
@@ -1051,13 +1051,13 @@ namespace form
 											Draw_btmMsg(g, "延長する", 120 + _d071, _py, true, true);
 										}
 
-										_d071 = TYPE_GAME_QUESTMATCH_LIST;
+										_d071 = 58;
 										int _size2 = 100;
 										int _m2 = 160;
 										// Two large touch areas, 90 px apart, for the replace
 										// (131072) and extend (131073) choices.
-										surface.GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - (_d071 / 2) - (_size2 / 2), _y - 2 - (_m2 / 2), TYPE_TICKET_PRICE + _size2, 16 + _m2, 131072);
-										surface.GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - (_d071 / 2) + 90 - (_size2 / 2), _y - 2 - (_m2 / 2), TYPE_TICKET_PRICE + _size2, 16 + _m2, 131073);
+										surface.GameView.AddTouch(g, 3, 75 - (_d071 / 2) - (_size2 / 2), _y - 2 - (_m2 / 2), 68 + _size2, 16 + _m2, 131072);
+										surface.GameView.AddTouch(g, 3, 75 - (_d071 / 2) + 90 - (_size2 / 2), _y - 2 - (_m2 / 2), 68 + _size2, 16 + _m2, 131073);
 									}
 									else
 									{
@@ -1072,7 +1072,7 @@ namespace form
 											}
 											else
 											{
-												_py = TYPE_SUPERVISOR_CHANGE;
+												_py = 51;
 											}
 
 											SetFontSize(g, 10);
@@ -1088,8 +1088,8 @@ namespace form
 											}
 
 											ResetFontSize(g);
-											_py = TYPE_FADE_OUT;
-											this.apdat_.DrawBox(g, 14 + 2, _py - 16, DEF_WSIZE_W6, _py - 16 + 84 + 11);
+											_py = 69;
+											this.apdat_.DrawBox(g, 14 + 2, _py - 16, 223, _py - 16 + 84 + 11);
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
 											// The list shows 5 rows starting at scrollValue_;
 											// select_ is an absolute index into ary1.
@@ -1108,7 +1108,7 @@ namespace form
 												_y = _py + _i * 17;
 												g.SetColor(Graphics.GetColorOfRGB(196, 236, 169));
 												g.FillRect(_x, _y, 16, 16);
-												g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H1, DEF_WSIZE_H1, DEF_WSIZE_H1));
+												g.SetColor(Graphics.GetColorOfRGB(204, 204, 204));
 												g.DrawRect(_x, _y, 15, 15);
 												if (i == this.select_)
 												{
@@ -1145,8 +1145,8 @@ namespace form
 
 												_y += 1;
 												_pos2 = data.PlayerData.GetMostEvaPosition(_pdata.paramPhysical_);
-												this.apdat_.DrawSeb(g, _x, _y + 1, this.apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P],
-																								 this.apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], _pos2);
+												this.apdat_.DrawSeb(g, _x, _y + 1, this.apdat_.resCom2_.seb[47],
+																								 this.apdat_.resCom2_.img[51], _pos2);
 												_x = 26;
 												_y = _py + _i * 17;
 												if (_d.IsNew())
@@ -1161,23 +1161,23 @@ namespace form
 												//----------------------------
 											}
 
-											this.apdat_.DrawVerticalScroll2(g, 225, TYPE_TENANT_LVUP, 3, 96, this.scrollValue_, ary1.Size() - 1, 5);
+											this.apdat_.DrawVerticalScroll2(g, 225, 64, 3, 96, this.scrollValue_, ary1.Size() - 1, 5);
 											//-------------------
 											_px = 29;
-											_py = ANIME_RIGHT_X;
-											this.apdat_.DrawBox(g, 16, _py - 16, DEF_WSIZE_W6, _py - 16 + TYPE_TENANT_DESTRUCT);
+											_py = 168;
+											this.apdat_.DrawBox(g, 16, _py - 16, 223, _py - 16 + 66);
 											// Detail panel for select_; ary1 must not be empty
 											// here.
 											data.TradeData _d2 = (data.TradeData)ary1.ElementAt(select_);
 											data.PlayerData _d1 = this.apdat_.pData_[_d2.playerDataId_];
-											g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W6, 248, 200));
+											g.SetColor(Graphics.GetColorOfRGB(223, 248, 200));
 											g.FillRect(20, 170, 111, 16);
 											g.DrawImage(this.apdat_.resCom2_.img[126], _px - 2, _py + 6);
-											this.apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, _d1.lv_, _px + 25, _py + 4, 0, 2);
-											_x = TYPE_GAME_CHANGESTATE;
+											this.apdat_.DrawNumImage(g, 79, _d1.lv_, _px + 25, _py + 4, 0, 2);
+											_x = 80;
 											if ((En()))
 											{
-												_x = TYPE_HUMANR_PLAYER;
+												_x = 72;
 											}
 
 											g.SetColor(FormConst.SC_WINDOW_BLUE);
@@ -1195,17 +1195,17 @@ namespace form
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
 											if ((En()))
 											{
-												g.DrawString(_d1.popularP_.ToString(), _x + TYPE_EDITFORMATION_PRINT, _py + 5, 4);
+												g.DrawString(_d1.popularP_.ToString(), _x + 57, _py + 5, 4);
 											}
 											else
 											{
-												g.DrawString(_d1.popularP_.ToString(), _x + TYPE_FAN_TRAINING_TOP, _py + 5, 4);
+												g.DrawString(_d1.popularP_.ToString(), _x + 45, _py + 5, 4);
 											}
 
-											_x = TYPE_FAN_FANACT;
+											_x = 39;
 											if ((En()))
 											{
-												_x = TYPE_LEAGUEINFO;
+												_x = 33;
 											}
 
 											g.SetColor(FormConst.SC_WINDOW_BLUE);
@@ -1224,12 +1224,12 @@ namespace form
 											}
 											else
 											{
-												this.apdat_.DrawNumImage(g, TYPE_GAME_BUS, _pos2, _x, _py + 23, 0, 4);
+												this.apdat_.DrawNumImage(g, 78, _pos2, _x, _py + 23, 0, 4);
 											}
 
 											this.apdat_.DrawSeb(g, _x + 2, _py + 23, this.apdat_.resCom2_.seb[90],
 																							 this.apdat_.resCom2_.img[131], 1);
-											g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W6, 248, 200));
+											g.SetColor(Graphics.GetColorOfRGB(223, 248, 200));
 											g.FillRect(20, 206, 111, 16);
 											_x = _px + 9;
 											if ((En()))
@@ -1237,13 +1237,13 @@ namespace form
 												_x += -6;
 											}
 
-											Draw_categoryIcon(g, _d1.category_, _x, _py + TYPE_FAN_FANACT);
+											Draw_categoryIcon(g, _d1.category_, _x, _py + 39);
 
 											g.SetColor(FormConst.SC_WINDOW_BLACK);
-											g.DrawString(data.PlayerData.CATEGORY_STR[_d1.category_], _x + 20, _py + TYPE_FAN_FANACT + 2);
+											g.DrawString(data.PlayerData.CATEGORY_STR[_d1.category_], _x + 20, _py + 39 + 2);
 											//--------------------
 											_px = 134;
-											_py = ANIME_RIGHT_X;
+											_py = 168;
 											g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
 											g.DrawRect(_px, _py, 83, 56);
 											int[] _iary = new int[5] {8, 11, 13, 9, 11};
@@ -1258,7 +1258,7 @@ namespace form
 
 												g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
 												g.DrawRect(_px, _y, 30, _w5 - 1);
-												g.SetColor(Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+												g.SetColor(Graphics.GetColorOfRGB(255, 255, 223));
 												g.FillRect(_px + 1, _y + 1, 29, _w5 - 2);
 												int _w = _iary[i];
 												if (main.AppData.IsLanguageJpBase(false))
@@ -1266,23 +1266,23 @@ namespace form
 													_w = 12;
 												}
 
-												this.apdat_.DrawSeb(g, _px + 15 - _w, _y - 1, this.apdat_.resCom2_.seb[TYPE_FADE_OUT2],
+												this.apdat_.DrawSeb(g, _px + 15 - _w, _y - 1, this.apdat_.resCom2_.seb[75],
 																								 this.apdat_.resCom2_.img[122], i);
 												//能力ゲージ枠
 												g.SetColor(Graphics.GetColorOfRGB(108, 94, 86));
-												g.DrawRect(_px + TYPE_MEMBERINFO_DISMISSAL, _y + 1, 51, 10);
-												g.SetColor(Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
-												g.FillRect(_px + TYPE_MEMBERINFO_DISMISSAL + 1, _y + 1 + 1, 50, 9);
+												g.DrawRect(_px + 31, _y + 1, 51, 10);
+												g.SetColor(Graphics.GetColorOfRGB(57, 57, 70));
+												g.FillRect(_px + 31 + 1, _y + 1 + 1, 50, 9);
 												//能力ゲージ
 												int _gw = data.PlayerData.GetPhyParamBarW(_d1.paramPhysical_[i], 50);
 												if (i == 0)
 												{
-													g.SetColor(Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
+													g.SetColor(Graphics.GetColorOfRGB(252, 54, 0));
 												}
 												else if (i == 1)
 												{
 													//水色
-													g.SetColor(Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+													g.SetColor(Graphics.GetColorOfRGB(84, 188, 255));
 												}
 												else if (i == 2)
 												{
@@ -1300,7 +1300,7 @@ namespace form
 													g.SetColor(Graphics.GetColorOfRGB(255, 251, 0));
 												}
 
-												g.FillRect(_px + TYPE_MEMBERINFO_EXPLAIN_P, _y + 2, _gw, 9);
+												g.FillRect(_px + 32, _y + 2, _gw, 9);
 											}
 
 											//スクロールボタン
@@ -1310,18 +1310,18 @@ namespace form
 											}
 
 											_px = 120;
-											_py = TYPE_FADE_IN;
+											_py = 70;
 											if (udArrowCnt == 0)
 											{
 												//上
-												surface.GameView.AddTouch(g, 2, _px - 25 - 5, _py - 50, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+												surface.GameView.AddTouch(g, 2, _px - 25 - 5, _py - 50, 70, 30, 1376456, TouchOption.Create(2));
 												//下
-												surface.GameView.AddTouch(g, 2, _px - 25 - 5, _py + 100, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+												surface.GameView.AddTouch(g, 2, _px - 25 - 5, _py + 100, 70, 30, 1376456, TouchOption.Create(2));
 											}
 											else
 											{
-												surface.GameView.AddTouch(g, 24, _px, _py - 13, apdat_.resCom2_.seb[24], 0, 17, TouchOption.Create(2).Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-												surface.GameView.AddTouch(g, 24, _px, _py + TYPE_TENANT_LVUP + 13, apdat_.resCom2_.seb[24], 1, 19, TouchOption.Create(2).Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+												surface.GameView.AddTouch(g, 24, _px, _py - 13, apdat_.resCom2_.seb[24], 0, 17, TouchOption.Create(2).Margin(40, 40, 45, 0));
+												surface.GameView.AddTouch(g, 24, _px, _py + 64 + 13, apdat_.resCom2_.seb[24], 1, 19, TouchOption.Create(2).Margin(40, 40, -15, 60));
 											}
 										}
 										else
