@@ -375,7 +375,7 @@ namespace form
                 int left = 40;
                 int right = 200;
                 int back = 170;
-                int front = DEF_WSIZE_W7;
+                int front = 210;
                 // The victory area is split into a 3 by 3 grid. With a width of 160 each cell is
                 // 53 wide. Players 9 and above reuse the same cells because of n % 9.
                 int cellW = (right - left) / 3;
