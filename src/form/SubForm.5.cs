@@ -36,7 +36,7 @@ namespace form
                     "選手情報");
                 // 背景枠
                 apdat_.DrawBox(g,
-                    12, TYPE_FADE_OUT,
+                    12, 69,
                     227, 178 + 12
                     );
 
@@ -57,11 +57,11 @@ namespace form
                 // The position badge sits just left of the centred name: half the name width back
                 // from x=120, then 27 pixels more, so it follows the name's length.
                 apdat_.DrawSeb(g, 120 - namew / 2 - 27 ,
-                    cy, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], pData.role_);
+                    cy, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], pData.role_);
 
                 //選手画像
-                g.DrawImage(apdat_.resCom2_.img[162], 16, 85, 0, 16, 122, TYPE_TENANT_LVUP);
-                g.SetColor(Graphics.GetColorOfRGB(144, MOVETOBUS_END, 163));
+                g.DrawImage(apdat_.resCom2_.img[162], 16, 85, 0, 16, 122, 64);
+                g.SetColor(Graphics.GetColorOfRGB(144, 165, 163));
                 g.DrawRect(16, 85, 121, 63);
 
                 //出場メンバー
@@ -75,7 +75,7 @@ namespace form
                 {
                     g.DrawImage(apdat_.resCom2_.img[124], cx, cy);
                 }
-                cx = TYPE_FANBONUS_HISTORY;
+                cx = 77;
                 cy = 87 + 38;
                 // Walking direction changes every 4 frames and cycles through all four directions
                 // every 16 frames; for example, frame 9 gives (9 % 16) / 4 = 2.
@@ -94,12 +94,12 @@ namespace form
                 // Maps auraPoint_ from 0..10000 onto a 0..17 pixel gauge height; for example, 5000
                 // gives about 8 or 9, depending on how RateConvert rounds.
                 int dekiH = game.GameUtil.RateConvert(pData.auraPoint_, 0, 10000, 0, 17, true);
-                g.SetColor(Graphics.GetColorOfRGB(244, FW_RIGHT_X, 93));
+                g.SetColor(Graphics.GetColorOfRGB(244, 216, 93));
                 // The filled part grows upward from the bottom line cy. The dark fill below covers
                 // the remaining 17 - dekiH pixels from the top, so the two fills together always
                 // span the full gauge.
                 g.FillRect(cx + 1, cy - (dekiH - 1), 2, dekiH);
-                g.SetColor(Graphics.GetColorOfRGB(60, TYPE_FAN_SPONSOR, 16));
+                g.SetColor(Graphics.GetColorOfRGB(60, 42, 16));
                 g.FillRect(cx + 1, cy - 16, 2, 17 - dekiH);
 
                 //主状態
@@ -113,7 +113,7 @@ namespace form
                     Draw_categoryIcon(g, pData.category_, cx, cy);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(data.PlayerData.CATEGORY_STR[pData.category_] ,
-                        cx + TYPE_HUMANR_PLAYER, cy + 2, 4);
+                        cx + 72, cy + 2, 4);
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace form
                 ResetFontSize(g);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(YEN("万", pData.GetSallay()),
-                    cx + TYPE_GAME_BUS, cy, 4);
+                    cx + 78, cy, 4);
 
                 //人気
                 cx = 143;
@@ -148,12 +148,12 @@ namespace form
                 // languages do.
                 if (En()) {
                     g.DrawString(pData.popularP_ + "",
-                        cx + TYPE_GAME_BUS, cy, 4);
+                        cx + 78, cy, 4);
                 }
                 else
                 {
                     g.DrawString(pData.popularP_ + "",
-                        cx + TYPE_GAME_BUS - 12, cy, 4);
+                        cx + 78 - 12, cy, 4);
                 }
 
                 //レベル
@@ -162,10 +162,10 @@ namespace form
                 g.SetColor(Graphics.GetColorOfRGB(221, 251, 219));
                 g.FillRect(cx, cy, 124, 23);
                 g.DrawImage(apdat_.resCom2_.img[126], cx + 15, cy + 5);
-                apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, pData.lv_, cx + TYPE_FAN_SPONSOR2, cy + 2, 0, 2);
+                apdat_.DrawNumImage(g, 79, pData.lv_, cx + 43, cy + 2, 0, 2);
                 //経験値バー
                 g.DrawImage(apdat_.resCom2_.img[118],
-                    cx + 6, cy + 17, 1, 0, TYPE_SUPERVISOR_YEAREND, 5);
+                    cx + 6, cy + 17, 1, 0, 52, 5);
                 // rate is the lower bound of the experience range; it stays 0 here, so the bar
                 // runs from 0 up to the next level's threshold.
                 int rate = 0;
@@ -183,9 +183,9 @@ namespace form
                 {
                     g.DrawImage(apdat_.resCom2_.img[115], cx + 87, cy + 2);
                 }
-                apdat_.DrawExp(g, cx + TYPE_FADE_OUT, cy + 2);
+                apdat_.DrawExp(g, cx + 69, cy + 2);
                 // Shows the experience still needed for the next level, as nextExp minus exp_.
-                apdat_.DrawNumImage(g, TYPE_GAME_BUS, (nextExp - pData.exp_), cx + 110, cy + 11, 0, 4);
+                apdat_.DrawNumImage(g, 78, (nextExp - pData.exp_), cx + 110, cy + 11, 0, 4);
 
                 //ポジション
                 cx = 15;
@@ -195,10 +195,10 @@ namespace form
                 // DrawPositionStatus as the position id.
                 for (int i = 0; i < 4; i++)
                 {
-                    g.DrawImage(apdat_.resCom2_.img[123], cx + TYPE_MEMBERINFO_DISMISSAL * i, cy);
+                    g.DrawImage(apdat_.resCom2_.img[123], cx + 31 * i, cy);
                     g.SetColor(SC_WINDOW_BLACK);
                     int pRank = data.PlayerData.GetPositionRank(i, pData);
-                    apdat_.DrawPositionStatus(g, i, pRank, cx + TYPE_MEMBERINFO_DISMISSAL * i + 4, cy + 4);
+                    apdat_.DrawPositionStatus(g, i, pRank, cx + 31 * i + 4, cy + 4);
                 }
                 //能力
                 const int PARAM_W = 50;
@@ -228,7 +228,7 @@ namespace form
                     }
                     g.SetColor(Graphics.GetColorOfRGB(214, 236, 244));
                     g.DrawRect(cx, cy, 30, h - 1);
-                    g.SetColor(Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+                    g.SetColor(Graphics.GetColorOfRGB(255, 255, 223));
                     g.FillRect(cx + 1, cy + 1, 29, h - 2);
 
                     int diff = strW[i];
@@ -239,11 +239,11 @@ namespace form
                         diff = 12;// 日本語版だとずれるので。
                     }
 
-                    apdat_.DrawSeb(g, cx + 15 - diff, cy - 1, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
+                    apdat_.DrawSeb(g, cx + 15 - diff, cy - 1, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
                     g.SetColor(Graphics.GetColorOfRGB(108, 94, 86));
-                    g.DrawRect(cx + TYPE_MEMBERINFO_DISMISSAL, cy + 1, PARAM_W + 1, 9 + 1);
-                    g.SetColor(Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
-                    g.FillRect(cx + TYPE_MEMBERINFO_DISMISSAL + 1, cy + 1 + 1, PARAM_W + 2 - 2, 9 + 2 - 2);
+                    g.DrawRect(cx + 31, cy + 1, PARAM_W + 1, 9 + 1);
+                    g.SetColor(Graphics.GetColorOfRGB(57, 57, 70));
+                    g.FillRect(cx + 31 + 1, cy + 1 + 1, PARAM_W + 2 - 2, 9 + 2 - 2);
 
                     // Bar width is derived from the physical parameter scaled to PARAM_W (50). The
                     // colour chain below only covers indices 0 to 4; any further parameter keeps
@@ -251,11 +251,11 @@ namespace form
                     int barW = data.PlayerData.GetPhyParamBarW(pData.paramPhysical_[i], PARAM_W);
                     if (i == 0)
                     {
-                        g.SetColor(Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
+                        g.SetColor(Graphics.GetColorOfRGB(252, 54, 0));
                     }
                     else if (i == 1)
                     {
-                        g.SetColor(Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+                        g.SetColor(Graphics.GetColorOfRGB(84, 188, 255));
                     }
                     else if (i == 2)
                     {
@@ -269,11 +269,11 @@ namespace form
                     { // 知識
                         g.SetColor(Graphics.GetColorOfRGB(255, 251, 0));
                     }
-                    g.FillRect(cx + TYPE_MEMBERINFO_EXPLAIN_P, cy + 1 + 1, barW, 9);
+                    g.FillRect(cx + 32, cy + 1 + 1, barW, 9);
                 }
 
                 // 出場試合数表示
-                cy = DEF_WSIZE_H1;
+                cy = 204;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(LT("出場　<0>試合", pData.matchNum_),
                     120, cy, Graphics.TOP | Graphics.HCENTER);
@@ -297,17 +297,17 @@ namespace form
                     LT("説明 <0>/2", (select_ + 1)));
                 // 背景枠
                 apdat_.DrawBox(g,
-                    12, TYPE_FADE_OUT,
+                    12, 69,
                     227, 178 + 12
                     );
 
                 // Left and right page arrows move by one pixel every 5 frames and repeat every 20
                 // frames. The left arrow moves inward as the right one moves outward, which makes
                 // them pulse.
-                surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - (frame_ % 20) / 5, TYPE_SUPERVISOR_CHANGE, apdat_.resCom2_.seb[24], 0, 16);
-                surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, TYPE_SUPERVISOR_CHANGE, apdat_.resCom2_.seb[24], 1, 18);
+                surface.GameView.AddTouch(g, 1, 44 - (frame_ % 20) / 5, 51, apdat_.resCom2_.seb[24], 0, 16);
+                surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, 51, apdat_.resCom2_.seb[24], 1, 18);
 
-                cy0 = TYPE_TENANT_LVUP;
+                cy0 = 64;
 
                 g.SetColor(SC_WINDOW_BLACK);
                 if (select_ == 0) {
@@ -327,8 +327,8 @@ namespace form
                     for (int i = 0; i < PARAM_EXPLAIN1.Length; i++)
                     {
                         cy = cy0 + 24 * i;
-                        apdat_.DrawSeb(g, cx, cy, apdat_.resCom2_.seb[TYPE_INCOME], apdat_.resCom2_.img[121], i);
-                        apdat_.DrawSeb(g, cx + 16, cy, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
+                        apdat_.DrawSeb(g, cx, cy, apdat_.resCom2_.seb[74], apdat_.resCom2_.img[121], i);
+                        apdat_.DrawSeb(g, cx + 16, cy, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
                         g.SetColor(SC_WINDOW_BLACK);
                         SetFontSize(g, 10);
                         if (En()) {
@@ -349,17 +349,17 @@ namespace form
                 }
                 else {
 
-                    cx = TYPE_EDITFORMATION_PRINT;
+                    cx = 57;
                     cy = 88;
                     // Sample rank values for the four example position badges, one per position
                     // slot.
                     int[] rankIdxs = { 9, 4, 1, 0 };
                     for (int i = 0; i < 4; i++)
                     {
-                        g.DrawImage(apdat_.resCom2_.img[123], cx + TYPE_MEMBERINFO_DISMISSAL * i, cy);
+                        g.DrawImage(apdat_.resCom2_.img[123], cx + 31 * i, cy);
                         g.SetColor(SC_WINDOW_BLACK);
                         int rank = rankIdxs[i];
-                        apdat_.DrawPositionStatus(g, i, rank, cx + TYPE_MEMBERINFO_DISMISSAL * i + 4, cy + 4);
+                        apdat_.DrawPositionStatus(g, i, rank, cx + 31 * i + 4, cy + 4);
                     }
                     cx = 16 + 3;
                     cy0 = 114;
@@ -390,13 +390,13 @@ namespace form
                     120 - 28, cy + 7 + 2, apdat_.resCom2_.img, -1);
                 // The close button's touch width comes from the same constant as its x offset, so
                 // the touch area stays centred on x=120.
-                int tw = TYPE_TICKET_PRICE;
+                int tw = 68;
                 // 131072 is the action value sent when the close button is touched; the same value
                 // is used by the join prompt.
                 surface.GameView.AddTouch(g, 2,
                     120 - tw / 2,
                     cy + 2 - 10,
-                    tw, TYPE_MATCHNEXT, 131072);
+                    tw, 36, 131072);
 
                 return;
             }
@@ -436,13 +436,13 @@ namespace form
                 }
                 // 背景枠
                 apdat_.DrawBox(g,
-                    15, TYPE_TRADELIST_EF,
+                    15, 55,
                     225, 178 + 23
                     );
 
                 // Page-turn arrows pulse in the same way as on the help screen.
-                surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - (frame_ % 20) / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 0, 16);
-                surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 1, 18);
+                surface.GameView.AddTouch(g, 1, 44 - (frame_ % 20) / 5, 37, apdat_.resCom2_.seb[24], 0, 16);
+                surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, 37, apdat_.resCom2_.seb[24], 1, 18);
 
                 cx0 = 20;
                 cy0 = 63;
@@ -466,23 +466,23 @@ namespace form
                     apdat_.DrawSeb(
                         g, 142,
                         cy,
-                        apdat_.resCom2_.seb[TYPE_MATCHNEXT],
-                        apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 6);
+                        apdat_.resCom2_.seb[36],
+                        apdat_.resCom2_.img[38], 6);
                     apdat_.DrawSeb(
                         g, 182,
                         cy,
-                        apdat_.resCom2_.seb[TYPE_MATCHNEXT],
-                        apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 0);
+                        apdat_.resCom2_.seb[36],
+                        apdat_.resCom2_.img[38], 0);
                     apdat_.DrawSeb(
                         g, 194,
                         cy,
-                        apdat_.resCom2_.seb[TYPE_MATCHNEXT],
-                        apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 2);
+                        apdat_.resCom2_.seb[36],
+                        apdat_.resCom2_.img[38], 2);
                     apdat_.DrawSeb(
                         g, 206,
                         cy,
-                        apdat_.resCom2_.seb[TYPE_MATCHNEXT],
-                        apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 1);
+                        apdat_.resCom2_.seb[36],
+                        apdat_.resCom2_.img[38], 1);
                 }
                 else if (page_ == 1)
                 {
@@ -595,15 +595,15 @@ namespace form
                         data.TeamData tData = apdat_.tData_[leagueData[8]];
 
                         cx = 20;
-                        cy = TYPE_FADE_OUT + j * d;
+                        cy = 69 + j * d;
 
-                        g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+                        g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
                         g.DrawRect(cx, cy, ww, d);
                         // Team id 0 is drawn as the user's own team, with a highlighted background
                         // and its own name colour.
                         if (tData.id_ == 0)
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W7, 255, 158));
+                            g.SetColor(Graphics.GetColorOfRGB(210, 255, 158));
                             g.FillRect(cx + 2, cy + 3, 197, 18);
                         }
                         if (Jp())
@@ -619,7 +619,7 @@ namespace form
                                 apdat_.DrawSeb(
                                     g,
                                     cx + sox - 8, cy + 7,
-                                    apdat_.resCom2_.seb[TYPE_GAME_BUS], apdat_.resCom2_.img[105],
+                                    apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105],
                                     15);
                             }
                             else if (i == 0)
@@ -628,7 +628,7 @@ namespace form
                             }
                             else
                             {
-                                apdat_.DrawNumImage(g, TYPE_GAME_BUS, (i + 1), cx + sox, cy + 7, 0, 4);
+                                apdat_.DrawNumImage(g, 78, (i + 1), cx + sox, cy + 7, 0, 4);
                             }
                             SetFontSize(g, 8);
                             if (En()) {
@@ -642,7 +642,7 @@ namespace form
                             sox += 20;
                             if (tData.id_ == 0)
                             {
-                                g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO, TYPE_HUMANR_PLAYER, 255));
+                                g.SetColor(Graphics.GetColorOfRGB(67, 72, 255));
                             }
                             else
                             {
@@ -678,7 +678,7 @@ namespace form
                                 apdat_.DrawSeb(
                                     g,
                                     cx + 11 + 21, cy + 7,
-                                    apdat_.resCom2_.seb[TYPE_GAME_BUS], apdat_.resCom2_.img[105],
+                                    apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105],
                                     15);
                             }
                             else if (i == 0)
@@ -687,11 +687,11 @@ namespace form
                             }
                             else
                             {
-                                apdat_.DrawNumImage(g, TYPE_GAME_BUS, (i + 1), cx + 19 + 21, cy + 7, 0, 4);
+                                apdat_.DrawNumImage(g, 78, (i + 1), cx + 19 + 21, cy + 7, 0, 4);
                             }
                             if (tData.id_ == 0)
                             {
-                                g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO, TYPE_HUMANR_PLAYER, 255));
+                                g.SetColor(Graphics.GetColorOfRGB(67, 72, 255));
                             }
                             else
                             {
@@ -700,13 +700,13 @@ namespace form
                             if (En()) {
                                 g.DrawString(
                                     LT(tData.name2_),
-                                    cx + TYPE_FAN_FANACT + 8, cy + 6);
+                                    cx + 39 + 8, cy + 6);
                             }
                             else
                             {
                                 g.DrawString(
                                     LT(tData.name2_),
-                                    cx + TYPE_FAN_FANACT, cy + 6);
+                                    cx + 39, cy + 6);
                             }
                         }
                         g.SetColor(SC_WINDOW_BLACK);
@@ -720,7 +720,7 @@ namespace form
                             // 球団名
                             if (tData.id_ == 0)
                             {
-                                g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO, TYPE_HUMANR_PLAYER, 255));
+                                g.SetColor(Graphics.GetColorOfRGB(67, 72, 255));
                             }
                             else
                             {
@@ -740,7 +740,7 @@ namespace form
                             // 失点
                             g.DrawString(
                                 "" + leagueData[5],
-                                cx + MOVETOBUS_END, cy + 6,
+                                cx + 165, cy + 6,
                                 4);
                             // 差
                             g.DrawString(
@@ -766,12 +766,12 @@ namespace form
                         data.TeamData tData = apdat_.tData_[tIdIdxGoal[1]];
 
                         cx = 20;
-                        cy = TYPE_FADE_OUT + j * d;
+                        cy = 69 + j * d;
 
-                        g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+                        g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
                         g.DrawRect(cx, cy, ww, d);
                         if (tData.id_ == 0) {
-                            g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W7, 255, 158));
+                            g.SetColor(Graphics.GetColorOfRGB(210, 255, 158));
                             g.FillRect(cx + 2, cy + 3, 197, 18);
                         }
                         g.SetColor(SC_WINDOW_BLACK);
@@ -779,12 +779,12 @@ namespace form
                         if (Jp()) {
                             if (i == 0)
                             {
-                                apdat_.DrawNumImage(g, 35, (i + 1), TYPE_FAN_FANACT,
+                                apdat_.DrawNumImage(g, 35, (i + 1), 39,
                                 cy + 7, 0, 4);
                             }
                             else
                             {
-                                apdat_.DrawNumImage(g, TYPE_GAME_BUS, (i + 1), TYPE_FAN_FANACT,
+                                apdat_.DrawNumImage(g, 78, (i + 1), 39,
                                 cy + 7, 0, 4);
                             }
                             g.SetColor(Graphics.GetColorOfRGB(139, 139, 139));
@@ -819,38 +819,38 @@ namespace form
                             }
                             else
                             {
-                                apdat_.DrawNumImage(g, TYPE_GAME_BUS, (i + 1), 63, cy + 7, 0, 4);
+                                apdat_.DrawNumImage(g, 78, (i + 1), 63, cy + 7, 0, 4);
                             }
                         }
                         // 人物
                         if (tData.id_ == 0)
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(92, TYPE_SUPERVISOR_CHANGE, TYPE_MEMBERINFO_DISMISSAL));
+                            g.SetColor(Graphics.GetColorOfRGB(92, 51, 31));
                         }
                         else
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(ANIME_Y, ANIME_Y, ANIME_Y));
+                            g.SetColor(Graphics.GetColorOfRGB(146, 146, 146));
                         }
                         
                         if (En()) {
                             g.DrawString(
                                 playerName,
-                                cx + TYPE_SUPERVISOR_CHANGE - 3, cy + 6);
+                                cx + 51 - 3, cy + 6);
                         }
                         else
                         {
                             g.DrawString(
                                 playerName,
-                                cx + TYPE_SUPERVISOR_CHANGE, cy + 6);
+                                cx + 51, cy + 6);
                         }
                         // チーム名
                         if (tData.id_ == 0)
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(92, TYPE_SUPERVISOR_CHANGE, TYPE_MEMBERINFO_DISMISSAL));
+                            g.SetColor(Graphics.GetColorOfRGB(92, 51, 31));
                         }
                         else
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(ANIME_Y, ANIME_Y, ANIME_Y));
+                            g.SetColor(Graphics.GetColorOfRGB(146, 146, 146));
                         }
                         SetFontSize(g, 10);
                         if (En()) {
@@ -886,7 +886,7 @@ namespace form
                     if (kekkaIdx != null)
                     {
                         apdat_.DrawSeb(g, 24, 226, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[2], 0);
-                        g.SetColor(Graphics.GetColorOfRGB(TYPE_TICKET_PRICE, TYPE_GAME_QUESTMATCH_LIST, 234));
+                        g.SetColor(Graphics.GetColorOfRGB(68, 58, 234));
                         g.DrawString("次の対戦チーム",
                             120 + 34 - 120, cy);
                         g.SetColor(SC_WINDOW_BLACK);
@@ -919,11 +919,11 @@ namespace form
                     // Scroll bar range is the last row index for the page's list, with 6 rows
                     // visible.
                     apdat_.DrawVerticalScroll2(g, cx0 + 207, cy0 + 3, 3,
-                        ANIME_Y, scrollValue_, udat_.league_dispOlder_.Length - 1, 6);
+                        146, scrollValue_, udat_.league_dispOlder_.Length - 1, 6);
                 }
                 else {
                     apdat_.DrawVerticalScroll2(g, cx0 + 207, cy0 + 3, 3,
-                        ANIME_Y, scrollValue_, ary1.Size() - 1, 6);
+                        146, scrollValue_, ary1.Size() - 1, 6);
                 }
 
                 surface.GameView.AddTouch(2,
@@ -953,13 +953,13 @@ namespace form
                 }
                 // 背景枠
                 apdat_.DrawBox(g,
-                    15, TYPE_TRADELIST_EF,
+                    15, 55,
                     225, 178 + 23
                     );
                 if (ary1.Size() > 1)
                 {
-                    surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - (frame_ % 20) / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 0, 16);
-                    surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 1, 18);
+                    surface.GameView.AddTouch(g, 1, 44 - (frame_ % 20) / 5, 37, apdat_.resCom2_.seb[24], 0, 16);
+                    surface.GameView.AddTouch(g, 1, 193 + (frame_ % 20) / 5, 37, apdat_.resCom2_.seb[24], 1, 18);
                 }
 
                 cx0 = 20;
@@ -973,12 +973,12 @@ namespace form
                 if (scrollValue_ == 0)
                 {
                     cx = 20;
-                    cy = TYPE_FAN_TRAINING_P;
+                    cy = 47;
                     apdat_.DrawSeb(g, cx, cy,
                         apdat_.resCom2_.seb[95], apdat_.resCom2_.img[97],
                         lg.trophy_);
-                    cx = TYPE_FAN_FANACT2;
-                    cy = TYPE_SUPERVISOR_CHANGE;
+                    cx = 40;
+                    cy = 51;
 
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString(lg.name2_,
@@ -1000,7 +1000,7 @@ namespace form
                     }
                 }
                 else {
-                    cy = TYPE_SUPERVISOR_CHANGE;
+                    cy = 51;
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString("参戦チーム一覧", 120, cy, Graphics.TOP | Graphics.HCENTER);
                 }
@@ -1010,7 +1010,7 @@ namespace form
                     apdat_.DrawBox(g, 20, 138,
                         207 + 14, 180);
 
-                    cx = TYPE_EDITFORMATION_PRINT;
+                    cx = 57;
                     if (En()) { cx += -10; }
                     cy = 32 + 18 + 32;
                     g.SetColor(SC_WINDOW_BLUE);
@@ -1057,14 +1057,14 @@ namespace form
                         if (i == 0)
                         {
                             if (En()) {
-                                apdat_.DrawSeb(g, cx + TYPE_HUMANR_PLAYER + 3, cy + 17,
-                                    apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2],
+                                apdat_.DrawSeb(g, cx + 72 + 3, cy + 17,
+                                    apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75],
                                     lg.rank_);
                             }
                             else
                             {
-                                apdat_.DrawSeb(g, cx + TYPE_TENANT_VAC2, cy + 17,
-                                    apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2],
+                                apdat_.DrawSeb(g, cx + 62, cy + 17,
+                                    apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75],
                                     lg.rank_);
                             }
                         }
@@ -1081,16 +1081,16 @@ namespace form
                             if (En()) {
                                 g.DrawString(
                                     "全",
-                                    cx + TYPE_MATCH_VICTORY - 5, cy + 4 + 6);
+                                    cx + 38 - 5, cy + 4 + 6);
                             }
                             else
                             {
                                 g.DrawString(
                                     "全",
-                                    cx + TYPE_MATCH_VICTORY, cy + 4);
+                                    cx + 38, cy + 4);
                                 g.DrawString(
                                     "試合",
-                                    cx + TYPE_TENANT_DESTRUCT, cy + 4);
+                                    cx + 66, cy + 4);
                             }
                             ResetFontSize(g);
 
@@ -1098,12 +1098,12 @@ namespace form
                                 // The match count shown is one less than the length of
                                 // matchEnemy_.
                                 apdat_.DrawNumImage(g, 35,
-                                    lg.matchEnemy_.Length - 1, cx + TYPE_TENANT_LVUP - 5 + 28, cy + 5, 0, 4);
+                                    lg.matchEnemy_.Length - 1, cx + 64 - 5 + 28, cy + 5, 0, 4);
                             }
                             else
                             {
                                 apdat_.DrawNumImage(g, 35,
-                                    lg.matchEnemy_.Length - 1, cx + TYPE_TENANT_LVUP, cy + 5, 0, 4);
+                                    lg.matchEnemy_.Length - 1, cx + 64, cy + 5, 0, 4);
                             }
                         }
                         else if (i == 3) {
@@ -1113,15 +1113,15 @@ namespace form
                             if (En()) {
                                 g.DrawString(
                                     "週後",
-                                    cx + TYPE_TICKET_PRICE - 12 - 6, cy + 5 + 6 - 4);
-                                apdat_.DrawNumImage(g, 35, lg.schedule_, cx + TYPE_TENANT_DESTRUCT + 6, cy + 6, 0, 4);
+                                    cx + 68 - 12 - 6, cy + 5 + 6 - 4);
+                                apdat_.DrawNumImage(g, 35, lg.schedule_, cx + 66 + 6, cy + 6, 0, 4);
                             }
                             else
                             {
                                 g.DrawString(
                                     "週後",
-                                    cx + TYPE_TICKET_PRICE, cy + 5);
-                                apdat_.DrawNumImage(g, 35, lg.schedule_, cx + TYPE_TENANT_DESTRUCT, cy + 6, 0, 4);
+                                    cx + 68, cy + 5);
+                                apdat_.DrawNumImage(g, 35, lg.schedule_, cx + 66, cy + 6, 0, 4);
                             }
                             ResetFontSize(g);
                         }
@@ -1134,7 +1134,7 @@ namespace form
 
                     Draw_chara(g,
                         172, 0, 0,
-                        frame_, TYPE_MEMBERINFO_EXPLAIN_P, 209);
+                        frame_, 32, 209);
                     Draw_chara(g,
                         171, 0, 1,
                         frame_, 209, 209);
@@ -1154,7 +1154,7 @@ namespace form
                 }
                 else {
                     cx0 = 19;
-                    cy0 = TYPE_INCOME;
+                    cy0 = 74;
                     int ls = 0;
                     // Sixteen two-column slots. Slots at or past the length of matchEnemy_ keep
                     // only their empty frames.
@@ -1163,9 +1163,9 @@ namespace form
                         cx = cx0 + (i % 2) * 101;
                         cy = cy0 + (i / 2) * 16;
 
-                        g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+                        g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
                         g.DrawRect(cx, cy, 74, 16);
-                        g.DrawRect(cx + TYPE_FADE_OUT2, cy, 26, 16);
+                        g.DrawRect(cx + 75, cy, 26, 16);
 
                         if (i >= lg.matchEnemy_.Length)
                         {
@@ -1201,8 +1201,8 @@ namespace form
                         apdat_.DrawNumImage(g, 35, (udat_.GetRankIndex(tData.warPotential_) + 1),
                             cx + 89, cy + 4, 0, 2);
                     }
-                    g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 100, 65);
-                    g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 201, 65);
+                    g.DrawImage(apdat_.resCom2_.img[57], 100, 65);
+                    g.DrawImage(apdat_.resCom2_.img[57], 201, 65);
                 }
 
                 // ボトムメッセージ
@@ -1215,7 +1215,7 @@ namespace form
                         120 - 34, cy + 2 + 7, apdat_.resCom2_.img, -1);
 
                 // The scroll indicator is driven by select_ over a range of 1.
-                apdat_.DrawVerticalScroll2(g, 228, TYPE_TENANT_DESTRUCT,
+                apdat_.DrawVerticalScroll2(g, 228, 66,
                     3, 97 + 50, select_, 1, 1);
 
                 surface.GameView.AddTouch(2,
@@ -1257,7 +1257,7 @@ namespace form
                 }
                 Draw_chara(g,
                     172, 0, 0,
-                    frame_, TYPE_FAN_SPONSOR_EF2, 140);
+                    frame_, 44, 140);
 
                 Draw_chara(g,
                     171, 0, 1,
@@ -1269,7 +1269,7 @@ namespace form
 
                 cy = 195;
 
-                int joinW = TYPE_FAN_FANACT2;
+                int joinW = 40;
                 // The highlighted button follows select_: 0 is "join" and 1 is "reconsider". Any
                 // other value draws neither button.
                 if (select_ == 0)
@@ -1283,12 +1283,12 @@ namespace form
                     Draw_btmMsg(g, "考え直す", 120 + joinW, cy, true, true);
                 }
 
-                joinW = TYPE_GAME_QUESTMATCH_LIST;
+                joinW = 58;
                 // Two touch areas, 90 pixels apart and adjusted by DLGSEL_TRECT. The action value
                 // is 131072 with the button index in its low bit.
                 for (int i = 0; i < 2; i++)
                 {
-                    cx = TYPE_FADE_OUT2 - joinW / 2 + 90 * i;
+                    cx = 75 - joinW / 2 + 90 * i;
                     surface.GameView.AddTouch(g, 3,
                         cx + DLGSEL_TRECT[i][0],
                         cy - 2 + DLGSEL_TRECT[i][1],
