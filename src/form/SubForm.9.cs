@@ -53,11 +53,11 @@ namespace form
             jingle_ = -1;
 
             // 一部画像のアニメーション用
-            apdat_.resCom2_.seb[TYPE_TENANT_VAC].Frame();
+            apdat_.resCom2_.seb[61].Frame();
             // These sprite animations advance every frame for every sub form type, before the type
             // is checked.
             apdat_.resCom2_.seb[60].Frame();
-            apdat_.resCom2_.seb[TYPE_TENANT_VAC2].Frame();
+            apdat_.resCom2_.seb[62].Frame();
 
             // メニュー用の共通処理
             if(type_ == 1 || type_ == 21 || type_ == 2) {
@@ -75,7 +75,7 @@ namespace form
                     select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
                 }
                 
-                else if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)) {
+                else if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(64)) {
                     // result_ is set before Pop so the form underneath can read the chosen index.
                     result_ = select_;
                     fm.Pop();
@@ -151,7 +151,7 @@ namespace form
                         if(!udat_.ChEventFlg(2)
                             && !udat_.ChEventFlg(16)
                             && !udat_.ChEventFlg(4)
-                            && !udat_.ChEventFlg(TYPE_MEMBERINFO_EXPLAIN_P)) {
+                            && !udat_.ChEventFlg(32)) {
                             apdat_.ExecEvent(175);
                         }
                         else
@@ -309,8 +309,8 @@ namespace form
 
                     // ファンアクト
                     if(selId == 14) {
-                        if(!apdat_.CheckAlreadyEvent(MOVETOBUS_END))
-                            apdat_.ExecEvent(MOVETOBUS_END);
+                        if(!apdat_.CheckAlreadyEvent(165))
+                            apdat_.ExecEvent(165);
                         Push(new SubForm(TYPE_FAN_FANACT));
                     }
                     // トレード
@@ -486,7 +486,7 @@ namespace form
                 
                 textLay_.Frame();
 
-                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)) {
+                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(64)) {
                     // The first press while text is still printing finishes it at once. Later
                     // presses move to the next page.
                     if(textLay_.IsEnd()) {
@@ -535,7 +535,7 @@ namespace form
                 }
                 
                 // 何かキーを押した場合
-                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)) {
+                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(64)) {
                     // 出現待ち中は終了時間まで持っていく
                     if(frame_ < 60)
                         frame_ = 60;
@@ -732,7 +732,7 @@ namespace form
                 if(page_ == apdat_.manualTexts_.Length-1) {
                     anime_cnt = (anime_cnt + 1) % System.Int32.MaxValue;
                     
-                    int wari = anime_cnt % TYPE_TRADELIST_SUCCESS;
+                    int wari = anime_cnt % 56;
                     if((wari % 28) == 0 && anime_cnt != 0) {
                         anime_mode = GameUtil.Random(2);
                         anime_ballY = -(GameUtil.Random(25) + 5);
@@ -800,7 +800,7 @@ namespace form
                 if(canvas_.CheckKeyRepeat(Canvas.KY_DOWN)) {
                     page_ = (page_ + 1 + pagesNum_) % pagesNum_;
                 }
-                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)) {
+                if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(64)) {
                     page_++;
                     if(page_ >= pagesNum_) return fm.Pop();
                 }
@@ -827,7 +827,7 @@ namespace form
                 
                 // Input is ignored for the first three frames of this screen.
                 if(frame_ > 3) {
-                    if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)) {
+                    if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE) || Config.DEBUG_CMD && canvas_.CheckKeyState(64)) {
                         fm.Pop();
                     }
                     //
