@@ -20,16 +20,16 @@ namespace form
             {
                 Draw_backBlackAlpha(g);
                 LeagueData leagueData = apdat_.leagueData_[udat_.selectLeagueId_];
-                g.SetColor(Graphics.GetColorOfRGB(162,DEF_WSIZE_H1,153,128));
+                g.SetColor(Graphics.GetColorOfRGB(162,204,153,128));
                 g.FillRect(5,34,231,199);
-                g.SetColor(Graphics.GetColorOfRGB(106,129,TYPE_GAME_BUS,128));
+                g.SetColor(Graphics.GetColorOfRGB(106,129,78,128));
                 g.DrawRect(7,36,226,194);
                 g.SetColor(Graphics.GetColorOfRGB(108,158,107,128));
                 g.FillRect(8,37,225,193);
                 g.SetColor(Graphics.GetColorOfRGB(178,236,179,128));
                 g.FillRect(10,94,220,80);
                 for (int k = 0; k < 3; k++) {
-                    udat_.gm_.Draw_timeMessageWindow(g, TYPE_FAN_FANACT2 + (k * 17), 222, k % 2, 120);
+                    udat_.gm_.Draw_timeMessageWindow(g, 40 + (k * 17), 222, k % 2, 120);
                 }
                 for (int k = 0; k < 3; k++) {
                     udat_.gm_.Draw_timeMessageWindow(g, 176 + (k * 17), 222, 1 - (k % 2), 120);
@@ -44,7 +44,7 @@ namespace form
                 } else {
                     im[0] = 2;
                 }
-                y_2 = TYPE_FAN_SPONSOR2;
+                y_2 = 43;
                 g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                 g.DrawString("結果", 120, y_2, 2);
                 y_2 += 17;
@@ -60,10 +60,10 @@ namespace form
                 {
                     SetWinCharaJamp(frame_ - ANIME_MATCH_RESULT[0]);
                 }
-                apdat_.DrawSeb(g, TYPE_TICKET_PRICE, x_ - 1, apdat_.resCom2_.seb[TYPE_MATCHNEXT], apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 7);
+                apdat_.DrawSeb(g, 68, x_ - 1, apdat_.resCom2_.seb[36], apdat_.resCom2_.img[38], 7);
                 if (Jp())
                 {
-                    apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[TYPE_MATCHNEXT], apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+                    apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[36], apdat_.resCom2_.img[38], 8);
                 }
                 if (im[0] == 0) {
                     if (frame_ >= ANIME_MATCH_RESULT[0]) {
@@ -72,11 +72,11 @@ namespace form
                         if (!En())
                         {
                             apdat_.DrawNumImageComma(g, 35, randEarn, 142, x_ + WIN_CHA[1], 0, 0, 4);
-                            apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[TYPE_MATCHNEXT], apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+                            apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[36], apdat_.resCom2_.img[38], 8);
                         }
                         else
                         {
-                            apdat_.DrawMoney(g, 35, randEarn, ANIME_RIGHT_X, x_ + WIN_CHA[1], 0, 0, 4);
+                            apdat_.DrawMoney(g, 35, randEarn, 168, x_ + WIN_CHA[1], 0, 0, 4);
                         }
                     }
                 } else {
@@ -85,11 +85,11 @@ namespace form
                     if (!En())
                     {
                         apdat_.DrawNumImageComma(g, 35, randEarn, 142, x_ + u, 0, 0, 4);
-                        apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[TYPE_MATCHNEXT], apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+                        apdat_.DrawSeb(g, 144, x_ - 1, apdat_.resCom2_.seb[36], apdat_.resCom2_.img[38], 8);
                     }
                     else
                     {
-                        apdat_.DrawMoney(g,35,randEarn,ANIME_RIGHT_X,x_ + u,0,0,4);
+                        apdat_.DrawMoney(g,35,randEarn,168,x_ + u,0,0,4);
                     }
                     g.PopClip();
                 }
@@ -118,9 +118,9 @@ namespace form
                         z2 = 0;
                     }
                     if (z3 == 0) {
-                        apdat_.DrawSeb(g, TYPE_FAN_SPONSOR_EF2 + (yosoBattleLeagueIndexRandom * 18) - 1, 163 + q, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[2], 4);
+                        apdat_.DrawSeb(g, 44 + (yosoBattleLeagueIndexRandom * 18) - 1, 163 + q, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[2], 4);
                         udat_.SetDispPlayerData(z2, th.bodyImg_, th.memberFaceId_[yosoBattleLeagueIndexRandom], gameData, 1);
-                        udat_.DrawDispPlayer(g, TYPE_FAN_SPONSOR_EF2 + (yosoBattleLeagueIndexRandom * 18), 162 + p);
+                        udat_.DrawDispPlayer(g, 44 + (yosoBattleLeagueIndexRandom * 18), 162 + p);
             	    } else {
                         apdat_.DrawSeb(g, 162 + ((yosoBattleLeagueIndexRandom - 3) * 18), 163 + q, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[2], 4);
                         udat_.SetDispPlayerData(z2, ti.bodyImg_, ti.memberFaceId_[yosoBattleLeagueIndexRandom], gameData, 2);
@@ -157,13 +157,13 @@ namespace form
                     if (Jp()) {
                         g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                         g.DrawString("ﾘｰｸﾞ", i + 7, x_ + 5);
-                        apdat_.DrawNumImage(g, 30, (long) m_memberJoinedSponsorIndex[7], i + TYPE_GAME_BUS, x_ + 5, 0, 4);
+                        apdat_.DrawNumImage(g, 30, (long) m_memberJoinedSponsorIndex[7], i + 78, x_ + 5, 0, 4);
                         g.SetColor(Graphics.GetColorOfRGB(255,255,0));
                         g.DrawString("位", i + 83, x_ + 5);
                     } else {
                         g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                         g.DrawString("ﾘｰｸﾞ", i + 7 + 3, x_ + 5 + 1);
-                        int k2 = TYPE_GAME_BUS;
+                        int k2 = 78;
                         g.SetColor(Graphics.GetColorOfRGB(255,255,0));
                         g.DrawString("位", (i + k2) - 30 + 3, x_ + 5 + 1);
                         apdat_.DrawNumImage(g, 30, (long) m_memberJoinedSponsorIndex[7], i + k2 + 9 + 1, x_ + 5, 0, 2);
@@ -178,7 +178,7 @@ namespace form
                         i = 129;
                         g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                         g.DrawString("ﾁｰﾑ評価", i + 7, x_ + 5);
-                        apdat_.DrawNumImage(g, 30, (long) ti.warPotential_, i + TYPE_GAME_BUS, x_ + 5, 0, 4);
+                        apdat_.DrawNumImage(g, 30, (long) ti.warPotential_, i + 78, x_ + 5, 0, 4);
                     } else {
                         g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                         g.DrawString("ﾁｰﾑ評価", i + 14, (x_ + 5) + 2);
@@ -186,7 +186,7 @@ namespace form
                         i = 129;
                         g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                         g.DrawString("ﾁｰﾑ評価", i + 7, (x_ + 5) + 2);
-                        apdat_.DrawNumImage(g, 30, (long) ti.warPotential_, (i + TYPE_GAME_BUS) + 12, x_ + 5, 0, 4);
+                        apdat_.DrawNumImage(g, 30, (long) ti.warPotential_, (i + 78) + 12, x_ + 5, 0, 4);
                     }
                 }
                 y_2 = 196;
@@ -239,13 +239,13 @@ namespace form
                 int gameWidth = gameView.GetGameWidth();
             	int gameHeight = gameView.GetGameHeight();
         	    int slideY = game.GameUtil.RateConvert(this.frame_, 0, VICTORY_ANIME_TIME[0], VICTORY_ANIME_TIME[0] * 3, 0, true);
-        	    g.SetColor(Graphics.GetColorOfRGB(23,TYPE_MEMBERINFO_EXPLAIN_P,TYPE_GAME_QUESTMATCH_LIST));
+        	    g.SetColor(Graphics.GetColorOfRGB(23,32,58));
         	    g.FillRect(0f, 0f, (float)gameWidth, (float)gameHeight);
                 int lineHeight = 2;
                 for (int lineY = 0; lineY < gameHeight - 100; lineY += lineHeight) {
-                    int red = game.GameUtil.RateConvert(lineY, 0, 140, 23, TYPE_FADE_OUT2, true);
-                    int green = game.GameUtil.RateConvert(lineY, 0, 140, TYPE_MEMBERINFO_EXPLAIN_P, 123, true);
-                    int blue = game.GameUtil.RateConvert(lineY, 0, 140, TYPE_GAME_QUESTMATCH_LIST, ANIME_RIGHT_X, true);
+                    int red = game.GameUtil.RateConvert(lineY, 0, 140, 23, 75, true);
+                    int green = game.GameUtil.RateConvert(lineY, 0, 140, 32, 123, true);
+                    int blue = game.GameUtil.RateConvert(lineY, 0, 140, 58, 168, true);
                     g.SetColor(Graphics.GetColorOfRGB(red, green, blue));
                     g.FillRect(0f, (float) (lineY + slideY), (float) gameWidth, (float) lineHeight);
     	        }
@@ -255,9 +255,9 @@ namespace form
                     g.DrawImage(apdat_.resCom2_.img[84], gameWidth - 240, (gameHeight - 130) + slideY);
                 }
                 g.DrawImage(apdat_.resCom2_.img[84], (gameWidth / 2) - 120, (gameHeight - 130) + slideY);
-                g.DrawImage(apdat_.resCom2_.img[FW_W], ((gameWidth / 2) - 120) - TYPE_FAN_FANACT2, (gameHeight - TYPE_FAN_SPONSOR_EF2) + slideY);
-                g.DrawImage(apdat_.resCom2_.img[FW_W], ((gameWidth / 2) + 120) - TYPE_FAN_FANACT2, (gameHeight - TYPE_FAN_SPONSOR_EF2) + slideY);
-                g.DrawImage(apdat_.resCom2_.img[191], (gameWidth / 2) - 96, (gameHeight - TYPE_MEMBERINFO_DISMISSAL) + slideY);
+                g.DrawImage(apdat_.resCom2_.img[192], ((gameWidth / 2) - 120) - 40, (gameHeight - 44) + slideY);
+                g.DrawImage(apdat_.resCom2_.img[192], ((gameWidth / 2) + 120) - 40, (gameHeight - 44) + slideY);
+                g.DrawImage(apdat_.resCom2_.img[191], (gameWidth / 2) - 96, (gameHeight - 31) + slideY);
                 int v_first = (gameWidth / 2) - 120;
                 int v_second = gameHeight - 240;
                 int jumpTime = 14;
@@ -300,12 +300,12 @@ namespace form
                     j = main.AppData.ClampMin(j,0);
                     y_2 = 0;
                     int temp = (frame_ % 20) / 10;
-                    apdat_.DrawSeb(g, j, y_2 + slideY, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
-                    apdat_.DrawSeb(g, j + 180, y_2 + slideY, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
-                    apdat_.DrawSeb(g, j, (y_2 + slideY) + TYPE_FAN_FANACT2, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
-                    apdat_.DrawSeb(g, j + 180, (y_2 + slideY) + TYPE_FAN_FANACT2, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
-                    apdat_.DrawSeb(g, j, (y_2 + slideY) + TYPE_GAME_CHANGESTATE, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
-                    apdat_.DrawSeb(g, j + 180, (y_2 + slideY) + TYPE_GAME_CHANGESTATE, apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j, y_2 + slideY, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j + 180, y_2 + slideY, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j, (y_2 + slideY) + 40, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j + 180, (y_2 + slideY) + 40, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j, (y_2 + slideY) + 80, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
+                    apdat_.DrawSeb(g, j + 180, (y_2 + slideY) + 80, apdat_.resCom2_.seb[72], apdat_.resCom2_.img[88], temp);
                 }
                 if (frame_ >= VICTORY_ANIME_TIME[2]) {
                     for (int k = 0; k < fw_zsort.Length; k++) {
@@ -348,7 +348,7 @@ namespace form
                             {
                                 m_iSeqCount = 3;
                             }
-                            apdat_.DrawSeb(g, fw_pos[fwIndex][0] + currentBuffer, ((int) fw_pos[fwIndex][1]) + slideY, apdat_.resCom2_.seb[TYPE_FADE_OUT], apdat_.resCom2_.img[82], m_iSeqCount);
+                            apdat_.DrawSeb(g, fw_pos[fwIndex][0] + currentBuffer, ((int) fw_pos[fwIndex][1]) + slideY, apdat_.resCom2_.seb[69], apdat_.resCom2_.img[82], m_iSeqCount);
                         }
                     }
                     g.SetRenderMode(0, 255, 0);
@@ -374,11 +374,11 @@ namespace form
                     }
                     if (Jp())
                     {
-                        g.DrawImage(apdat_.resCom2_.img[87], (gameWidth / 2) - TYPE_FAN_TRAINING_EF2, (gameHeight - DEF_WSIZE_W6) + slideY);
+                        g.DrawImage(apdat_.resCom2_.img[87], (gameWidth / 2) - 48, (gameHeight - 223) + slideY);
                     }
                     else if (En())
                     {
-                        g.DrawImage(apdat_.resCom2_.img[87], (gameWidth / 2) - 94, ((gameHeight - DEF_WSIZE_W6) - 7) + slideY);
+                        g.DrawImage(apdat_.resCom2_.img[87], (gameWidth / 2) - 94, ((gameHeight - 223) - 7) + slideY);
                     }
                     y_2 = gameHeight - 25;
                     g.SetColor(SC_WINDOW_BLACK);
@@ -402,12 +402,12 @@ namespace form
             if (type_ == TYPE_FAN_FANACT)
             {
                 apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, "地域の活動");
-                y_2 = TYPE_FAN_TRAINING_EF3;
+                y_2 = 49;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString("活動の内容", 25, y_2);
                 g.DrawString("ﾗﾝｸ", 131, y_2);
                 g.DrawString("費用", 187, y_2);
-                y_2 = TYPE_TRADELIST;
+                y_2 = 53;
                 apdat_.DrawBox(g, 15, y_2, 224, y_2 + 92);
                 g.SetColor(SC_WINDOW_BLACK);
                 x_ = 24;
@@ -447,33 +447,33 @@ namespace form
                         apdat_.DrawNumImage(g, 35, (long) progress, x_ + 175 + enOffset, rowY + 3, 0, 4);
                         apdat_.DrawSeb(g, x_ + 175 + 1 + enOffset, rowY + 3, apdat_.resCom2_.seb[90], apdat_.resCom2_.img[131], 1);
                     } else if (fanAct.type_ == 0) {
-                        apdat_.DrawSeb(g, (x_ + 114) + 2, rowY + 14, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], 9);
+                        apdat_.DrawSeb(g, (x_ + 114) + 2, rowY + 14, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], 9);
                     } else {
-                        apdat_.DrawSeb(g, (x_ + 114) + 2, rowY + 14, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], fanAct.rank_);
+                        apdat_.DrawSeb(g, (x_ + 114) + 2, rowY + 14, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], fanAct.rank_);
                     }
                     if (fanAct.state_ != 2) {
                         int cost = game.GameUtil.RateConvert(fanAct.rank_, 0, 6, fanAct.cost_[0], fanAct.cost_[1], true);
                         apdat_.DrawSeb(g, x_ + 150, rowY + 1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], fanAct.costType_);
                         if (udat_.ChResearchPoin(fanAct.costType_, cost)) {
-                            apdat_.DrawNumImage(g, 35, (long) cost, x_ + FW_W, rowY + 3, 0, 4);
+                            apdat_.DrawNumImage(g, 35, (long) cost, x_ + 192, rowY + 3, 0, 4);
                         } else {
-                            apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long) cost, x_ + FW_W, rowY + 3, 0, 4);
+                            apdat_.DrawNumImage(g, 91, (long) cost, x_ + 192, rowY + 3, 0, 4);
                         }
                     }
                     if (fanAct.IsNew()) {
-                        Draw_newMark(g, x_ + TYPE_GAME_TOMATCH, rowY + 2, (long) frame_);
+                        Draw_newMark(g, x_ + 79, rowY + 2, (long) frame_);
                     }
                     if (i == select_) {
                         apdat_.resCom2_.seb[60].Draw(g, (float) (x_ - 6), (float) (rowY + 9), apdat_.resCom2_.img, -1);
                     }
                 }
-                apdat_.DrawVerticalScroll2(g, 226, TYPE_TENANT_LVUP, 3, 93, scrollValue_, ary1.Size() - 1, 5);
+                apdat_.DrawVerticalScroll2(g, 226, 64, 3, 93, scrollValue_, ary1.Size() - 1, 5);
                 FanActData selectedAct = (FanActData)ary1.ElementAt(select_);
                 y_2 = 151;
                 apdat_.DrawBox(g, 15, y_2, 224, y_2 + 63);
                 Draw_fanActBack(g, selectedAct.icon_, 18, 166);
-                x_ = TYPE_GAME_QUESTMATCH_LIST2;
-                y_2 = MOVETOBUS_END;
+                x_ = 59;
+                y_2 = 165;
                 for (j = 0; j < 3; j++) {
                     int boxX = x_;
                     int boxY = y_2 + (j * 20);
@@ -495,16 +495,16 @@ namespace form
                     int eff = FanActData.GetFanEva(j);
                     int dispValue = FanActData.GetFanDispParam(eff, j);
                     if (j == 0) {
-                        apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, dispValue, boxX + 88, boxY + 5, 0, 0, 4);
-                        apdat_.DrawSeb(g, boxX + 90, boxY + 6, apdat_.resCom2_.seb[TYPE_GAME_BUS], apdat_.resCom2_.img[105], 18);
+                        apdat_.DrawNumImageComma(g, 78, dispValue, boxX + 88, boxY + 5, 0, 0, 4);
+                        apdat_.DrawSeb(g, boxX + 90, boxY + 6, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105], 18);
                     } else if (j == 1) {
-                        int barMax = TYPE_SUPERVISOR_YEAREND;
+                        int barMax = 52;
                         int barWidth = 0;
                         barWidth = game.GameUtil.RateConvert(dispValue, 0, 100, 0, barMax - 2, true);
-                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + TYPE_FAN_TRAINING_EF2), (float) (boxY + 4), 0, 0, TYPE_SUPERVISOR_YEAREND, 10);
-                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + TYPE_FAN_TRAINING_EF2 + 1), (float) (boxY + 5), 1, 10, barWidth, 8);
+                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + 48), (float) (boxY + 4), 0, 0, 52, 10);
+                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + 48 + 1), (float) (boxY + 5), 1, 10, barWidth, 8);
                     } else if (j == 2) {
-                        apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long) dispValue, boxX + 88, boxY + 5, 0, 4);
+                        apdat_.DrawNumImage(g, 78, (long) dispValue, boxX + 88, boxY + 5, 0, 4);
                     }
                     int addNum = FanActData.GetFanAddParamNum(game.GameUtil.RateConvert(selectedAct.rank_, 0, 6, selectedAct.eff_[j][0], selectedAct.eff_[j][1], true), j);
                     Draw_up(g, boxX + 122, boxY + 4, addNum, 1);
@@ -513,16 +513,16 @@ namespace form
                     this.udArrowCnt--;
                 }
                 x_ = 120;
-                y_2 = TYPE_FADE_IN;
+                y_2 = 70;
                 if (this.udArrowCnt == 0) {
-                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 - 50, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
-                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 + 97, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 - 50, 70, 30, 1376456, TouchOption.Create(2));
+                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 + 97, 70, 30, 1376456, TouchOption.Create(2));
                     return;
                 }
                 TouchOption touchOption = TouchOption.Create(2);
                 TouchOption touchOption2 = TouchOption.Create(2);
-                GameView.AddTouch(g, 24, x_, y_2 - 13, apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-                GameView.AddTouch(g, 24, x_, (y_2 + TYPE_TENANT_VAC) + 13, apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+                GameView.AddTouch(g, 24, x_, y_2 - 13, apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(40, 40, 45, 0));
+                GameView.AddTouch(g, 24, x_, (y_2 + 61) + 13, apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(40, 40, -15, 60));
                 return;
             }
 
@@ -530,17 +530,17 @@ namespace form
             if (type_ == TYPE_FAN_FANACT2)
             {
                 apdat_.DrawWindow(g, 228, 176, 0, "地域の活動");
-                apdat_.DrawBox(g, 83, TYPE_SUPERVISOR_YEAREND, 227, 134);
+                apdat_.DrawBox(g, 83, 52, 227, 134);
                 apdat_.DrawBox(g, 12, 136, 227, 205);
                 FanActData fanActData = this.fanActData_;
                 int imageX = 30;
-                int imageY = TYPE_INCOME;
+                int imageY = 74;
                 Draw_fanActBack(g, fanActData.icon_, imageX, imageY);
                 if (fanActData.type_ == 0) {
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(fanActData.name_, 155f, 71f, 2);
                 } else {
-                    apdat_.DrawSeb(g, 116, 83, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], fanActData.rank_);
+                    apdat_.DrawSeb(g, 116, 83, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], fanActData.rank_);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(fanActData.name_, 132f, 71f);
                 }
@@ -548,12 +548,12 @@ namespace form
                 x_ = 15;
                 y_2 = 150;
                 for (int col = 0; col < 3; col++) {
-                    int cellX = x_ + (TYPE_FADE_IN * col);
+                    int cellX = x_ + (70 * col);
                     int cellY = y_2;
                     g.SetColor(Graphics.GetColorOfRGB(207,245,229));
                     g.FillRect(cellX, cellY, 42f, 17f);
                     g.SetColor(Graphics.GetColorOfRGB(232,249,227));
-                    g.FillRect(cellX + TYPE_FAN_SPONSOR, cellY, 28f, 17f);
+                    g.FillRect(cellX + 42, cellY, 28f, 17f);
                     g.SetColor(SC_WINDOW_BLUE);
                     SetFontSize(g, 10);
                     if (En())
@@ -566,7 +566,7 @@ namespace form
                     }
                     ResetFontSize(g);
                     int addNum = FanActData.GetFanAddParamNum(game.GameUtil.RateConvert(fanActData.rank_, 0, 6, fanActData.eff_[col][0], fanActData.eff_[col][1], true), col);
-                    Draw_up(g, cellX + TYPE_FAN_SPONSOR2, cellY + 3, addNum, 1);
+                    Draw_up(g, cellX + 43, cellY + 3, addNum, 1);
                 }
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString2("<co=4B8FFF>費用</co>", 80f, 175f, 1);
@@ -577,10 +577,10 @@ namespace form
                 if (udat_.ChResearchPoin(fanActData.costType_, cost)) {
                     apdat_.DrawNumImage(g, 35, (long) cost, x_ + 169, y_2 + 3, 0, 1);
                 } else {
-                    apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long) cost, x_ + 169, y_2 + 3, 0, 1);
+                    apdat_.DrawNumImage(g, 91, (long) cost, x_ + 169, y_2 + 3, 0, 1);
                 }
-                imageY = FW_W;
-                int buttonSpan = TYPE_FAN_FANACT2;
+                imageY = 192;
+                int buttonSpan = 40;
                 if (select_ == 0)
                 {
                     Draw_btmMsg(g, "いざ実行", 120 - buttonSpan, imageY, true, true);
@@ -591,9 +591,9 @@ namespace form
                     Draw_btmMsg(g, "いざ実行", 120 - buttonSpan, imageY, false, false);
                     Draw_btmMsg(g, "考え直す", 120 + buttonSpan, imageY, true, true);
                 }
-                buttonSpan = TYPE_GAME_QUESTMATCH_LIST;
+                buttonSpan = 58;
                 for (int button = 0; button < 2; button++) {
-                    x_ = TYPE_FADE_OUT2 + (-buttonSpan / 2) + (90 * button);
+                    x_ = 75 + (-buttonSpan / 2) + (90 * button);
                     GameView.AddTouch(g, 3, x_ + DLGSEL_TRECT[button][0], y_2 - 2 + DLGSEL_TRECT[button][1], buttonSpan + DLGSEL_TRECT[button][2], 16 + DLGSEL_TRECT[button][3], 0x20000 | button);
                 }
                 return;
@@ -606,19 +606,19 @@ namespace form
                 apdat_.DrawBox(g, 12, 136, 227, 205);
                 FanActData fanActData2 = this.fanActData_;
                 x_ = 30;
-                y_2 = TYPE_TENANT_LVUP;
+                y_2 = 64;
                 g.DrawImage(apdat_.resEvent_.img[10], (float) x_, (float) y_2);
                 x_ = 85;
-                y_2 = TYPE_FADE_IN;
+                y_2 = 70;
                 g.DrawImage(apdat_.resEvent_.img[8], (float) x_, (float) y_2);
                 x_ = 100;
-                y_2 = TYPE_GAME_BUS;
+                y_2 = 78;
                 Draw_fanActBack(g, fanActData2.icon_, x_, y_2);
                 for (int member = 0; member < 6; member++) {
                     PlayerData playerData = (PlayerData)ary1.ElementAt(member);
-                    int charaX = TYPE_FAN_FANACT_EF2 + (member * 17);
+                    int charaX = 41 + (member * 17);
                     if (member / 3 == 1) {
-                        charaX = MOVETOBUS_END + ((member - 3) * 17);
+                        charaX = 165 + ((member - 3) * 17);
                     }
                     int charaY = 142;
                     udat_.SetDispPlayerData(0, udat_.selectUniform_, playerData.faceImg_, 0, (member / 3) + 1);
@@ -656,29 +656,29 @@ namespace form
                         int eff = FanActData.GetFanEva(element);
                         int dispValue = FanActData.GetFanDispParam(meter[1], element);
                         if (element == 3) {
-                            apdat_.DrawSeb(g, paramX + TYPE_MATCHEND + 93, paramY + 16, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], meter[3]);
+                            apdat_.DrawSeb(g, paramX + 37 + 93, paramY + 16, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], meter[3]);
                             int barWidth = 0;
-                            barWidth = game.GameUtil.RateConvert(meter[1], 0, 100, 0, TYPE_TENANT_LVUP, true);
+                            barWidth = game.GameUtil.RateConvert(meter[1], 0, 100, 0, 64, true);
                             if (meter[3] == 6) {
                                 barWidth = 0;
                             }
                             g.SetColor(Graphics.GetColorOfRGB(160,160,160));
-                            g.DrawRect((float) (paramX + TYPE_TRADELIST_SUCCESS), (float) (paramY + 5), 65f, 9f);
+                            g.DrawRect((float) (paramX + 56), (float) (paramY + 5), 65f, 9f);
                             g.SetColor(Graphics.GetColorOfRGB(0,254,0));
-                            g.FillRect((float) (paramX + TYPE_TRADELIST_SUCCESS + 1), (float) ((paramY + 5) + 1), (float) barWidth, 8f);
+                            g.FillRect((float) (paramX + 56 + 1), (float) ((paramY + 5) + 1), (float) barWidth, 8f);
                             g.SetColor(Graphics.GetColorOfRGB(0,0,0));
-                            g.FillRect((float) (((paramX + TYPE_TRADELIST_SUCCESS) + 1) + barWidth), (float) ((paramY + 5) + 1), (float) (TYPE_TENANT_LVUP - barWidth), 8f);
+                            g.FillRect((float) (((paramX + 56) + 1) + barWidth), (float) ((paramY + 5) + 1), (float) (64 - barWidth), 8f);
                         } else if (element == 0) {
-                            apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, dispValue, (paramX + 100) + 10, paramY + 5, 0, 0, 4);
-                            apdat_.DrawSeb(g, (paramX + 102) + 10, paramY + 6, apdat_.resCom2_.seb[TYPE_GAME_BUS], apdat_.resCom2_.img[105], 18);
+                            apdat_.DrawNumImageComma(g, 78, dispValue, (paramX + 100) + 10, paramY + 5, 0, 0, 4);
+                            apdat_.DrawSeb(g, (paramX + 102) + 10, paramY + 6, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105], 18);
                         } else if (element == 1) {
                             int gaugeWidth = 0;
                             gaugeWidth = game.GameUtil.RateConvert(dispValue, 0, 100, 0, 50, true);
-                            g.DrawImage(apdat_.resCom2_.img[129], (float) ((paramX + TYPE_FAN_TRAINING_EF3) + 10), (float) (paramY + 4), 0, 0, TYPE_SUPERVISOR_YEAREND, 10);
-                            g.DrawImage(apdat_.resCom2_.img[129], (float) (((paramX + TYPE_FAN_TRAINING_EF3) + 1) + 10), (float) (paramY + 5), 1, 10, gaugeWidth, 8);
-                            apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, dispValue, (paramX + 102) + 10, paramY + 4, 0, 0, 1);
+                            g.DrawImage(apdat_.resCom2_.img[129], (float) ((paramX + 49) + 10), (float) (paramY + 4), 0, 0, 52, 10);
+                            g.DrawImage(apdat_.resCom2_.img[129], (float) (((paramX + 49) + 1) + 10), (float) (paramY + 5), 1, 10, gaugeWidth, 8);
+                            apdat_.DrawNumImageComma(g, 78, dispValue, (paramX + 102) + 10, paramY + 4, 0, 0, 1);
                         } else if (element == 2) {
-                            apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long) dispValue, (paramX + 100) + 10, paramY + 5, 0, 4);
+                            apdat_.DrawNumImage(g, 78, (long) dispValue, (paramX + 100) + 10, paramY + 5, 0, 4);
                         }
                     }
                     y_2 = 153;
@@ -706,7 +706,7 @@ namespace form
             if (type_ == TYPE_FAN_SPONSOR)
             {
                 apdat_.DrawWindow(g, 228, DEF_WSIZE_H4, 0, "スポンサー");
-                y_2 = TYPE_GAME_QUESTMATCH_LIST2;
+                y_2 = 59;
                 SetFontSize(g, 10);
                 g.SetColor(SC_WINDOW_BLUE);
                 if (En())
@@ -722,7 +722,7 @@ namespace form
                     g.DrawString("費用", 187, y_2);
                 }
                 ResetFontSize(g);
-                y_2 = TYPE_TENANT_VAC2;
+                y_2 = 62;
                 apdat_.DrawBox(g, 15, y_2, 224, y_2 + 109);
                 g.SetColor(SC_WINDOW_BLACK);
                 x_ = 24;
@@ -745,7 +745,7 @@ namespace form
                         Draw_newMark(g, x_ - 8, rowY + 2, (long) frame_);
                     }
                     if (sponsorData.state_ == 2) {
-                        g.SetColor(Graphics.GetColorOfRGB(183,MOVETOBUS_END,156));
+                        g.SetColor(Graphics.GetColorOfRGB(183,165,156));
                     } else {
                         g.SetColor(SC_WINDOW_BLACK);
                     }
@@ -760,12 +760,12 @@ namespace form
                     }
                     ResetFontSize(g);
                     if (sponsorData.state_ == 2) {
-                        apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long) sponsorData.satisfactPoint_, x_ + 132, rowY + 3, 0, 4);
+                        apdat_.DrawNumImage(g, 78, (long) sponsorData.satisfactPoint_, x_ + 132, rowY + 3, 0, 4);
                         apdat_.DrawSeb(g, x_ + 132 + 1, rowY + 3, apdat_.resCom2_.seb[90], apdat_.resCom2_.img[131], 1);
                     }
                     if (sponsorData.state_ == 2) {
                         SetFontSize(g, 8);
-                        g.SetColor(Graphics.GetColorOfRGB(183,MOVETOBUS_END,156));
+                        g.SetColor(Graphics.GetColorOfRGB(183,165,156));
                         if (En())
                         {
                             g.DrawString("契約中", 173f, (rowY + 2) + 2 + 1);
@@ -778,23 +778,23 @@ namespace form
                     } else {
                         apdat_.DrawSeb(g, x_ + 150, rowY + 1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], sponsorData.costType_);
                         if (udat_.ChResearchPoin(sponsorData.costType_, sponsorData.cost_)) {
-                            apdat_.DrawNumImage(g, 35, (long) sponsorData.cost_, x_ + FW_W, rowY + 3, 0, 4);
+                            apdat_.DrawNumImage(g, 35, (long) sponsorData.cost_, x_ + 192, rowY + 3, 0, 4);
                         } else {
-                            apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long) sponsorData.cost_, x_ + FW_W, rowY + 3, 0, 4);
+                            apdat_.DrawNumImage(g, 91, (long) sponsorData.cost_, x_ + 192, rowY + 3, 0, 4);
                         }
                     }
                     if (i == select_) {
                         apdat_.resCom2_.seb[60].Draw(g, (float) (x_ - 6), (float) (rowY + 9), apdat_.resCom2_.img, -1);
                     }
                 }
-                apdat_.DrawVerticalScroll2(g, 226, TYPE_FADE_IN, 3, 109, scrollValue_, ary1.Size() - 1, 6);
-                x_ = TYPE_LEAGUEINFO;
+                apdat_.DrawVerticalScroll2(g, 226, 70, 3, 109, scrollValue_, ary1.Size() - 1, 6);
+                x_ = 33;
                 if (En())
                 {
                     x_ = x_ + -4;
                 }
                 y_2 = 171;
-                apdat_.DrawBox(g, 15, y_2 + 3, 224, ((y_2 + 3) + TYPE_FAN_FANACT2) - 3);
+                apdat_.DrawBox(g, 15, y_2 + 3, 224, ((y_2 + 3) + 40) - 3);
                 SponsorData sponsorData2 = (SponsorData)ary1.ElementAt(select_);
                 g.SetColor(SC_WINDOW_BLUE);
                 if (En())
@@ -809,8 +809,8 @@ namespace form
                 g.SetColor(SC_WINDOW_BLACK);
                 if (En())
                 {
-                     g.DrawString("毎試合", (x_ + TYPE_MATCH_VICTORY) + 20, y_2 + 18, 1);
-                     g.DrawString(FanActData.element_name[sponsorData2.privilegeType_], (x_ + TYPE_MATCH_VICTORY) + 20, (y_2 + 18) + 16, 1);
+                     g.DrawString("毎試合", (x_ + 38) + 20, y_2 + 18, 1);
+                     g.DrawString(FanActData.element_name[sponsorData2.privilegeType_], (x_ + 38) + 20, (y_2 + 18) + 16, 1);
                 }
                 else
                 {
@@ -842,16 +842,16 @@ namespace form
                     this.udArrowCnt--;
                 }
                 x_ = 120;
-                y_2 = TYPE_GAME_CHANGESTATE;
+                y_2 = 80;
                 if (this.udArrowCnt == 0) {
-                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 - TYPE_SUPERVISOR_CHANGE, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
-                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 + 113, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 - 51, 70, 30, 1376456, TouchOption.Create(2));
+                    GameView.AddTouch(g, 2, (x_ - 25) - 5, y_2 + 113, 70, 30, 1376456, TouchOption.Create(2));
                     return;
                 }
                 TouchOption touchOption = TouchOption.Create(2);
                 TouchOption touchOption2 = TouchOption.Create(2);
-                GameView.AddTouch(g, 24, x_, (y_2 - 13) - 1, apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-                GameView.AddTouch(g, 24, x_, (y_2 + TYPE_FANBONUS_HISTORY) + 13, apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+                GameView.AddTouch(g, 24, x_, (y_2 - 13) - 1, apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(40, 40, 45, 0));
+                GameView.AddTouch(g, 24, x_, (y_2 + 77) + 13, apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(40, 40, -15, 60));
                 return;
             }
 
@@ -859,14 +859,14 @@ namespace form
             if (type_ == TYPE_FAN_SPONSOR2)
             {
                 apdat_.DrawWindow(g, 228, 176, 0, "スポンサー");
-                apdat_.DrawBox(g, 83, TYPE_SUPERVISOR_YEAREND, 227, 134);
+                apdat_.DrawBox(g, 83, 52, 227, 134);
                 apdat_.DrawBox(g, 12, 136, 227, 205);
                 SponsorData sponsorData3 = this.sponsorData_;
                 x_ = 11;
                 y_2 = 73;
                 g.DrawImage(apdat_.resEvent_.img[8], (float) x_, (float) y_2);
-                SponsorData.Draw_sponsorChara(g, sponsorData3.charaIndex_, x_ + TYPE_MATCHNEXT, y_2 + 63);
-                apdat_.DrawFukidashiKimochi(g, TYPE_FAN_TRAINING_TOP, 95, sponsorData3.feelPt_, TYPE_GAME_BUS);
+                SponsorData.Draw_sponsorChara(g, sponsorData3.charaIndex_, x_ + 36, y_2 + 63);
+                apdat_.DrawFukidashiKimochi(g, 45, 95, sponsorData3.feelPt_, 78);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(sponsorData3.name_, 155f, 71f, 2);
                 textLay_.Draw(g, 95f, 88f, 0);
@@ -881,17 +881,17 @@ namespace form
                     g.DrawString(LT("<0>と交渉に向かいます", sponsorData3.name_), 120f, 157, 2);
                 }
                 ResetFontSize(g);
-                x_ = TYPE_MATCHEND;
+                x_ = 37;
                 y_2 = 177;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString("費用", (float) x_, (float) y_2);
-                x_ = TYPE_FADE_OUT;
+                x_ = 69;
                 y_2 = 175;
                 apdat_.DrawSeb(g, x_, y_2, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], sponsorData3.costType_);
                 if (udat_.ChResearchPoin(sponsorData3.costType_, sponsorData3.cost_)) {
                     apdat_.DrawNumImage(g, 35, (long) sponsorData3.cost_, x_ + 30, y_2 + 3, 0, 2);
                 } else {
-                    apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long) sponsorData3.cost_, x_ + 30, y_2 + 3, 0, 2);
+                    apdat_.DrawNumImage(g, 91, (long) sponsorData3.cost_, x_ + 30, y_2 + 3, 0, 2);
                 }
                 g.SetColor(SC_WINDOW_BLACK);
                 String[] work = {"簡単", "普通", "難しい"};
@@ -907,7 +907,7 @@ namespace form
                 g.DrawString2(LT("<co=FFB000>難易度:</co>", str), 170f, 177f, 2);
                 y_2 = 195;
                 x_ = 193;
-                int buttonSpan = TYPE_FAN_FANACT2;
+                int buttonSpan = 40;
                 if (select_ == 0)
                 {
                     Draw_btmMsg(g, "いざ出陣", 120 - buttonSpan, x_, true, true);
@@ -918,9 +918,9 @@ namespace form
                     Draw_btmMsg(g, "いざ出陣", 120 - buttonSpan, x_, false, false);
                     Draw_btmMsg(g, "考え直す", 120 + buttonSpan, x_, true, true);
                 }
-                buttonSpan = TYPE_GAME_QUESTMATCH_LIST;
+                buttonSpan = 58;
                 for (int button = 0; button < 2; button++) {
-                    int buttonX = TYPE_FADE_OUT2 + (-buttonSpan / 2) + (90 * button);
+                    int buttonX = 75 + (-buttonSpan / 2) + (90 * button);
                     GameView.AddTouch(g, 3, buttonX + DLGSEL_TRECT[button][0], y_2 - 2 + DLGSEL_TRECT[button][1], buttonSpan + DLGSEL_TRECT[button][2], 16 + DLGSEL_TRECT[button][3], 0x20000 | button);
                 }
                 g.ClipRect(0f, 194f, 240f, 20f, true);
