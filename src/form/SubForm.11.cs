@@ -161,11 +161,11 @@ namespace form
 						// The button is built from a left cap, two stretched middle strips and a
 						// right cap. The middle width is whatever is left after the fixed pieces
 						// so that the total equals width.
-						menu_width = width - 34 - TYPE_HUMANR_PLAYER;
+						menu_width = width - 34 - 72;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 0, menu_dx, 24, 30);
 						menu_x += 24;
-						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 24, menu_dx, TYPE_HUMANR_PLAYER, 30);
-						menu_x += TYPE_HUMANR_PLAYER;
+						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 24, menu_dx, 72, 30);
+						menu_x += 72;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 24, menu_dx, menu_width, 30);
 						menu_x += menu_width;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 96, menu_dx, 10, 30);
@@ -178,11 +178,11 @@ namespace form
 						}
 						// Same four-piece layout as type 0, but taken from a different region of
 						// the source image, with its own cap widths.
-						menu_flame_width = width - 15 - TYPE_FADE_IN;
+						menu_flame_width = width - 15 - 70;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 106, menu_dx, 4, 30);
 						menu_x += 4;
-						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 110, menu_dx, TYPE_FADE_IN, 30);
-						menu_x += TYPE_FADE_IN;
+						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 110, menu_dx, 70, 30);
+						menu_x += 70;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 110, menu_dx, menu_flame_width, 30);
 						menu_x += menu_flame_width;
 						g.DrawImage(apdat_.resCom2_.img[25], menu_x, menu_y, 180, menu_dx, 11, 30);
@@ -227,7 +227,7 @@ namespace form
 						seq = 5;
 					}
 					apdat_.resCom2_.DrawSeb(g, x2 - 17, y2 - 2, 93, seq);
-					x2 += TYPE_FAN_SPONSOR + to_x / 2;
+					x2 += 42 + to_x / 2;
 					// The touch code ORs the row index into the Up key value, so a touch carries
 					// which row was hit. This only works while the row count stays within the bits
 					// the key value leaves free.
@@ -246,12 +246,12 @@ namespace form
 						seq2 = 5;
 					}
 					apdat_.resCom2_.DrawSeb(g, x2 - 17, y2 - 2, 93, seq2);
-					x2 += TYPE_FAN_SPONSOR + to_x / 2;
+					x2 += 42 + to_x / 2;
 					GameView.AddTouch(g, 8, x, y + MENUITEM_H * i, width, MENUITEM_H, bririlin.unity.ui.ActivityVRI.Prs_Up | i);
 				}
 				else
 				{
-					x2 += TYPE_LEAGUESELECT2 + to_x / 2;
+					x2 += 34 + to_x / 2;
 					GameView.AddTouch(g, 9, x, y + MENUITEM_H * i, width, MENUITEM_H, bririlin.unity.ui.ActivityVRI.Prs_Up | i);
 				}
 				if (i == select_)
@@ -402,7 +402,7 @@ namespace form
 			if (join != 2)
 			{
 				INFOFRAME_X = vw.GetSideSoftWidth() + 1;
-				INFOFRAME_Y = vw.GetGameHeight() - TYPE_FAN_SPONSOR2 - 25;
+				INFOFRAME_Y = vw.GetGameHeight() - 43 - 25;
 				
 				g.SetColor(Graphics.GetColorOfRGB(46, 209, 80));
 				g.DrawRect(INFOFRAME_X, INFOFRAME_Y, 111f, 41f);
@@ -467,17 +467,17 @@ namespace form
 			SetFontSize(g, 10);
 			if (FormBase.En())
 			{
-				g.DrawString(UserData.RANK_NAME[rank], CONDITION_POS_X + TYPE_SUPERVISOR_CHANGE, CONDITION_POS_Y, 2);
+				g.DrawString(UserData.RANK_NAME[rank], CONDITION_POS_X + 51, CONDITION_POS_Y, 2);
 			}
 			else
 			{
-				g.DrawString(UserData.RANK_NAME[rank], CONDITION_POS_X + TYPE_SUPERVISOR_CHANGE, CONDITION_POS_Y - 2, 2);
+				g.DrawString(UserData.RANK_NAME[rank], CONDITION_POS_X + 51, CONDITION_POS_Y - 2, 2);
 			}
 			ResetFontSize(g);
 			CONDITION_POS_X = vw.GetGameWidth() - 2 - vw.GetSideSoftWidth();
 			CONDITION_POS_Y = vw.GetGameHeight() - 84;
 			apdat_.DrawNumImageComma(g, 78, team.warPotential_, CONDITION_POS_X - 14, CONDITION_POS_Y, 0, 0, 4);
-			INFOFRAME_Y = vw.GetGameHeight() - TYPE_FADE_IN;
+			INFOFRAME_Y = vw.GetGameHeight() - 70;
 			for (int i = 0; i < 3; i++)
 			{
 				CONDITION_POS_X = vw.GetGameWidth() - 2 - vw.GetSideSoftWidth();
@@ -492,11 +492,11 @@ namespace form
 				}
 				else if (i == 1)
 				{
-					int w = TYPE_SUPERVISOR_YEAREND;
+					int w = 52;
 					int rate_w = 0;
 					rate_w = GameUtil.RateConvert(param, 0, 100, 0, w - 2, true);
 					
-					g.DrawImage(apdat_.resCom2_.img[129], CONDITION_POS_X - TYPE_SUPERVISOR_YEAREND + 1 - 13, CONDITION_POS_Y + 2, 1, 10, rate_w, 8);
+					g.DrawImage(apdat_.resCom2_.img[129], CONDITION_POS_X - 52 + 1 - 13, CONDITION_POS_Y + 2, 1, 10, rate_w, 8);
 				}
 				else if (i == 2)
 				{
@@ -625,7 +625,7 @@ namespace form
 		
 		private void  DrawMeter(Graphics g, int x, int y, int value, int max) 
 		{
-			DrawMeter(g, x, y, value, max, TYPE_FAN_FANACT2, false);
+			DrawMeter(g, x, y, value, max, 40, false);
 		}
 		
 		private void  DrawMeter(Graphics g, int x, int y, int value, int max, int scaleNum) 
@@ -641,7 +641,7 @@ namespace form
 			y -= 2;
 			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 			g.FillRect(x + 28, y + 2, scaleNum * 2 + 3, 8f);
-			g.SetColor(Graphics.GetColorOfRGB(TYPE_TENANT_LVUP, TYPE_TENANT_LVUP, TYPE_TENANT_LVUP));
+			g.SetColor(Graphics.GetColorOfRGB(64, 64, 64));
 			g.FillRect(x + 29, y + 3, scaleNum * 2 + 1, 6f);
 			// Each of the scaleNum bars stands for max/scaleNum units, and num is reduced by that
 			// share per bar. With max 100 and scaleNum 10, a value of 35 fills bars 0 to 2 fully
@@ -659,12 +659,12 @@ namespace form
 			{
 				
 				int barHeight = 4;
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P));
+				g.SetColor(Graphics.GetColorOfRGB(32, 32, 32));
 				g.FillRect(dx, y + 4, 1f, barHeight);
 				int rate = AppData.ClampMax(num * barHeight / per, barHeight);
 				if (rate > 0)
 				{
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_TENANT_LVUP, 255, 128));
+					g.SetColor(Graphics.GetColorOfRGB(64, 255, 128));
 					g.FillRect(dx, y + 4 + barHeight - rate, 1f, rate);
 				}
 				num -= per;
@@ -704,15 +704,15 @@ namespace form
 			int shift_y = 4;
 			app.DrawWindow(g, WINDOW_W, WINDOW_H, -15, "バスに乗り込み中", 3 + shift_y);
 			app.DrawBox(g, 30, 80 + shift_y, 209, 80 + shift_y + 71);
-			int DISP_X = TYPE_MEMBERINFO_EXPLAIN_P;
-			int DISP_Y = FW_BOTTOM_Y;
+			int DISP_X = 32;
+			int DISP_Y = 91;
 			int CLIP_W = 176;
 			g.ClipRect(32f, 91f, 175f, 72f, true);
 			DISP_Y = 93 + shift_y;
 			{
 				for (int idx_ = 0; idx_ < 3; idx_++)
 				{
-					g.DrawImage(app.resCom2_.img[184], 0 + TYPE_GAME_CHANGESTATE * idx_, DISP_Y);
+					g.DrawImage(app.resCom2_.img[184], 0 + 80 * idx_, DISP_Y);
 				}
 			}
 			g.PopClip();
@@ -720,8 +720,8 @@ namespace form
 			int ofs_y = 158 + shift_y;
 			// Cycles through 4 walking cells, changing every 4 frames.
 			int ball_frame = frame % 16 / 4;
-			app.DrawSeb(g, MOVETOBUS_END, ofs_y - 4, app.resCom2_.seb[TYPE_FAN_TRAINING_T], app.resCom2_.img[50], 1);
-			g.ClipRect(32f, TYPE_FADE_IN + shift_y, 179f, 126f, true);
+			app.DrawSeb(g, MOVETOBUS_END, ofs_y - 4, app.resCom2_.seb[46], app.resCom2_.img[50], 1);
+			g.ClipRect(32f, 70 + shift_y, 179f, 126f, true);
 			for (int idx = 0; idx < usrData.memberPDataist_.Size(); idx++)
 			{
 				data.PlayerData plData = (data.PlayerData)usrData.memberPDataist_.ElementAt(idx);
@@ -772,7 +772,7 @@ namespace form
 				usrData.gm_.Draw_timeMessageWindow(g, win_dy, 222, 1, 120);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(LT("<0>  <1>回戦", qd.name_ + "\t" + (usrData.battleQmIndex_ + 1)), 120, win_dy + 3, 2);
-				win_dy = TYPE_MEMBERINFO_EXPLAIN_P;
+				win_dy = 32;
 				app.frmGame_.Draw_stadiumName(g, win_dy, 120);
 			}
 			// The slide-in offset is computed and then overridden with 0, so the away side draws
@@ -805,14 +805,14 @@ namespace form
 			{
 				for (int idx_ = 0; idx_ < 3; idx_++)
 				{
-					g.DrawImage(app.resCom2_.img[184], 0 + TYPE_GAME_CHANGESTATE * idx_, ofs_y);
+					g.DrawImage(app.resCom2_.img[184], 0 + 80 * idx_, ofs_y);
 				}
 			}
 			int home_stadiumSeq = 0;
 			int stadiumSeq = 0;
 			if (usrData.gm_.homeAway_ == 0)
 			{
-				stadiumSeq = TYPE_EDITFORMATION_PRINT;
+				stadiumSeq = 57;
 				home_stadiumSeq = teamHome.stadium_;
 			}
 			else
@@ -834,7 +834,7 @@ namespace form
 					{
 						usrData.SetDispPlayerData(4, teamHome.bodyImg_, teamHome.memberFaceId_[idx_], 0, 1);
 					}
-					usrData.DrawDispPlayer(g, TYPE_MATCHEND + idx_ * 20, ofs_y + 63);
+					usrData.DrawDispPlayer(g, 37 + idx_ * 20, ofs_y + 63);
 				}
 			}
 			{
@@ -877,11 +877,11 @@ namespace form
 				g.SetColor(Graphics.GetColorOfRGB(0, 162, 35));
 				g.FillRect(ofs_y, y + 17, 107f, 17f);
 				g.SetColor(Graphics.GetColorOfRGB(0, 124, 27));
-				g.FillRect(ofs_y, y + TYPE_LEAGUESELECT2, 107f, 17f);
+				g.FillRect(ofs_y, y + 34, 107f, 17f);
 				g.SetColor(Graphics.GetColorOfRGB(3, 59, 63));
-				g.DrawLine(ofs_y - 1, y, ofs_y - 1, y + TYPE_SUPERVISOR_CHANGE, 1f);
-				g.DrawLine(ofs_y + 107, y, ofs_y + 107, y + TYPE_SUPERVISOR_CHANGE, 1f);
-				g.DrawLine(ofs_y - 1, y + TYPE_SUPERVISOR_CHANGE, ofs_y + 107, y + TYPE_SUPERVISOR_CHANGE, 1f);
+				g.DrawLine(ofs_y - 1, y, ofs_y - 1, y + 51, 1f);
+				g.DrawLine(ofs_y + 107, y, ofs_y + 107, y + 51, 1f);
+				g.DrawLine(ofs_y - 1, y + 51, ofs_y + 107, y + 51, 1f);
 				if (join == 0)
 				{
 					int[] sum = usrData.GetLeagueData(teamWork.id_);
@@ -890,16 +890,16 @@ namespace form
 						WINDOW_OFS_X = 0;
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾘｰｸﾞ", ofs_y + 19 + WINDOW_OFS_X, y + 3);
-						app.DrawNumImage(g, 30, sum[7], ofs_y + TYPE_FANBONUS_HISTORY + WINDOW_OFS_X, y + 3, 0, 4);
+						app.DrawNumImage(g, 30, sum[7], ofs_y + 77 + WINDOW_OFS_X, y + 3, 0, 4);
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-						g.DrawString("位", ofs_y + TYPE_GAME_TOMATCH + WINDOW_OFS_X, y + 3);
+						g.DrawString("位", ofs_y + 79 + WINDOW_OFS_X, y + 3);
 					}
 					else
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾘｰｸﾞ", ofs_y + 9, y + 3);
 						int ofs;
-						ofs = TYPE_FANBONUS_HISTORY;
+						ofs = 77;
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
 						SetFontSize(g, 10);
 						g.DrawString("位", ofs_y + ofs - 30 + 6, y + 3 + 2);
@@ -924,20 +924,20 @@ namespace form
 					ResetFontSize(g);
 					if (Jp())
 					{
-						app.DrawNumImage(g, 30, warP, ofs_y + TYPE_FANBONUS_HISTORY + WINDOW_OFS_X + 8 - 8 + 2, y + 3, 0, 2);
+						app.DrawNumImage(g, 30, warP, ofs_y + 77 + WINDOW_OFS_X + 8 - 8 + 2, y + 3, 0, 2);
 					}
 					else
 					{
-						app.DrawNumImage(g, 30, warP, ofs_y + TYPE_FANBONUS_HISTORY + WINDOW_OFS_X + 8 - 8 + 2 + 1, y + 3, 0, 2);
+						app.DrawNumImage(g, 30, warP, ofs_y + 77 + WINDOW_OFS_X + 8 - 8 + 2 + 1, y + 3, 0, 2);
 					}
 				}
 				WINDOW_OFS_X = 0;
-				g.DrawImage(app.resCom2_.img[57], ofs_y + TYPE_MATCHEND + WINDOW_OFS_X, y + 17 + 4);
+				g.DrawImage(app.resCom2_.img[57], ofs_y + 37 + WINDOW_OFS_X, y + 17 + 4);
 				int ri = usrData.GetRankIndex(teamWork.warPotential_);
-				app.DrawNumImage(g, 35, ri + 1, ofs_y + TYPE_TRADELIST + WINDOW_OFS_X + 2, y + 17 + 4 + 1, 0, 1);
+				app.DrawNumImage(g, 35, ri + 1, ofs_y + 53 + WINDOW_OFS_X + 2, y + 17 + 4 + 1, 0, 1);
 				WINDOW_OFS_X = 0;
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-				g.DrawString(UserData.RANK_NAME[ri], ofs_y + TYPE_TRADELIST + WINDOW_OFS_X, y + TYPE_LEAGUESELECT2 + 3, 2);
+				g.DrawString(UserData.RANK_NAME[ri], ofs_y + 53 + WINDOW_OFS_X, y + 34 + 3, 2);
 			}
 		}
 		
