@@ -190,7 +190,7 @@ namespace form
                 //ポジション
                 cx = 15;
                 cy = 180;
-                // Four position slots, one badge each, spaced TYPE_MEMBERINFO_DISMISSAL pixels
+                // Four position slots, one badge each, spaced 31 pixels
                 // apart. The slot index i is passed both to GetPositionRank and to
                 // DrawPositionStatus as the position id.
                 for (int i = 0; i < 4; i++)
@@ -388,8 +388,8 @@ namespace form
                 g.DrawString("閉じる", 120, cy + 2, Graphics.TOP | Graphics.HCENTER);
                 apdat_.resCom2_.seb[60].Draw(g,
                     120 - 28, cy + 7 + 2, apdat_.resCom2_.img, -1);
-                // The close button's touch width comes from the same constant as its x offset, so
-                // the touch area stays centred on x=120.
+                // The close button's touch width tw also sets its x offset, so the touch area
+                // stays centred on x=120.
                 int tw = 68;
                 // 131072 is the action value sent when the close button is touched; the same value
                 // is used by the join prompt.
