@@ -63,11 +63,11 @@ namespace form
                     g.DrawString("維持費/月", x0 + miss, y0 + 16);
                     int[] meter0 = GetMeterParam(0);
                     int[] meter1 = GetMeterParam(1);
-                    int num0 = meter0[1];
-                    int num1 = meter1[1];
+                    int price = meter0[1];
+                    int keepCost = meter1[1];
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString(YEN("万", num0), x0 + 105, y0, 4);
-                    g.DrawString(YEN("万", num1), x0 + 105, y0 + 16, 4);
+                    g.DrawString(YEN("万", price), x0 + 105, y0, 4);
+                    g.DrawString(YEN("万", keepCost), x0 + 105, y0 + 16, 4);
                     y0 = 178;
                     int delay = 0;
                     int anim = 0;
@@ -116,9 +116,9 @@ namespace form
                         x1 = x0 + 46 * (j / 2);
                         y1 = y0 + 18 * (j % 2);
                         int[] param = GetMeterParam(j + 2);
-                        int num = param[1];
+                        int points = param[1];
                         apdat_.DrawSeb(g, x1, y1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], j);
-                        apdat_.DrawNumImage(g, 30, num, x1 + 26, y1 + 3, 0, 2);
+                        apdat_.DrawNumImage(g, 30, points, x1 + 26, y1 + 3, 0, 2);
                         x1 += 31;
                         y1 += 3;
                         miss = j * 6;
@@ -890,7 +890,7 @@ namespace form
                 y0 = 90;
                 int sumInc = 0;
                 int sumOut = 0;
-                int num = 0;
+                int income = 0;
                 int i;
                 for (i = 0; i < game.UserData.RECORD_NAME.Length; i++)
                 {
@@ -905,17 +905,17 @@ namespace form
                     g.SetColor(SC_WINDOW_BLUE);
                     if (page_ == 0)
                     {
-                        num = udat_.records_[apdat_.save_.ints[2]][i][0];
+                        income = udat_.records_[apdat_.save_.ints[2]][i][0];
                     }
                     else
                     {
-                        num = 0;
+                        income = 0;
                         for (int j = 0; j < 12; j++)
                         {
-                            num += udat_.records_[j][i][0];
+                            income += udat_.records_[j][i][0];
                         }
                     }
-                    g.DrawString(YEN("万", num), x0 + 108 + 13, y1, 4);
+                    g.DrawString(YEN("万", income), x0 + 108 + 13, y1, 4);
                     g.SetColor(SC_WINDOW_RED);
                     if (page_ == 0)
                     {
@@ -930,7 +930,7 @@ namespace form
                         }
                     }
                     g.DrawString(YEN("万", sumOut), x0 + 108 + 86, y1, 4);
-                    sumInc += num - sumOut;
+                    sumInc += income - sumOut;
                 }
                 g.SetColor(Graphics.GetColorOfRGB(ANIME_Y, 184, 247));
                 g.DrawLine(22, 180, 220, 180, 1);
