@@ -48,7 +48,7 @@ namespace form {
                 apdat_.DrawWindow(g, DEF_WSIZE_W7, 110, 0, "メッセージ");
                 apdat_.DrawBox(g, 26, 90, 213, 148);
                 if (text_ != null) {
-                    TextLayout.Draw(g, text_, 26, 115, 187, 32, SC_WINDOW_BLACK, 6, TYPE_LEAGUESELECT2);
+                    TextLayout.Draw(g, text_, 26, 115, 187, 32, SC_WINDOW_BLACK, 6, 34);
                 }
                 err_line = 206;
                 // The && binds tighter than ||, so every type except 16 enters this block without
@@ -70,7 +70,7 @@ namespace form {
                     }
                     maxW += 2;
                     err_line = 2062;
-                    int spe_w = TYPE_HUMANR_PLAYER;
+                    int spe_w = 72;
                     int boxW = 200, boxH = 200;
                     for (int i = 0; i < selectButtons_.Length; i++) {
                         if (selectButtons_[i] == null) continue;
@@ -182,7 +182,7 @@ namespace form {
                 int eve = eventIds_[page_];
                 apdat_.DrawWindow(g, 222, 170, 0, "イベント");
                 apdat_.DrawBox(g, 15, 139, 224, 202);
-                b = TYPE_TEAM_INFO;
+                b = 67;
                 if (eve == 0) {
                     g.DrawImage(apdat_.resEvent_.img[0], 15 + 15, b);
                 } else {
@@ -196,12 +196,12 @@ namespace form {
                 b = 159;
                 // The text clip height grows from 0 between frames 5 and 60, so the event text is
                 // revealed from the top down.
-                int clip_H = GameUtil.RateConvert(frame_, 5, 60, 0, TYPE_FAN_TRAINING_EF2, true);
+                int clip_H = GameUtil.RateConvert(frame_, 5, 60, 0, 48, true);
                 g.ClipRect(0, b, 240, clip_H, true);
                 if (Jp()) {
                     TextLayout.Draw(g, eventTexts_[page_], 15 + 13, b, 182, 49, SC_WINDOW_BLACK, 6, 2);
                 } else {
-                    TextLayout.Draw(g, eventTexts_[page_], 15 + 13, b, 182, 46, SC_WINDOW_BLACK, 6, TYPE_LEAGUESELECT2);
+                    TextLayout.Draw(g, eventTexts_[page_], 15 + 13, b, 182, 46, SC_WINDOW_BLACK, 6, 34);
                 }
                 g.PopClip();
 
@@ -217,7 +217,7 @@ namespace form {
                 g.ClipRect(30, 67, 180, 58, true);
                 int sceneFr = frame_ % scene;
                 for (int idx = 0; idx < 4; idx++) {
-                    c = TYPE_TRADELIST_SUCCESS + TYPE_FAN_SPONSOR * idx;
+                    c = 56 + 42 * idx;
                     offy = 13 + 116;
                     if (eve == 0) {
                         int n = sceneFr - (waitT + intT * idx);
@@ -236,14 +236,14 @@ namespace form {
                         offy = 125;
                         // On the other event, every balloon shares a frame index taken from the
                         // global frame, and each balloon is shifted sideways by that index.
-                        fr = frame_ % TYPE_FAN_SPONSOR_EF2 / 22;
+                        fr = frame_ % 44 / 22;
                         apdat_.DrawSeb(g, c + fr, offy, apdat_.resEvent_.seb[3], apdat_.resEvent_.img[6], fr);
                     }
                 }
                 g.PopClip();
 
                 // 幸せ or 悲しい
-                b = TYPE_TEAM_INFO;
+                b = 67;
                 g.ClipRect(0, b, 240, 79, true);
                 // The happy and sad animation tables advance every 2 frames and hold on their last
                 // entry once frame_/2 runs past the end.
@@ -281,7 +281,7 @@ namespace form {
                 // by half the extra width on each side, so the window stays centred.
                 int spe_x = 0;
                 if (!Jp()) {
-                    spe_x = TYPE_FAN_FANACT2;
+                    spe_x = 40;
                 }
                 if (Jp()) {
                     apdat_.DrawWindow(g, 180 + spe_x, 166, 0, "遊び方 " + (page_ + 1) + "/" + apdat_.manualTexts_.Length);
@@ -293,10 +293,10 @@ namespace form {
                 // The arrow cursors bounce outward by 0 to 3 pixels in a 20-frame cycle, one step
                 // every 5 frames.
                 px_ = frame_ % 20 / 5;
-                GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - px_ - spe_x / 2, TYPE_TRADELIST_SUCCESS, apdat_.resCom2_.seb[24], 0, 16);
+                GameView.AddTouch(g, 1, 44 - px_ - spe_x / 2, 56, apdat_.resCom2_.seb[24], 0, 16);
                 px_ = frame_ % 20 / 5;
-                GameView.AddTouch(g, 1, 191 + 2 + px_ + spe_x / 2, TYPE_TRADELIST_SUCCESS, apdat_.resCom2_.seb[24], 1, 18);
-                apdat_.DrawBox(g, TYPE_MATCHEND - spe_x / 2, 60, 203 + spe_x / 2, 195 + 2);
+                GameView.AddTouch(g, 1, 191 + 2 + px_ + spe_x / 2, 56, apdat_.resCom2_.seb[24], 1, 18);
+                apdat_.DrawBox(g, 37 - spe_x / 2, 60, 203 + spe_x / 2, 195 + 2);
                 // The last manual page always shows the about screen with the passing animation,
                 // in place of a manual text.
                 if (page_ == apdat_.manualTexts_.Length - 1) {
@@ -309,14 +309,14 @@ namespace form {
                     }
                     g.DrawString("for ミライランド", 120, 166 + 16, 2);
                     // あにめコーナー
-                    a = TYPE_FAN_SPONSOR2;
+                    a = 43;
                     b = 101;
-                    int animW = 154, animH = TYPE_TRADELIST_SUCCESS;
+                    int animW = 154, animH = 56;
                     g.DrawImage(apdat_.resCom2_.img[162], a, b, 13, 18, animW, animH);
-                    g.SetColor(Graphics.GetColorOfRGB(TYPE_FAN_SPONSOR2, 116, 190));
+                    g.SetColor(Graphics.GetColorOfRGB(43, 116, 190));
                     g.DrawRect(a, b, animW - 1, animH - 1);
                     g.ClipRect(a, b, animW, animH, true);
-                    int animFr = anime_cnt % TYPE_TRADELIST_SUCCESS;
+                    int animFr = anime_cnt % 56;
                     // The about animation always uses the player entries at index 111 and 112, so
                     // pData_ must hold at least 113 players.
                     PlayerData player1 = apdat_.pData_[111];
@@ -331,7 +331,7 @@ namespace form {
                     }
                     udat_.SetDispPlayerData(spe, 2, player2.faceImg_, frame, 1);
                     udat_.DrawDispPlayer(g, 73, ANIME_Y);
-                    if (animFr >= 28 && animFr < TYPE_LEAGUESELECT2) {
+                    if (animFr >= 28 && animFr < 34) {
                         spe = 1;
                         frame = 1;
                     } else {
@@ -341,7 +341,7 @@ namespace form {
                     udat_.SetDispPlayerData(spe, 1, player1.faceImg_, frame, 2);
                     udat_.DrawDispPlayer(g, ANIME_RIGHT_X, ANIME_Y);
                     // 球
-                    int fr = GameUtil.RateConvert(java.lang.JMath.Abs(animFr - 28), 28, 0, TYPE_GAME_CHANGESTATE, 161, true);
+                    int fr = GameUtil.RateConvert(java.lang.JMath.Abs(animFr - 28), 28, 0, 80, 161, true);
                     b = ANIME_Y;
                     int ballY = b;
                     if (anime_mode == 1) {
@@ -367,7 +367,7 @@ namespace form {
                     apdat_.DrawSeb(g, fr, ballY, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[2], spe);
                     g.PopClip();
                 } else {
-                    textLay_.Draw(g, TYPE_FAN_TRAINING_EF2 - spe_x / 2, 80);
+                    textLay_.Draw(g, 48 - spe_x / 2, 80);
                 }
                 GameView.AddTouch(2, TouchOption.Create(2));
             } else if (type_ == 17) {
@@ -384,11 +384,11 @@ namespace form {
                 if (pagesNum_ > 1) {
                     // カーソル
                     int px_ = frame_ % 20 / 5;
-                    GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - px_, TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 0, 16);
+                    GameView.AddTouch(g, 1, 44 - px_, 46, apdat_.resCom2_.seb[24], 0, 16);
                     px_ = frame_ % 20 / 5;
-                    GameView.AddTouch(g, 1, 191 + 2 + px_, TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 1, 18);
+                    GameView.AddTouch(g, 1, 191 + 2 + px_, 46, apdat_.resCom2_.seb[24], 1, 18);
                 }
-                apdat_.DrawBox(g, TYPE_MEMBERINFO_DISMISSAL, 82, DEF_WSIZE_W7, 209);
+                apdat_.DrawBox(g, 31, 82, 210, 209);
                 // Each page scrolls the text by 18*6 = 108 pixels, which fits six lines of 18
                 // pixels per page.
                 textLay_.Draw(g, 41, 106, page_ * 18 * 6);
@@ -404,23 +404,23 @@ namespace form {
                 // window is centred on (120, 120).
                 int winW = GameUtil.RateConvert(frame_, 1, 3, 6, 232, true);
                 int winH = textLay_.GetHeight() + 7 + 8;
-                if (winH < TYPE_GAME_QUESTMATCH_LIST2) {
-                    winH = TYPE_GAME_QUESTMATCH_LIST2;
+                if (winH < 59) {
+                    winH = 59;
                 }
                 // ウィンドウフレーム
                 a = 4;
                 b = 120 - winH / 2;
                 a = 120 - winW / 2;
 
-                g.SetColor(Graphics.GetColorOfRGB(TYPE_FAN_SPONSOR2, TYPE_MATCHEND, TYPE_MEMBERINFO_EXPLAIN_P));
+                g.SetColor(Graphics.GetColorOfRGB(43, 37, 32));
                 g.DrawRect(a, b, (int)winW - 1, (int)winH - 1);
                 g.DrawLine(a, b + winH - 2, a + winW - 1, b + winH - 2, 1);
 
-                g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, 184, 175));
+                g.SetColor(Graphics.GetColorOfRGB(199, 184, 175));
                 g.DrawRect(a + 1, b + 1, (int)winW - 3, (int)winH - 4);
                 g.SetColor(Graphics.GetColorOfRGB(163, 150, 141));
                 g.DrawRect(a + 2, b + 2, (int)winW - 5, (int)winH - 6);
-                g.SetColor(Graphics.GetColorOfRGB(TYPE_HUMANR_PLAYER, TYPE_TENANT_VAC, TYPE_TRADELIST_EF));
+                g.SetColor(Graphics.GetColorOfRGB(72, 61, 55));
                 g.FillRect(a + 3, b + 3, (int)winW - 6, (int)winH - 7);
                 // 警告
                 if (frame_ >= 3) {
@@ -428,7 +428,7 @@ namespace form {
                     g.SetColor(SC_WINDOW_WHITE);
                     textLay_.Draw(g, 120, 120 - textLay_.GetHeight() / 2);
                     if (frame_ % 50 < 30) {
-                        apdat_.DrawSeb(g, DEF_WSIZE_W6, 120 + winH / 2 - 8, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[TYPE_HUMANR_PLAYER], 0);
+                        apdat_.DrawSeb(g, 223, 120 + winH / 2 - 8, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[72], 0);
                     }
                 }
             } else if (type_ == 24) {
@@ -466,7 +466,7 @@ namespace form {
                 }
                 bool isStarter = false;
                 a = 11;
-                b = TYPE_TEAM_INFO;
+                b = 67;
                 int btn_w = 63, btn_h = 18;
                 int rowSp = 0;
                 int j = 0;
@@ -494,7 +494,7 @@ namespace form {
                         g.SetColor(Graphics.GetColorOfRGB(197, 197, 197));
                     }
                     g.FillRect(c, rowY, btn_w, btn_h);
-                    g.SetColor(Graphics.GetColorOfRGB(180, 221, DEF_WSIZE_W7));
+                    g.SetColor(Graphics.GetColorOfRGB(180, 221, 210));
                     g.DrawRect(c, rowY, btn_w - 1, btn_h - 1);
                     // The row's touch id joins 131072 with the absolute list index j, not the
                     // visible row, so the handler can use it as an index into ary1 directly.
@@ -504,18 +504,18 @@ namespace form {
                     // ポジション
                     g.SetColor(Graphics.GetColorOfRGB(212, 255, 243));
                     g.FillRect(c + 1, rowY + 1, 20, btn_h - 2);
-                    g.SetColor(Graphics.GetColorOfRGB(180, 221, DEF_WSIZE_W7));
+                    g.SetColor(Graphics.GetColorOfRGB(180, 221, 210));
                     g.DrawLine(c + 14 + 7, rowY, c + 14 + 7, rowY + btn_h - 1, 1);
                     g.SetColor(SC_WINDOW_BLACK);
                     if (isStarter) {
                         // Starters show the icon for their role. Everyone else shows the fixed
                         // bench icon, frame 4.
                         apdat_.DrawSeb(g, c + 1, rowY + 3,
-                            apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE],
+                            apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51],
                             pd.role_);
                     } else {
                         apdat_.DrawSeb(g, c + 1, rowY + 3,
-                            apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE],
+                            apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51],
                             4);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
@@ -551,7 +551,7 @@ namespace form {
                         19,
                         opDown.Margin(30, 30, 5, 60));
                 // スクロールバー
-                apdat_.DrawVerticalScroll2(g, a + TYPE_TRADELIST_SUCCESS + 7 + 1 + 2, b, 3, 145, scrollValue_, ary1.Size() - 1, 8);
+                apdat_.DrawVerticalScroll2(g, a + 56 + 7 + 1 + 2, b, 3, 145, scrollValue_, ary1.Size() - 1, 8);
                 // 右
                 // 人物画像
                 PlayerData selPd = (PlayerData)ary1.ElementAt(select_);
@@ -561,10 +561,10 @@ namespace form {
                     isStarter = true;
                 }
                 a = 81;
-                b = TYPE_FAN_TRAINING_P;
-                apdat_.DrawBox(g, a, b, a + 148, b + TYPE_TENANT_VAC);
+                b = 47;
+                apdat_.DrawBox(g, a, b, a + 148, b + 61);
                 a = 89;
-                b = TYPE_FAN_SPONSOR_EF2;
+                b = 44;
                 g.DrawImage(apdat_.resCom2_.img[125], a + 5, b + 17);
                 if (selPd.IsNew()) {
                     Draw_newMark(g, a + 6 + 3, b + 8, frame_);
@@ -573,9 +573,9 @@ namespace form {
                 }
                 int animFrame = frame_ % 16 / 4;
                 udat_.SetDispPlayerData(0, udat_.selectUniform_, selPd.faceImg_, animFrame, 1);
-                udat_.DrawDispPlayer(g, a + 22, b + TYPE_FAN_SPONSOR_EF2);
-                barX = a + TYPE_MEMBERINFO_DISMISSAL;
-                barY = b + TYPE_FAN_TRAINING_T;
+                udat_.DrawDispPlayer(g, a + 22, b + 44);
+                barX = a + 31;
+                barY = b + 46;
                 g.SetColor(Graphics.GetColorOfRGB(29, 108, 1));
                 g.DrawLine(barX, barY, barX, barY - 16, 1);
                 g.DrawLine(barX + 3, barY, barX + 3, barY - 16, 1);
@@ -583,14 +583,14 @@ namespace form {
                 // from the bottom. The dark fill covers the rest, so the two parts always add up
                 // to 17 pixels.
                 int auraH = GameUtil.RateConvert(selPd.auraPoint_, 0, 10000, 0, 17, true);
-                g.SetColor(Graphics.GetColorOfRGB(244, FW_RIGHT_X, 93));
+                g.SetColor(Graphics.GetColorOfRGB(244, 216, 93));
                 g.FillRect(barX + 1, barY - (auraH - 1), 2, auraH);
-                g.SetColor(Graphics.GetColorOfRGB(60, TYPE_FAN_SPONSOR, 16));
+                g.SetColor(Graphics.GetColorOfRGB(60, 42, 16));
                 g.FillRect(barX + 1, barY - 16, 2, 17 - auraH);
 
                 // 名前
                 a = 138;
-                b = TYPE_TENANT_INFO;
+                b = 65;
                 string fullName = selPd.name_ + " " + selPd.name2_;
                 int nameW = (font.StringWidth(fullName) + 6);
                 g.SetColor(SC_WINDOW_SELECT);
@@ -598,13 +598,13 @@ namespace form {
                 // 名前
                 GameView.AddTouch(g, 4,
                     view_.GetGameWidth() / 2 + 18 - 20,
-                    view_.GetGameHeight() / 2 - TYPE_TRADELIST_EF - 10,
-                    110, TYPE_FADE_IN, 20, bririlin.unity.surface.TouchOption.Create(2));
+                    view_.GetGameHeight() / 2 - 55 - 10,
+                    110, 70, 20, bririlin.unity.surface.TouchOption.Create(2));
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(selPd.name_ + " " + selPd.name2_, a, b);
                 // ポジション
                 a = 142;
-                b = TYPE_GAME_TOMATCH;
+                b = 79;
                 if (Jp()) {
                     Draw_categoryIcon(g, selPd.category_, a, b);
                     g.SetColor(SC_WINDOW_BLACK);
@@ -624,10 +624,10 @@ namespace form {
                 g.SetColor(Graphics.GetColorOfRGB(221, 251, 219));
                 g.FillRect(c, lvY, 54, 20 + 1);
                 g.DrawImage(apdat_.resCom2_.img[126], c + 10, lvY + 3);
-                apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)selPd.lv_, c + TYPE_MATCH_VICTORY, lvY + 1, 0, 2);
+                apdat_.DrawNumImage(g, 79, (long)selPd.lv_, c + 38, lvY + 1, 0, 2);
 
                 g.DrawImage(apdat_.resCom2_.img[118], c + 1, lvY + 14,
-                    1, 0, TYPE_SUPERVISOR_YEAREND, 6 - 1);
+                    1, 0, 52, 6 - 1);
                 int expMin = 0;
                 // The experience bar scales exp_ against the threshold for the next level and is
                 // limited to a width of 50 pixels.
@@ -653,7 +653,7 @@ namespace form {
                                     apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103],
                                     17);
                 } else {
-                    apdat_.DrawMoney(g, 35, (long)selPd.GetSallay(), DEF_WSIZE_W6, 102, 0, 0,
+                    apdat_.DrawMoney(g, 35, (long)selPd.GetSallay(), 223, 102, 0, 0,
                         4);
                 }
                 // ポジション能力
@@ -665,24 +665,24 @@ namespace form {
                 // The four position-rating icons are laid out in one row, one for each position
                 // index from 0 to 3.
                 for (j = 0; j < 4; j++) {
-                    g.DrawImage(apdat_.resCom2_.img[123], c + TYPE_MEMBERINFO_DISMISSAL * j, rowY);
+                    g.DrawImage(apdat_.resCom2_.img[123], c + 31 * j, rowY);
                     g.SetColor(SC_WINDOW_BLACK);
                     int rank = PlayerData.GetPositionRank(j, selPd);
-                    apdat_.DrawPositionStatus(g, j, rank, c + TYPE_MEMBERINFO_DISMISSAL * j + 4, rowY + 4);
+                    apdat_.DrawPositionStatus(g, j, rank, c + 31 * j + 4, rowY + 4);
                 }
                 // バイオ
-                b += TYPE_MATCHNEXT;
+                b += 36;
                 c = a + 11;
                 // There is one row per entry in PARAM_NAME, 15 pixels apart. paramPhysical_ must
                 // have at least that many entries.
                 for (j = 0; j < PlayerData.PARAM_NAME.Length; j++) {
                     rowY = b + 15 * j;
-                    apdat_.DrawSeb(g, c, rowY, apdat_.resCom2_.seb[TYPE_INCOME], apdat_.resCom2_.img[121], j);
-                    apdat_.DrawSeb(g, c + 16, rowY, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], j);
-                    g.DrawImage(apdat_.resCom2_.img[120], c + TYPE_FAN_SPONSOR2, rowY, 0, 0, 82, 15);
+                    apdat_.DrawSeb(g, c, rowY, apdat_.resCom2_.seb[74], apdat_.resCom2_.img[121], j);
+                    apdat_.DrawSeb(g, c + 16, rowY, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], j);
+                    g.DrawImage(apdat_.resCom2_.img[120], c + 43, rowY, 0, 0, 82, 15);
                     int barW = PlayerData.GetPhyParamBarW(selPd.paramPhysical_[j],
-                         TYPE_GAME_CHANGESTATE);
-                    g.DrawImage(apdat_.resCom2_.img[120], c + TYPE_FAN_SPONSOR2 + 1, rowY + 3,
+                         80);
+                    g.DrawImage(apdat_.resCom2_.img[120], c + 43 + 1, rowY + 3,
                              1, 16 + 10 * j, barW, 9);
                     #region 実数値
                     // The raw parameter numbers are shown only when the debug flag is 1.
