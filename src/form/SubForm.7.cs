@@ -153,7 +153,7 @@ namespace form
                 x0 = 137;
                 y0 = 136;
                 g.DrawImage(apdat_.resCom2_.img[126], x0, y0 + 2);
-                apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tenant.lv_, x0 + 20, y0, 0, 1);
+                apdat_.DrawNumImage(g, 79, tenant.lv_, x0 + 20, y0, 0, 1);
                 x0 = 121;
                 y0 = 136;
                 g.SetColor(SC_WINDOW_BLACK);
@@ -304,7 +304,7 @@ namespace form
                 x0 = 17;
                 y0 = 136;
                 g.DrawImage(apdat_.resCom2_.img[126], x0, y0 + 2);
-                apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, tenant.lv_, x0 + 19, y0, 0, 1);
+                apdat_.DrawNumImage(g, 79, tenant.lv_, x0 + 19, y0, 0, 1);
                 x0 = 51;
                 y0 = 136;
                 g.SetColor(SC_WINDOW_BLACK);
@@ -694,7 +694,7 @@ namespace form
                 }
                 if (value1_ == 1)
                 {
-                    h = TYPE_FAN_FANACT2;
+                    h = 40;
                     int k = gh / h + 1;
                     for (y1 = 0; y1 < k; y1++)
                     {
@@ -722,7 +722,7 @@ namespace form
                             x0 = w * x1;
                             int dx = game.GameUtil.RateConvert(frame_ - (y1 * SCENE_CHANGE_WAIT[2] + x1 * SCENE_CHANGE_WAIT[2]), 0, SCENE_CHANGE_ONE[2], 0, w, true);
                             int dy = game.GameUtil.RateConvert(frame_ - (y1 * SCENE_CHANGE_WAIT[2] + x1 * SCENE_CHANGE_WAIT[2]), 0, SCENE_CHANGE_ONE[2], 0, h, true);
-                            g.DrawImage(apdat_.resCom2_.img[89], x0, y0, x0 % 120, y0 % TYPE_FAN_FANACT2, dx, dy);
+                            g.DrawImage(apdat_.resCom2_.img[89], x0, y0, x0 % 120, y0 % 40, dx, dy);
                         }
                     }
                 }
@@ -899,8 +899,8 @@ namespace form
                     g.DrawString(game.UserData.RECORD_NAME[i], x0, y1);
                     if (i != 4)
                     {
-                        g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
-                        g.DrawLine(x0, y1 + 14, x0 + DEF_WSIZE_W7 - 12, y1 + 14, 1);
+                        g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
+                        g.DrawLine(x0, y1 + 14, x0 + 210 - 12, y1 + 14, 1);
                     }
                     g.SetColor(SC_WINDOW_BLUE);
                     if (page_ == 0)
@@ -932,7 +932,7 @@ namespace form
                     g.DrawString(YEN("万", sumOut), x0 + 108 + 86, y1, 4);
                     sumInc += income - sumOut;
                 }
-                g.SetColor(Graphics.GetColorOfRGB(ANIME_Y, 184, 247));
+                g.SetColor(Graphics.GetColorOfRGB(146, 184, 247));
                 g.DrawLine(22, 180, 220, 180, 1);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("利益", x0, 184);
