@@ -400,7 +400,7 @@ namespace form {
                 GameView.AddTouch(2, TouchOption.Create(2));
             } else if (type_ == 23) {
                 // The window width opens from 6 to 232 over frames 1 to 3. The height follows the
-                // text plus a 15-pixel margin but never goes below the minimum constant. The
+                // text plus a 15-pixel margin but never goes below 59. The
                 // window is centred on (120, 120).
                 int winW = GameUtil.RateConvert(frame_, 1, 3, 6, 232, true);
                 int winH = textLay_.GetHeight() + 7 + 8;
