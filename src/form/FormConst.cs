@@ -1,6 +1,6 @@
 namespace form
 {
-	/// <summary>SubForm's constants as SubForm.6.cs reads them (TRA_AT and TRA_AT2 are private there).</summary>
+	/// <summary>SubForm's constants as SubForm.DrawTrainingTrade.cs reads them (TRA_AT and TRA_AT2 are private there).</summary>
 	public static class FormConst
 	{
 		public const int TYPE_SUPERVISOR_CHANGE = SubForm.TYPE_SUPERVISOR_CHANGE;
