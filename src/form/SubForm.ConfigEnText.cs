@@ -98,7 +98,7 @@ namespace form
 							g.SetColor(159, 189, 255);
 							// Highlight is 54 wide, centred on the cell: it starts 26 left of the
 							// midpoint, with one extra pixel of margin.
-							g.FillRect((float)(evenlyDivisionArea[0] + (evenlyDivisionArea[1] - evenlyDivisionArea[0]) / 2 - 26 - 1), y0 - 1, 54f, 14f);
+							g.FillRect(evenlyDivisionArea[0] + (evenlyDivisionArea[1] - evenlyDivisionArea[0]) / 2 - 26 - 1, y0 - 1, 54f, 14f);
 						}
 						g.SetColor(30, 30, 30);
 						// The first speed choice is grayed out and gets no touch area while
@@ -107,7 +107,7 @@ namespace form
 						{
 							g.SetColor(128, 128, 128);
 						}
-						g.DrawString(SubForm.CONFIG_EN_VALUE_NAMES[row][i], (float)(evenlyDivisionArea[0] + (evenlyDivisionArea[1] - evenlyDivisionArea[0]) / 2), y0, 2);
+						g.DrawString(SubForm.CONFIG_EN_VALUE_NAMES[row][i], evenlyDivisionArea[0] + (evenlyDivisionArea[1] - evenlyDivisionArea[0]) / 2, y0, 2);
 						// Skips the touch area for the first speed choice while it is locked, so
 						// it cannot be selected.
 						if (!(row == CONFIG_EN_SPEED) || i != 0 || apdat_.sysSave_.ints[9] != 0)
@@ -233,13 +233,13 @@ namespace form
 			if (flgSelect)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect((float)(120 - (strW + 16) / 2), dy, strW + 16, 16f);
+				g.FillRect(120 - (strW + 16) / 2, dy, strW + 16, 16f);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString(str, 120f, (float)(dy + 2), 2);
+			g.DrawString(str, 120f, dy + 2, 2);
 			if (flgCursor)
 			{
-				instance.resCom2_.seb[60].Draw(g, (float)(120 - (strW + 16) / 2 - 4), dy + 9, instance.resCom2_.img, -1);
+				instance.resCom2_.seb[60].Draw(g, 120 - (strW + 16) / 2 - 4, dy + 9, instance.resCom2_.img, -1);
 			}
 		}
 
@@ -256,13 +256,13 @@ namespace form
 			if (flgSelect)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect((float)(dx - (strW + 16) / 2), dy, strW + 16, 16f);
+				g.FillRect(dx - (strW + 16) / 2, dy, strW + 16, 16f);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString(str, (float)dx, (float)(dy + 2), 2);
+			g.DrawString(str, dx, dy + 2, 2);
 			if (flgCursor)
 			{
-				instance.resCom2_.seb[60].Draw(g, (float)(dx - (strW + 16) / 2 - 4), dy + 9, instance.resCom2_.img, -1);
+				instance.resCom2_.seb[60].Draw(g, dx - (strW + 16) / 2 - 4, dy + 9, instance.resCom2_.img, -1);
 			}
 		}
 

@@ -216,7 +216,7 @@ namespace form
                 }
                 ResetFontSize(g);
                 x_ = 206;
-                g.DrawImage(apdat_.resCom2_.img[172], 21f, (float) x_, 0, 0, 16, 21);
+                g.DrawImage(apdat_.resCom2_.img[172], 21f, x_, 0, 0, 16, 21);
                 if (frame_ >= ANIME_MATCH_RESULT[1]) {
                     g.SetColor(Graphics.GetColorOfRGB(255,255,255));
                     if (im[0] == 0) {
@@ -240,14 +240,14 @@ namespace form
             	int gameHeight = gameView.GetGameHeight();
         	    int slideY = game.GameUtil.RateConvert(this.frame_, 0, VICTORY_ANIME_TIME[0], VICTORY_ANIME_TIME[0] * 3, 0, true);
         	    g.SetColor(Graphics.GetColorOfRGB(23,32,58));
-        	    g.FillRect(0f, 0f, (float)gameWidth, (float)gameHeight);
+        	    g.FillRect(0f, 0f, gameWidth, gameHeight);
                 int lineHeight = 2;
                 for (int lineY = 0; lineY < gameHeight - 100; lineY += lineHeight) {
                     int red = game.GameUtil.RateConvert(lineY, 0, 140, 23, 75, true);
                     int green = game.GameUtil.RateConvert(lineY, 0, 140, 32, 123, true);
                     int blue = game.GameUtil.RateConvert(lineY, 0, 140, 58, 168, true);
                     g.SetColor(Graphics.GetColorOfRGB(red, green, blue));
-                    g.FillRect(0f, (float) (lineY + slideY), (float) gameWidth, (float) lineHeight);
+                    g.FillRect(0f, lineY + slideY, gameWidth, lineHeight);
     	        }
                 if (gameWidth > 240)
                 {
@@ -421,7 +421,7 @@ namespace form
                     int rowY = (y_2 + 15) + (j * 17);
                     if (i == select_) {
                         g.SetColor(SC_WINDOW_SELECT);
-                        g.FillRect((float) (x_ + 1), (float) rowY, 194f, 16f);
+                        g.FillRect(x_ + 1, rowY, 194f, 16f);
                     }
                     GameView.AddTouch(g, 11, x_ + 1, rowY, 194, 16, 0x20000 | i, TouchOption.Create(0x10).Margin(0x1e, 0, 0, 0));
                     g.SetColor(SC_WINDOW_BLACK);
@@ -464,7 +464,7 @@ namespace form
                         Draw_newMark(g, x_ + 79, rowY + 2, (long) frame_);
                     }
                     if (i == select_) {
-                        apdat_.resCom2_.seb[60].Draw(g, (float) (x_ - 6), (float) (rowY + 9), apdat_.resCom2_.img, -1);
+                        apdat_.resCom2_.seb[60].Draw(g, x_ - 6, rowY + 9, apdat_.resCom2_.img, -1);
                     }
                 }
                 apdat_.DrawVerticalScroll2(g, 226, 64, 3, 93, scrollValue_, ary1.Size() - 1, 5);
@@ -501,8 +501,8 @@ namespace form
                         int barMax = 52;
                         int barWidth = 0;
                         barWidth = game.GameUtil.RateConvert(dispValue, 0, 100, 0, barMax - 2, true);
-                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + 48), (float) (boxY + 4), 0, 0, 52, 10);
-                        g.DrawImage(apdat_.resCom2_.img[129], (float) (boxX + 48 + 1), (float) (boxY + 5), 1, 10, barWidth, 8);
+                        g.DrawImage(apdat_.resCom2_.img[129], boxX + 48, boxY + 4, 0, 0, 52, 10);
+                        g.DrawImage(apdat_.resCom2_.img[129], boxX + 48 + 1, boxY + 5, 1, 10, barWidth, 8);
                     } else if (j == 2) {
                         apdat_.DrawNumImage(g, 78, (long) dispValue, boxX + 88, boxY + 5, 0, 4);
                     }
@@ -607,10 +607,10 @@ namespace form
                 FanActData fanActData2 = this.fanActData_;
                 x_ = 30;
                 y_2 = 64;
-                g.DrawImage(apdat_.resEvent_.img[10], (float) x_, (float) y_2);
+                g.DrawImage(apdat_.resEvent_.img[10], x_, y_2);
                 x_ = 85;
                 y_2 = 70;
-                g.DrawImage(apdat_.resEvent_.img[8], (float) x_, (float) y_2);
+                g.DrawImage(apdat_.resEvent_.img[8], x_, y_2);
                 x_ = 100;
                 y_2 = 78;
                 Draw_fanActBack(g, fanActData2.icon_, x_, y_2);
@@ -629,9 +629,9 @@ namespace form
                     g.DrawString(LT("<0> の", fanActData2.name_), 120f, 163f, 2);
                     y_2 = 186;
                     int clipHeight = game.GameUtil.RateConvert(frame_, FA2_ANIME_TIME[2], FA2_ANIME_TIME[3] - 30, 0, 12, true);
-                    g.ClipRect(0f, (float) y_2, 240f, (float) clipHeight, true);
+                    g.ClipRect(0f, y_2, 240f, clipHeight, true);
                     g.SetColor(Graphics.GetColorOfRGB(0,84,255));
-                    g.DrawString("活動完了！", 120f, (float) y_2, 2);
+                    g.DrawString("活動完了！", 120f, y_2, 2);
                     g.PopClip();
                 } else {
                     x_ = 35;
@@ -663,19 +663,19 @@ namespace form
                                 barWidth = 0;
                             }
                             g.SetColor(Graphics.GetColorOfRGB(160,160,160));
-                            g.DrawRect((float) (paramX + 56), (float) (paramY + 5), 65f, 9f);
+                            g.DrawRect(paramX + 56, paramY + 5, 65f, 9f);
                             g.SetColor(Graphics.GetColorOfRGB(0,254,0));
-                            g.FillRect((float) (paramX + 56 + 1), (float) ((paramY + 5) + 1), (float) barWidth, 8f);
+                            g.FillRect(paramX + 56 + 1, (paramY + 5) + 1, barWidth, 8f);
                             g.SetColor(Graphics.GetColorOfRGB(0,0,0));
-                            g.FillRect((float) (((paramX + 56) + 1) + barWidth), (float) ((paramY + 5) + 1), (float) (64 - barWidth), 8f);
+                            g.FillRect(((paramX + 56) + 1) + barWidth, (paramY + 5) + 1, 64 - barWidth, 8f);
                         } else if (element == 0) {
                             apdat_.DrawNumImageComma(g, 78, dispValue, (paramX + 100) + 10, paramY + 5, 0, 0, 4);
                             apdat_.DrawSeb(g, (paramX + 102) + 10, paramY + 6, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105], 18);
                         } else if (element == 1) {
                             int gaugeWidth = 0;
                             gaugeWidth = game.GameUtil.RateConvert(dispValue, 0, 100, 0, 50, true);
-                            g.DrawImage(apdat_.resCom2_.img[129], (float) ((paramX + 49) + 10), (float) (paramY + 4), 0, 0, 52, 10);
-                            g.DrawImage(apdat_.resCom2_.img[129], (float) (((paramX + 49) + 1) + 10), (float) (paramY + 5), 1, 10, gaugeWidth, 8);
+                            g.DrawImage(apdat_.resCom2_.img[129], (paramX + 49) + 10, paramY + 4, 0, 0, 52, 10);
+                            g.DrawImage(apdat_.resCom2_.img[129], ((paramX + 49) + 1) + 10, paramY + 5, 1, 10, gaugeWidth, 8);
                             apdat_.DrawNumImageComma(g, 78, dispValue, (paramX + 102) + 10, paramY + 4, 0, 0, 1);
                         } else if (element == 2) {
                             apdat_.DrawNumImage(g, 78, (long) dispValue, (paramX + 100) + 10, paramY + 5, 0, 4);
@@ -735,11 +735,11 @@ namespace form
                     int rowY = (y_2 + 15) + (j * 17);
                     if (i == select_) {
                         g.SetColor(SC_WINDOW_SELECT);
-                        g.FillRect(24f, (float) rowY, 195f, 16f);
+                        g.FillRect(24f, rowY, 195f, 16f);
                     }
                     GameView.AddTouch(g, 11, 24, rowY, 195, 16, 0x20000 | i, TouchOption.Create(0x10).Margin(0x1e, 0, 0, 0));
                     if (sponsorData.state_ == 2) {
-                        g.DrawImage(apdat_.resCom2_.img[178], (float) (x_ - 3), (float) rowY);
+                        g.DrawImage(apdat_.resCom2_.img[178], x_ - 3, rowY);
                     }
                     if (sponsorData.IsNew()) {
                         Draw_newMark(g, x_ - 8, rowY + 2, (long) frame_);
@@ -784,7 +784,7 @@ namespace form
                         }
                     }
                     if (i == select_) {
-                        apdat_.resCom2_.seb[60].Draw(g, (float) (x_ - 6), (float) (rowY + 9), apdat_.resCom2_.img, -1);
+                        apdat_.resCom2_.seb[60].Draw(g, x_ - 6, rowY + 9, apdat_.resCom2_.img, -1);
                     }
                 }
                 apdat_.DrawVerticalScroll2(g, 226, 70, 3, 109, scrollValue_, ary1.Size() - 1, 6);
@@ -864,7 +864,7 @@ namespace form
                 SponsorData sponsorData3 = this.sponsorData_;
                 x_ = 11;
                 y_2 = 73;
-                g.DrawImage(apdat_.resEvent_.img[8], (float) x_, (float) y_2);
+                g.DrawImage(apdat_.resEvent_.img[8], x_, y_2);
                 SponsorData.Draw_sponsorChara(g, sponsorData3.charaIndex_, x_ + 36, y_2 + 63);
                 apdat_.DrawFukidashiKimochi(g, 45, 95, sponsorData3.feelPt_, 78);
                 g.SetColor(SC_WINDOW_BLACK);
@@ -884,7 +884,7 @@ namespace form
                 x_ = 37;
                 y_2 = 177;
                 g.SetColor(SC_WINDOW_BLUE);
-                g.DrawString("費用", (float) x_, (float) y_2);
+                g.DrawString("費用", x_, y_2);
                 x_ = 69;
                 y_2 = 175;
                 apdat_.DrawSeb(g, x_, y_2, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], sponsorData3.costType_);

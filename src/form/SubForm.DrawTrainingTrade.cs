@@ -38,11 +38,11 @@ namespace form
 				//描画
 				_px = 30;
 				_py = 64;
-				g.DrawImage(this.apdat_.resEvent_.img[7], (float)_px, (float)_py);
+				g.DrawImage(this.apdat_.resEvent_.img[7], _px, _py);
 				{
 					_px = 16;
 					_py = 70;
-					g.DrawImage(this.apdat_.resEvent_.img[8], (float)_px, (float)_py);
+					g.DrawImage(this.apdat_.resEvent_.img[8], _px, _py);
 					//話しかけるキャラ
 					this.Draw_chara(g, 172, 0, 0, this.frame_, _px + 26, _py + 63);
 					this.Draw_chara(g, 171, 0, 0, this.frame_, _px + 44, _py + 63);
@@ -61,7 +61,7 @@ namespace form
 					}
 					_px = 155;
 					_py = 70;
-					g.DrawImage(this.apdat_.resEvent_.img[8], (float)_px, (float)_py);
+					g.DrawImage(this.apdat_.resEvent_.img[8], _px, _py);
 					data.SponsorData.Draw_sponsorChara(g, _d.charaIndex_, _px + 35, _py + 63);
 					//交渉吹き出し
 					int _kimochi = game.UserData.GetFeelPtEf(this.frame_ - FormConst.SP_ANIME_TIME[0],
@@ -110,7 +110,7 @@ namespace form
 					if (this.frame_ < FormConst.SP_ANIME_TIME[1])
 					{
 						g.SetColor(FormConst.SC_WINDOW_BLACK);
-						g.DrawString(MyFormBase.LT("<0>と交渉中", _d.name_), 120.0f, (float)_py, 2);
+						g.DrawString(MyFormBase.LT("<0>と交渉中", _d.name_), 120.0f, _py, 2);
 					}
 					else
 					{
@@ -129,7 +129,7 @@ namespace form
 							g.SetColor(FormConst.SC_WINDOW_BLUE);
 						}
 
-						g.DrawString(_str, 120.0f, (float)_py, 2);
+						g.DrawString(_str, 120.0f, _py, 2);
 						// Each ClipRect must be matched by PopClip, or later drawing stays
 						// clipped.
 						g.PopClip();
@@ -193,7 +193,7 @@ namespace form
 					this.apdat_.DrawBox(g, 12, 136 - 7, 227, 205 + 8);
 					_px = 14 + 16;
 					_py = 57;
-					g.DrawImage(this.apdat_.resEvent_.img[11], (float)_px, (float)_py);
+					g.DrawImage(this.apdat_.resEvent_.img[11], _px, _py);
 
 					_y = 126;
 					for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
@@ -270,7 +270,7 @@ namespace form
 						g.SetColor(FormConst.SC_WINDOW_BLACK);
 						if (data.TrainingData.TRA_PLAYER[i] == -1)
 						{
-							g.DrawString("---", (float)_x, (float)(_y + 2), 2);
+							g.DrawString("---", _x, _y + 2, 2);
 						}
 						else
 						{
@@ -278,11 +278,11 @@ namespace form
 							SetFontSize(g, 10);
 							if (En())
 							{
-								g.DrawString(_tmpd.name_, (float)_x, (float)(_y + 2 + 1), 2);
+								g.DrawString(_tmpd.name_, _x, _y + 2 + 1, 2);
 							}
 							else
 							{
-								g.DrawString(_tmpd.name_, (float)_x, (float)(_y + 2), 2);
+								g.DrawString(_tmpd.name_, _x, _y + 2, 2);
 							}
 
 							ResetFontSize(g);
@@ -504,7 +504,7 @@ namespace form
 
 								_px = 30;
 								_py = 64;
-								g.DrawImage(this.apdat_.resEvent_.img[11], (float)_px, (float)_py);
+								g.DrawImage(this.apdat_.resEvent_.img[11], _px, _py);
 								int _w6 = 0;
 								for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 								{
@@ -763,7 +763,7 @@ namespace form
 
 									_px = 23;
 									_py = 62;
-									g.DrawImage(this.apdat_.resCom2_.img[125], (float)_px, (float)_py);
+									g.DrawImage(this.apdat_.resCom2_.img[125], _px, _py);
 									// Idle animation frame 0-3, advancing every 4 frames.
 									int _pos2 = this.frame_ % 16 / 4;
 									this.udat_.SetDispPlayerData(0, _d1.bodyImg_, _d1.headImg_, _pos2, 1);
@@ -976,7 +976,7 @@ namespace form
 										data.SupervisorData _d = this.apdat_.svisorData_[udat_.selectSupervisorId_];
 										_px = 25;
 										_py = 77;
-										g.DrawImage(this.apdat_.resCom2_.img[125], (float)_px, (float)_py);
+										g.DrawImage(this.apdat_.resCom2_.img[125], _px, _py);
 										int _w4 = this.frame_ % 16 / 4;
 										this.udat_.SetDispPlayerData(0, _d.bodyImg_, _d.headImg_, _w4, 1);
 										this.udat_.DrawDispPlayer(g, _px + 12 + 5, _py + 27);

@@ -521,9 +521,9 @@ namespace form {
                     g.SetColor(SC_WINDOW_BLACK);
                     SetFontSize(g, 9);
                     if (Jp()) {
-                        g.DrawString(pd.name_, (float)(c + btn_w / 2 + 10), (float)(rowY + 4), 2);
+                        g.DrawString(pd.name_, c + btn_w / 2 + 10, rowY + 4, 2);
                     } else {
-                        g.DrawString(pd.name_, (float)(c + btn_w / 2 + 11), (float)(rowY + 4), 2);
+                        g.DrawString(pd.name_, c + btn_w / 2 + 11, rowY + 4, 2);
                     }
                     ResetFontSize(g);
                     // newマーク

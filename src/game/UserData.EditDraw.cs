@@ -71,11 +71,11 @@ namespace game
 						// centred in the button.
 						if (bririlin.unity.util.Language.English())
 						{
-							g.DrawString(this.MENU_STR[j], (float)(x + btnW / 2), i + 4 + 1, 2);
+							g.DrawString(this.MENU_STR[j], x + btnW / 2, i + 4 + 1, 2);
 						}
 						else
 						{
-							g.DrawString(this.MENU_STR[j], (float)(x + btnW / 2), i + 4, 2);
+							g.DrawString(this.MENU_STR[j], x + btnW / 2, i + 4, 2);
 						}
 						form.SubForm.ResetFontSize(g);
 						if (j == 0 && data.FormationData.IsExistNew())
@@ -184,11 +184,11 @@ namespace game
 						form.SubForm.SetFontSize(g, 10);
 						if (bririlin.unity.util.Language.English())
 						{
-							g.DrawString(this.MENU_STR[k], (float)(x + btnW / 2), i + 4 + 1, 2);
+							g.DrawString(this.MENU_STR[k], x + btnW / 2, i + 4 + 1, 2);
 						}
 						else
 						{
-							g.DrawString(this.MENU_STR[k], (float)(x + btnW / 2), i + 4, 2);
+							g.DrawString(this.MENU_STR[k], x + btnW / 2, i + 4, 2);
 						}
 						form.SubForm.ResetFontSize(g);
 						if (k == 0 && data.FormationData.IsExistNew())
@@ -380,7 +380,7 @@ namespace game
 						this.Draw_editButton(g, x, i, btnW, btnH, false, 1, item, touch, true);
 					}
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(formation.name_, (float)(x + btnW / 2), i + 4, 2);
+					g.DrawString(formation.name_, x + btnW / 2, i + 4, 2);
 					if (formation.IsNew())
 					{
 						form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
@@ -493,7 +493,7 @@ namespace game
 								g.SetColor(form.SubForm.SC_WINDOW_BLACK);
 								if (bririlin.unity.util.Language.Japanese())
 								{
-									g.DrawString(playerData.name_, (float)(x + cellW / 2), i + 3, 2);
+									g.DrawString(playerData.name_, x + cellW / 2, i + 3, 2);
 								}
 								else
 								{
@@ -503,12 +503,12 @@ namespace game
 									if (this.editTest_team.Length == 4)
 									{
 										form.SubForm.SetFontSize(g, 10);
-										g.DrawString(playerData.name_, (float)(x + cellW / 2), i + 3 + 1, 2);
+										g.DrawString(playerData.name_, x + cellW / 2, i + 3 + 1, 2);
 									}
 									else
 									{
 										form.SubForm.SetFontSize(g, 8);
-										g.DrawString(playerData.name_, (float)(x + cellW / 2), i + 3 + 1 + 1, 2);
+										g.DrawString(playerData.name_, x + cellW / 2, i + 3 + 1 + 1, 2);
 									}
 									form.SubForm.ResetFontSize(g);
 								}
