@@ -13,7 +13,7 @@ namespace game
 			int x0;
 			int y0;
 			int x;
-			int i = y0 = (x = (x0 = 0));
+			int y = y0 = (x = (x0 = 0));
 			int viewY = 0;
 			if (isSoccerForm)
 			{
@@ -56,14 +56,14 @@ namespace game
 						// Buttons sit three per row, stepping 72 px across (64 wide plus 8 gap)
 						// and 22 px down (20 high plus 2 gap).
 						x = x0 + (btnW + gapX) * (j % 3);
-						i = y0 + (btnH + gapY) * (j / 3);
+						y = y0 + (btnH + gapY) * (j / 3);
 						if (j == this.et_cur[0])
 						{
-							this.Draw_editButton(g, x, i, btnW, btnH, true, 0, j, true, false);
+							this.Draw_editButton(g, x, y, btnW, btnH, true, 0, j, true, false);
 						}
 						else
 						{
-							this.Draw_editButton(g, x, i, btnW, btnH, false, 0, j, true, false);
+							this.Draw_editButton(g, x, y, btnW, btnH, false, 0, j, true, false);
 						}
 						g.SetColor(form.SubForm.SC_WINDOW_BLACK);
 						form.SubForm.SetFontSize(g, 10);
@@ -71,24 +71,24 @@ namespace game
 						// centred in the button.
 						if (bririlin.unity.util.Language.English())
 						{
-							g.DrawString(this.MENU_STR[j], x + btnW / 2, i + 4 + 1, 2);
+							g.DrawString(this.MENU_STR[j], x + btnW / 2, y + 4 + 1, 2);
 						}
 						else
 						{
-							g.DrawString(this.MENU_STR[j], x + btnW / 2, i + 4, 2);
+							g.DrawString(this.MENU_STR[j], x + btnW / 2, y + 4, 2);
 						}
 						form.SubForm.ResetFontSize(g);
 						if (j == 0 && data.FormationData.IsExistNew())
 						{
-							form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
+							form.SubForm.Draw_newMark(g, x + 20, y - 5, this.phaseCnt_);
 						}
 						else if (j == 2 && data.PlayerData.IsExistNew())
 						{
-							form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
+							form.SubForm.Draw_newMark(g, x + 20, y - 5, this.phaseCnt_);
 						}
 						if (j == this.et_cur[0])
 						{
-							this.apdat_.resCom2_.seb[60].Draw(g, x - 1, i + 10, this.apdat_.resCom2_.img, -1);
+							this.apdat_.resCom2_.seb[60].Draw(g, x - 1, y + 10, this.apdat_.resCom2_.img, -1);
 						}
 					}
 				}
@@ -119,54 +119,54 @@ namespace game
 						x0 = GameUtil.RateConvert(this.phaseCnt_, 0, 4, UserData.EDIT_POS_MENU_ENE[1][0], UserData.EDIT_POS_MENU_ENE[0][0], true);
 					}
 					x = x0 + 26;
-					i = y0;
+					y = y0;
 					// Cursor 0 in the match form is the opponent row; it uses a plain highlight
 					// bar instead of a button.
 					if (this.et_cur[0] == 0)
 					{
 						g.SetColor(form.SubForm.SC_WINDOW_SELECT);
-						g.FillRect(x, i + 2, 164f, 17f);
-						this.apdat_.resCom2_.seb[60].Draw(g, x - 1, i + 10, this.apdat_.resCom2_.img, -1);
+						g.FillRect(x, y + 2, 164f, 17f);
+						this.apdat_.resCom2_.seb[60].Draw(g, x - 1, y + 10, this.apdat_.resCom2_.img, -1);
 					}
 					data.TeamData oppTeam = this.apdat_.tData_[this.gm_.teamId_[1]];
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(oppTeam.name_, x + 81, i + 4, 2);
+					g.DrawString(oppTeam.name_, x + 81, y + 4, 2);
 					if (this.phase_ == 0)
 					{
 						if (this.et_cur[0] == 1)
 						{
 							// The arrow bounces 4 px: phaseCnt_%16/8 is 0 for eight frames and
 							// then 1 for eight frames.
-							surface.GameView.AddTouch(g, 1, x + 171 + this.phaseCnt_ % 16 / 8 * 4, i + 10 + 26, this.apdat_.resCom2_.seb[24], 1, 18);
+							surface.GameView.AddTouch(g, 1, x + 171 + this.phaseCnt_ % 16 / 8 * 4, y + 10 + 26, this.apdat_.resCom2_.seb[24], 1, 18);
 						}
 						else
 						{
-							surface.GameView.AddTouch(g, 26, x + 171 + this.phaseCnt_ % 16 / 8 * 4, i + 10 + 26, this.apdat_.resCom2_.seb[24], 1, 786433, bririlin.unity.surface.TouchOption.Create().ExtendValues(65554));
+							surface.GameView.AddTouch(g, 26, x + 171 + this.phaseCnt_ % 16 / 8 * 4, y + 10 + 26, this.apdat_.resCom2_.seb[24], 1, 786433, bririlin.unity.surface.TouchOption.Create().ExtendValues(65554));
 						}
 					}
 					x = x0 + 26;
-					i = y0 + 26;
+					y = y0 + 26;
 					if (this.et_cur[0] == 1)
 					{
-						this.Draw_editButton(g, x, i, 164, 21, true, 0, 1, true, false);
-						this.apdat_.resCom2_.seb[60].Draw(g, x - 1, i + 10, this.apdat_.resCom2_.img, -1);
+						this.Draw_editButton(g, x, y, 164, 21, true, 0, 1, true, false);
+						this.apdat_.resCom2_.seb[60].Draw(g, x - 1, y + 10, this.apdat_.resCom2_.img, -1);
 					}
 					else
 					{
-						this.Draw_editButton(g, x, i, 164, 21, false, 0, 1, true, false);
+						this.Draw_editButton(g, x, y, 164, 21, false, 0, 1, true, false);
 					}
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 60, 183));
 					if (!this.gm_.halfTime)
 					{
-						g.DrawString("前半キックオフ", x + 81, i + 4, 2);
+						g.DrawString("前半キックオフ", x + 81, y + 4, 2);
 					}
 					else
 					{
-						g.DrawString("後半キックオフ", x + 81, i + 4, 2);
+						g.DrawString("後半キックオフ", x + 81, y + 4, 2);
 					}
-					this.apdat_.DrawSeb(g, x + 19, i + 16, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 0);
-					this.apdat_.DrawSeb(g, x + 144, i + 16, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 0);
-					i = y0 + 52;
+					this.apdat_.DrawSeb(g, x + 19, y + 16, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 0);
+					this.apdat_.DrawSeb(g, x + 144, y + 16, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 0);
+					y = y0 + 52;
 					// These three buttons take cursor indices 2 to 4 but reuse MENU_STR[0..2].
 					// Their cursor test and button id must stay k+2.
 					for (int k = 0; k < 3; k++)
@@ -174,34 +174,34 @@ namespace game
 						x = x0 + (btnW + gapX) * (k % 3);
 						if (k + 2 == this.et_cur[0])
 						{
-							this.Draw_editButton(g, x, i, btnW, btnH, true, 0, k + 2, true, false);
+							this.Draw_editButton(g, x, y, btnW, btnH, true, 0, k + 2, true, false);
 						}
 						else
 						{
-							this.Draw_editButton(g, x, i, btnW, btnH, false, 0, k + 2, true, false);
+							this.Draw_editButton(g, x, y, btnW, btnH, false, 0, k + 2, true, false);
 						}
 						g.SetColor(form.SubForm.SC_WINDOW_BLACK);
 						form.SubForm.SetFontSize(g, 10);
 						if (bririlin.unity.util.Language.English())
 						{
-							g.DrawString(this.MENU_STR[k], x + btnW / 2, i + 4 + 1, 2);
+							g.DrawString(this.MENU_STR[k], x + btnW / 2, y + 4 + 1, 2);
 						}
 						else
 						{
-							g.DrawString(this.MENU_STR[k], x + btnW / 2, i + 4, 2);
+							g.DrawString(this.MENU_STR[k], x + btnW / 2, y + 4, 2);
 						}
 						form.SubForm.ResetFontSize(g);
 						if (k == 0 && data.FormationData.IsExistNew())
 						{
-							form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
+							form.SubForm.Draw_newMark(g, x + 20, y - 5, this.phaseCnt_);
 						}
 						else if (k == 2 && data.PlayerData.IsExistNew())
 						{
-							form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
+							form.SubForm.Draw_newMark(g, x + 20, y - 5, this.phaseCnt_);
 						}
 						if (k + 2 == this.et_cur[0])
 						{
-							this.apdat_.resCom2_.seb[60].Draw(g, x - 1, i + 10, this.apdat_.resCom2_.img, -1);
+							this.apdat_.resCom2_.seb[60].Draw(g, x - 1, y + 10, this.apdat_.resCom2_.img, -1);
 						}
 					}
 				}
@@ -370,30 +370,30 @@ namespace game
 					}
 					data.FormationData formation = (data.FormationData)this.editTest_formation.ElementAt(item);
 					x = x0 + (btnW + gapX) * (cell % 3);
-					i = y0 + (btnH + gapY) * (cell / 3);
+					y = y0 + (btnH + gapY) * (cell / 3);
 					if (item == this.et_cur[1])
 					{
-						this.Draw_editButton(g, x, i, btnW, btnH, true, 1, item, touch, true);
+						this.Draw_editButton(g, x, y, btnW, btnH, true, 1, item, touch, true);
 					}
 					else
 					{
-						this.Draw_editButton(g, x, i, btnW, btnH, false, 1, item, touch, true);
+						this.Draw_editButton(g, x, y, btnW, btnH, false, 1, item, touch, true);
 					}
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(formation.name_, x + btnW / 2, i + 4, 2);
+					g.DrawString(formation.name_, x + btnW / 2, y + 4, 2);
 					if (formation.IsNew())
 					{
-						form.SubForm.Draw_newMark(g, x + 20, i - 5, this.phaseCnt_);
+						form.SubForm.Draw_newMark(g, x + 20, y - 5, this.phaseCnt_);
 					}
 					if (item == this.et_cur[1])
 					{
 						if (this.phase_ == 2 || this.phase_ == 3 || this.phase_ == 4 || this.phase_ == 5)
 						{
-							this.apdat_.DrawSeb(g, x - 4, i + 9, this.apdat_.resCom2_.seb[60], this.apdat_.resCom2_.img[70], 0);
+							this.apdat_.DrawSeb(g, x - 4, y + 9, this.apdat_.resCom2_.seb[60], this.apdat_.resCom2_.img[70], 0);
 						}
 						else
 						{
-							this.apdat_.resCom2_.seb[60].Draw(g, x - 4, i + 9, this.apdat_.resCom2_.img, -1);
+							this.apdat_.resCom2_.seb[60].Draw(g, x - 4, y + 9, this.apdat_.resCom2_.img, -1);
 						}
 					}
 					item++;
@@ -444,7 +444,7 @@ namespace game
 					{
 						int[] slot = (int[])vector.ElementAt(j);
 						x = colX - cellW / 2;
-						i = y0 + (cellH + rowGap) * (j + 1) - 2;
+						y = y0 + (cellH + rowGap) * (j + 1) - 2;
 						// A slot whose player index is -1 is left empty: no button, text or touch
 						// region is drawn. The swap marks at the end of the loop are still drawn.
 						if (slot[2] != -1)
@@ -475,11 +475,11 @@ namespace game
 							{
 								if (this.phase_ == 6 && l == this.et_cur[5] / 10 && j == this.et_cur[5] % 10)
 								{
-									this.Draw_editButton(g, x, i, cellW, cellH, true, 5, l * 10 + j, true, turn);
+									this.Draw_editButton(g, x, y, cellW, cellH, true, 5, l * 10 + j, true, turn);
 								}
 								else if (this.phase_ == 7 && l == this.et_cur[6] / 10 && j == this.et_cur[6] % 10)
 								{
-									this.Draw_editButton(g, x, i, cellW, cellH, true, 6, l * 10 + j, true, turn);
+									this.Draw_editButton(g, x, y, cellW, cellH, true, 6, l * 10 + j, true, turn);
 								}
 								else
 								{
@@ -488,12 +488,12 @@ namespace game
 									{
 										kind = 6;
 									}
-									this.Draw_editButton(g, x, i, cellW, cellH, false, kind, l * 10 + j, true, turn);
+									this.Draw_editButton(g, x, y, cellW, cellH, false, kind, l * 10 + j, true, turn);
 								}
 								g.SetColor(form.SubForm.SC_WINDOW_BLACK);
 								if (bririlin.unity.util.Language.Japanese())
 								{
-									g.DrawString(playerData.name_, x + cellW / 2, i + 3, 2);
+									g.DrawString(playerData.name_, x + cellW / 2, y + 3, 2);
 								}
 								else
 								{
@@ -503,12 +503,12 @@ namespace game
 									if (this.editTest_team.Length == 4)
 									{
 										form.SubForm.SetFontSize(g, 10);
-										g.DrawString(playerData.name_, x + cellW / 2, i + 3 + 1, 2);
+										g.DrawString(playerData.name_, x + cellW / 2, y + 3 + 1, 2);
 									}
 									else
 									{
 										form.SubForm.SetFontSize(g, 8);
-										g.DrawString(playerData.name_, x + cellW / 2, i + 3 + 1 + 1, 2);
+										g.DrawString(playerData.name_, x + cellW / 2, y + 3 + 1 + 1, 2);
 									}
 									form.SubForm.ResetFontSize(g);
 								}
@@ -517,18 +517,18 @@ namespace game
 							{
 								if (this.editTest_team.Length == 4)
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 0, 0, 51, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 0, 0, 51, 18);
 								}
 								else
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 51, 0, 40, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 51, 0, 40, 18);
 								}
 								// A nested clip keeps the player figure inside the 13x17 portrait
 								// area of the cell. It must be popped before the bars and text are
 								// drawn, so it never covers them.
-								g.ClipRect(x, i, 13f, 17f, true);
+								g.ClipRect(x, y, 13f, 17f, true);
 								this.SetDispPlayerData(0, this.selectUniform_, (char)playerData.faceImg_, (char)0, 1, (char)playerData.role_, (char)0);
-								this.DrawDispPlayer(g, x + 7, i + 16 + 5);
+								this.DrawDispPlayer(g, x + 7, y + 16 + 5);
 								g.PopClip();
 								// Member index 0 gets one taller bar built from paramPhysical_[4].
 								// Everyone else gets four thin bars from paramPhysical_[0..3],
@@ -538,11 +538,11 @@ namespace game
 									barW = data.PlayerData.GetPhyParamBarW(playerData.paramPhysical_[4], cellW - 11);
 									if (this.editTest_team.Length == 4)
 									{
-										g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, i + 1 + 5, 13, 52, barW, 6);
+										g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, y + 1 + 5, 13, 52, barW, 6);
 									}
 									else
 									{
-										g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, i + 1 + 5, 64, 52, barW, 6);
+										g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, y + 1 + 5, 64, 52, barW, 6);
 									}
 								}
 								else
@@ -553,11 +553,11 @@ namespace game
 										barW = data.PlayerData.GetPhyParamBarW(playerData.paramPhysical_[k], cellW - 11);
 										if (this.editTest_team.Length == 4)
 										{
-											g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, i + 1 + k * 4, 13, 36 + k * 4, barW, 4);
+											g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, y + 1 + k * 4, 13, 36 + k * 4, barW, 4);
 										}
 										else
 										{
-											g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, i + 1 + k * 4, 64, 36 + k * 4, barW, 4);
+											g.DrawImage(this.apdat_.resCom2_.img[127], x + 13, y + 1 + k * 4, 64, 36 + k * 4, barW, 4);
 										}
 									}
 								}
@@ -566,76 +566,76 @@ namespace game
 							{
 								if (this.editTest_team.Length == 4)
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 0, 18, 51, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 0, 18, 51, 18);
 								}
 								else if (bririlin.unity.util.Language.English())
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 51, 18, 40, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 51, 18, 40, 18);
 								}
 								else
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 51, 18, 51, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 51, 18, 51, 18);
 								}
-								g.ClipRect(x, i, 13f, 17f, true);
+								g.ClipRect(x, y, 13f, 17f, true);
 								this.SetDispPlayerData(0, this.selectUniform_, (char)playerData.faceImg_, (char)0, 1, (char)playerData.role_, (char)0);
-								this.DrawDispPlayer(g, x + 7, i + 16 + 5);
+								this.DrawDispPlayer(g, x + 7, y + 16 + 5);
 								g.PopClip();
 								g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(208, 237, 246));
-								this.apdat_.DrawPositionStatus(g, category, -1, x + 13 + 2, i + 3);
+								this.apdat_.DrawPositionStatus(g, category, -1, x + 13 + 2, y + 3);
 								int positionRank = data.PlayerData.GetPositionRank(category, playerData);
 								if (this.editTest_team.Length == 4)
 								{
-									this.apdat_.DrawSeb(g, x + cellW - 8 - 6, i + 15, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], positionRank);
+									this.apdat_.DrawSeb(g, x + cellW - 8 - 6, y + 15, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], positionRank);
 								}
 								else
 								{
-									this.apdat_.DrawSeb(g, x + cellW - 8, i + 15, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], positionRank);
+									this.apdat_.DrawSeb(g, x + cellW - 8, y + 15, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], positionRank);
 								}
 							}
 							else if (this.editMemDispMode == 3)
 							{
 								if (this.editTest_team.Length == 4)
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 0, 18, 51, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 0, 18, 51, 18);
 								}
 								else if (bririlin.unity.util.Language.English())
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 51, 18, 40, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 51, 18, 40, 18);
 								}
 								else
 								{
-									g.DrawImage(this.apdat_.resCom2_.img[127], x, i, 51, 18, 51, 18);
+									g.DrawImage(this.apdat_.resCom2_.img[127], x, y, 51, 18, 51, 18);
 								}
-								g.ClipRect(x, i, 13f, 17f, true);
+								g.ClipRect(x, y, 13f, 17f, true);
 								this.SetDispPlayerData(0, this.selectUniform_, (char)playerData.faceImg_, (char)0, 1, (char)playerData.role_, (char)0);
-								this.DrawDispPlayer(g, x + 7, i + 16 + 5);
+								this.DrawDispPlayer(g, x + 7, y + 16 + 5);
 								g.PopClip();
 								g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(208, 237, 246));
 								if (this.editTest_team.Length == 4)
 								{
-									this.apdat_.DrawLv(g, form.MyFormBase.LT("Lv"), x + 13 + 2 + 2, i + 3);
-									g.DrawString(playerData.lv_ + string.Empty, x + cellW - 1 - 3, i + 3, 4);
+									this.apdat_.DrawLv(g, form.MyFormBase.LT("Lv"), x + 13 + 2 + 2, y + 3);
+									g.DrawString(playerData.lv_ + string.Empty, x + cellW - 1 - 3, y + 3, 4);
 								}
 								else
 								{
-									this.apdat_.DrawLv(g, form.MyFormBase.LT("Lv"), x + 15 - ((!bririlin.unity.util.Language.English()) ? 0 : 2), i + 3);
-									g.DrawString(playerData.lv_ + string.Empty, x + cellW - 1, i + 3, 4);
+									this.apdat_.DrawLv(g, form.MyFormBase.LT("Lv"), x + 15 - ((!bririlin.unity.util.Language.English()) ? 0 : 2), y + 3);
+									g.DrawString(playerData.lv_ + string.Empty, x + cellW - 1, y + 3, 4);
 								}
 							}
 							else if (this.editMemDispMode == 4)
 							{
-								this.Draw_editButton(g, x, i, cellW, cellH, false, 0, j, false, false);
+								this.Draw_editButton(g, x, y, cellW, cellH, false, 0, j, false, false);
 								int sallay = playerData.GetSallay();
 								if (this.editTest_team.Length == 4)
 								{
 									if (bririlin.unity.util.Language.Japanese())
 									{
-										this.apdat_.DrawNumImage(g, 78, (long)sallay, x + cellW - 2 - 9 - 2, i + 4, 0, 4);
-										this.apdat_.DrawSeb(g, x + cellW - 2 - 9 + 1 - 2, i + 4, this.apdat_.resCom2_.seb[78], this.apdat_.resCom2_.img[105], 17);
+										this.apdat_.DrawNumImage(g, 78, (long)sallay, x + cellW - 2 - 9 - 2, y + 4, 0, 4);
+										this.apdat_.DrawSeb(g, x + cellW - 2 - 9 + 1 - 2, y + 4, this.apdat_.resCom2_.seb[78], this.apdat_.resCom2_.img[105], 17);
 									}
 									else if (main.AppData.IsLanguageOther())
 									{
-										this.apdat_.DrawMoney(g, 78, (long)sallay, x + cellW - 2 - 9 - 2 + 10, i + 4, 0, 0, 4);
+										this.apdat_.DrawMoney(g, 78, (long)sallay, x + cellW - 2 - 9 - 2 + 10, y + 4, 0, 0, 4);
 									}
 									else
 									{
@@ -650,21 +650,21 @@ namespace game
 										}
 										if (sallay >= 1000 && !dollar)
 										{
-											this.apdat_.DrawMoney3(g, 78, sallay, x + cellW - 2 - 9 - 2 + 10 + dx, i + 4, 0, 0, 4);
+											this.apdat_.DrawMoney3(g, 78, sallay, x + cellW - 2 - 9 - 2 + 10 + dx, y + 4, 0, 0, 4);
 										}
 										else
 										{
-											this.apdat_.DrawMoney(g, 78, (long)sallay, x + cellW - 2 - 9 - 2 + 10 + dx, i + 4, 0, 0, 4);
+											this.apdat_.DrawMoney(g, 78, (long)sallay, x + cellW - 2 - 9 - 2 + 10 + dx, y + 4, 0, 0, 4);
 										}
 									}
 								}
 								else if (bririlin.unity.util.Language.Japanese())
 								{
-									this.apdat_.DrawNumImage(g, 78, (long)sallay, x + cellW - 2 - 2, i + 4, 0, 4);
+									this.apdat_.DrawNumImage(g, 78, (long)sallay, x + cellW - 2 - 2, y + 4, 0, 4);
 								}
 								else if (main.AppData.IsLanguageOther())
 								{
-									this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2, i + 4, -1, 0, 4);
+									this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2, y + 4, -1, 0, 4);
 								}
 								else
 								{
@@ -674,15 +674,15 @@ namespace game
 									// four or more digits.
 									if (dollar)
 									{
-										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 + 2, i + 4, 0, 0, 4);
+										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 + 2, y + 4, 0, 0, 4);
 									}
 									else if (sallay >= 1000)
 									{
-										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 - 8 + 5, i + 4, -1, 0, 4);
+										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 - 8 + 5, y + 4, -1, 0, 4);
 									}
 									else
 									{
-										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 - 8 + 3, i + 4, -1, 0, 4);
+										this.apdat_.DrawMoney2(g, 78, sallay, x + cellW - 2 - 2 - 8 + 3, y + 4, -1, 0, 4);
 									}
 								}
 							}
@@ -699,11 +699,11 @@ namespace game
 									// The touch id ORs a phase-dependent base with l*10+j. The
 									// cell code must stay within the low bits left clear by the
 									// base.
-									surface.GameView.AddTouch(g, 23, x, i, cellW, cellH, touchBase | l * 10 + j, bririlin.unity.surface.TouchOption.Create(16).Margin(5, 5, 5, 5));
+									surface.GameView.AddTouch(g, 23, x, y, cellW, cellH, touchBase | l * 10 + j, bririlin.unity.surface.TouchOption.Create(16).Margin(5, 5, 5, 5));
 								}
 								else
 								{
-									surface.GameView.AddTouch(g, 23, x, i, cellW, cellH, touchBase | l * 10 + j);
+									surface.GameView.AddTouch(g, 23, x, y, cellW, cellH, touchBase | l * 10 + j);
 								}
 							}
 						}
@@ -711,15 +711,15 @@ namespace game
 						// destination is being picked.
 						if (this.phase_ == 7 && l == this.et_cur[5] / 10 && j == this.et_cur[5] % 10)
 						{
-							this.Draw_colorRect(g, x, i, this.phaseCnt_, cellW - 1, cellH - 1);
+							this.Draw_colorRect(g, x, y, this.phaseCnt_, cellW - 1, cellH - 1);
 						}
 						if (this.phase_ == 6 && l == this.et_cur[5] / 10 && j == this.et_cur[5] % 10)
 						{
-							this.apdat_.resCom2_.seb[60].Draw(g, x - 3, i + 9, this.apdat_.resCom2_.img, -1);
+							this.apdat_.resCom2_.seb[60].Draw(g, x - 3, y + 9, this.apdat_.resCom2_.img, -1);
 						}
 						else if (this.phase_ == 7 && l == this.et_cur[6] / 10 && j == this.et_cur[6] % 10)
 						{
-							this.apdat_.resCom2_.seb[60].Draw(g, x - 3, i + 9, this.apdat_.resCom2_.img, -1);
+							this.apdat_.resCom2_.seb[60].Draw(g, x - 3, y + 9, this.apdat_.resCom2_.img, -1);
 						}
 					}
 				}
