@@ -3490,7 +3490,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(26));
+						return this.Push(new SubForm(SubForm.TYPE_TEAMEDIT));
 					}
 				}
 				else if (this.select_ == 3)
@@ -3517,35 +3517,35 @@ namespace form
 						// The debug screen is popped before pushing, so this window opens over the
 						// screen beneath it.
 						this.formMan_.Pop();
-						return this.Push(new SubForm(37));
+						return this.Push(new SubForm(SubForm.TYPE_MATCHEND));
 					}
 				}
 				else if (this.select_ == 7)
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(39));
+						return this.Push(new SubForm(SubForm.TYPE_FAN_FANACT));
 					}
 				}
 				else if (this.select_ == 8)
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(50));
+						return this.Push(new SubForm(SubForm.TYPE_SUPERVISOR_DATA));
 					}
 				}
 				else if (this.select_ == 9)
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(53));
+						return this.Push(new SubForm(SubForm.TYPE_TRADELIST));
 					}
 				}
 				else if (this.select_ == 10)
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(29));
+						return this.Push(new SubForm(SubForm.TYPE_MEMBERINFO2));
 					}
 				}
 				else if (this.select_ == DebugForm.PARAM_TEAMPLAYER)
@@ -3635,7 +3635,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(38));
+						return this.Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
 					}
 				}
 
@@ -3657,7 +3657,7 @@ namespace form
 						// The scene-change form is given the chosen scene through value1_ after
 						// this form is removed.
 						this.formMan_.Pop();
-						SubForm sf = new SubForm(69);
+						SubForm sf = new SubForm(SubForm.TYPE_FADE_OUT);
 						sf.value1_ = this.ch_sChangeId;
 						return this.Push(sf);
 					}
@@ -3685,7 +3685,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(71));
+						return this.Push(new SubForm(SubForm.TYPE_NEWGAME));
 					}
 				}
 
@@ -3693,7 +3693,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(52));
+						return this.Push(new SubForm(SubForm.TYPE_SUPERVISOR_YEAREND));
 					}
 				}
 
@@ -3701,7 +3701,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(72));
+						return this.Push(new SubForm(SubForm.TYPE_HUMANR_PLAYER));
 					}
 				}
 
@@ -3721,7 +3721,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						SubForm sf = new SubForm(64);
+						SubForm sf = new SubForm(SubForm.TYPE_TENANT_LVUP);
 						sf.tenantDataId_ = 5;
 						return this.Push(sf);
 					}
@@ -3731,7 +3731,7 @@ namespace form
 				{
 					if (this.canvas_.CheckKeyPulse(1048576))
 					{
-						return this.Push(new SubForm(74));
+						return this.Push(new SubForm(SubForm.TYPE_INCOME));
 					}
 				}
 

@@ -198,7 +198,7 @@ namespace form {
         public override bool Init() {
             base.Init();
             udat_ = UserData.GetInstance();
-            menu_ = new SubForm(4, 1, 24);
+            menu_ = new SubForm(SubForm.TYPE_MAIN_MENU_SOCCER, 1, 24);
             script_ = new Vector();
             if (DEBUG_START_P1_TEAMID != -1 || DEBUG_START_P2_TEAMID != -1) {
                 int[] league_setuarr = udat_.GetNextBattleLeagueIndex(udat_.league_setu_);
@@ -775,17 +775,17 @@ namespace form {
                 ChangeState(STATE_MATCHEND2);
                 if (pt_job_join == 0) {
                     if (LeagueData.IsVictoryLeague()) {
-                        Push(new SubForm(75));
-                        Push(new SubForm(38));
+                        Push(new SubForm(SubForm.TYPE_FADE_OUT2));
+                        Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
                     }
                 } else if (pt_job_join == 1) {
                     QuestMatchData qmDat = apdat_.qmData_[udat_.selectQmId_];
                     if (bririlin.unity.util.BitUtil.Check(qmDat.flag_, 2) && QuestMatchData.IsVictoryQuestMatch()) {
-                        Push(new SubForm(75));
-                        Push(new SubForm(38));
+                        Push(new SubForm(SubForm.TYPE_FADE_OUT2));
+                        Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
                     }
                 }
-                Push(new SubForm(37));
+                Push(new SubForm(SubForm.TYPE_MATCHEND));
             } else if (state_ == STATE_MATCHEND2) {
                 ChangeState(STATE_BONUS_FAN);
             } else if (state_ == STATE_MATCHFINISH) {
@@ -943,7 +943,7 @@ namespace form {
                 apdat_.resCom2_.seb[60].Frame();
                 if (canvas_.CheckKeyPulse(1048576) && select_ == 0) {
                     ChangeState(STATE_MATCHFINISH);
-                    Push(new SubForm(33, 1));
+                    Push(new SubForm(SubForm.TYPE_LEAGUEINFO, 1));
                 }
             } else if (state_ == STATE_BONUS_NP_LV) {
                 apdat_.resCom2_.seb[60].Frame();

@@ -29,7 +29,7 @@ namespace form
             // Player profile screen: name, position, portrait, condition gauge, category, salary,
             // popularity, level and experience, position ranks, the five physical parameters and
             // matches played.
-            if (type_ == 30) {
+            if (type_ == TYPE_MEMBERINFO_MINI) {
                 // ウィンドウ
                 apdat_.DrawWindow(
                     g, 228, 176, 0,
@@ -1228,7 +1228,7 @@ namespace form
             #region  リーグ戦参戦の確認
             // Join confirmation: yes/no prompt for leagueData_, which must be set before this type
             // is drawn.
-            if (type_ == 35)
+            if (type_ == TYPE_LEAGUESELECT3)
             {
 
                 // ウィンドウ

@@ -427,8 +427,8 @@ public partial class SubForm : MyFormBase {
 				apdat_.DrawVerticalScroll2(g, 228, 66, 3, 147, scrollValue_, 2 - 1, 1);
 			}
 
-			else if (type_ == 60 || type_ == TYPE_TENANT_VAC){
-				if (type_ == 60) apdat_.DrawWindow(g , 228 , DEF_WSIZE_H1 , 0 , "施設の強化");
+			else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC){
+				if (type_ == TYPE_TENANT_STRENGTH) apdat_.DrawWindow(g , 228 , DEF_WSIZE_H1 , 0 , "施設の強化");
 				else apdat_.DrawWindow(g , 228 , DEF_WSIZE_H1 , 0 , "施設の建設");
 
 				vy = 50;
@@ -437,7 +437,7 @@ public partial class SubForm : MyFormBase {
 				g.SetColor(MyFormBase.SC_WINDOW_BLUE);
 				g.SetColor(MyFormBase.SC_WINDOW_BLUE);
 				g.DrawString("建設できる建物", 21, vy);
-				if (type_ == 60)
+				if (type_ == TYPE_TENANT_STRENGTH)
 					g.DrawString("強化費用", 220, vy, 4);
 				else g.DrawString("建設費用", 220, vy, 4);
 				ResetFontSize(g);
@@ -463,7 +463,7 @@ public partial class SubForm : MyFormBase {
 						Draw_newMark(g, iw0 - 7, vy2 + 2, frame_);
 					g.SetColor(MyFormBase.SC_WINDOW_BLACK);
 					g.DrawString(tena.name_, iw0 + 18, vy2 + 2);
-					if (type_ == 60){
+					if (type_ == TYPE_TENANT_STRENGTH){
 							
 						if (tena.state_ == 2){
 							g.SetColor(MyFormBase.SC_WINDOW_BLACK);
@@ -594,7 +594,7 @@ public partial class SubForm : MyFormBase {
 				}
 			}
 
-			else if (type_ == TYPE_TENANT_VAC2 || type_ == 63){
+			else if (type_ == TYPE_TENANT_VAC2 || type_ == TYPE_TENANT_STRENGTH2){
 				apdat_.DrawWindow(g, 228, 176, 0, "確認");
 				apdat_.DrawBox(g, 12, 69, 230, 188);
 				data.TenantData tena = apdat_.tenantData_[tenantDataId_];

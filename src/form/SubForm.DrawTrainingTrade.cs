@@ -724,10 +724,10 @@ namespace form
 							{
 								// Type 50 shows the current supervisor; TYPE_SUPERVISOR_CHANGE
 								// shows a selectable candidate from ary1 picked by select_.
-								if ((this.type_ == 50) 
+								if ((this.type_ == TYPE_SUPERVISOR_DATA) 
 										|| (this.type_ == FormConst.TYPE_SUPERVISOR_CHANGE))
 								{
-									if (this.type_ == 50)
+									if (this.type_ == TYPE_SUPERVISOR_DATA)
 									{
 										this.apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, "監督");
 									}
@@ -749,7 +749,7 @@ namespace form
 
 									this.apdat_.DrawBox(g, 18, 44, 223, 203);
 									data.SupervisorData _d1 = null;
-									if (this.type_ == 50)
+									if (this.type_ == TYPE_SUPERVISOR_DATA)
 									{
 										_d1 = this.apdat_.svisorData_[udat_.selectSupervisorId_];
 									}
@@ -865,7 +865,7 @@ namespace form
 									_py = 176 + 11;
 									this.apdat_.DrawBox(g, _px, _py - 11, _px + 193, _py - 11 + 22);
 									//メッセージウィンドウ
-									if (this.type_ == 50)
+									if (this.type_ == TYPE_SUPERVISOR_DATA)
 									{
 										g.SetColor(FormConst.SC_WINDOW_BLUE);
 										SetFontSize(g, 10);
@@ -918,7 +918,7 @@ namespace form
 									}
 
 									//月給
-									if (this.type_ == 50)
+									if (this.type_ == TYPE_SUPERVISOR_DATA)
 									{
 										SetFontSize(g, 10);
 										g.SetColor(FormConst.SC_WINDOW_BLUE);

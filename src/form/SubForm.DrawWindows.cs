@@ -43,7 +43,7 @@ namespace form {
                     }
                 }
             }
-            if (type_ == 1 || type_ == 16 || type_ == 21) {
+            if (type_ == TYPE_DIALOG || type_ == TYPE_SAVE || type_ == TYPE_NO_MYMENU) {
                 err_line = 205;
                 apdat_.DrawWindow(g, DEF_WSIZE_W7, 110, 0, "メッセージ");
                 apdat_.DrawBox(g, 26, 90, 213, 148);
@@ -54,7 +54,7 @@ namespace form {
                 // The && binds tighter than ||, so every type except 16 enters this block without
                 // a null check on selectButtons_ or font. Type 16 enters only once saveState_ is
                 // 2.
-                if (type_ != 16 || saveState_ == 2 && selectButtons_ != null && font != null) {
+                if (type_ != TYPE_SAVE || saveState_ == 2 && selectButtons_ != null && font != null) {
                     float maxW = 0f;
                     err_line = 2061;
                     int idx;
@@ -94,41 +94,41 @@ namespace form {
                     }
                 }
                 err_line = 207;
-            } else if (type_ == 3) {
+            } else if (type_ == TYPE_MAIN_MENU) {
                 DrawMenu_btmInfo(g);
                 DrawMenu(g, 0);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 4) {
+            } else if (type_ == TYPE_MAIN_MENU_SOCCER) {
                 DrawMenu(g, 0);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 8) {
+            } else if (type_ == TYPE_SETTING_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 5) {
+            } else if (type_ == TYPE_GAME_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 7) {
+            } else if (type_ == TYPE_CLUB_MANAGE) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 6) {
+            } else if (type_ == TYPE_TEAM_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 9) {
+            } else if (type_ == TYPE_ACTION_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 10) {
+            } else if (type_ == TYPE_LIST_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 11) {
+            } else if (type_ == TYPE_INFO_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 12) {
+            } else if (type_ == TYPE_SYSTEM_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 22) {
+            } else if (type_ == TYPE_SAVE_MENU) {
                 DrawMenu(g, 1);
                 GameView.AddTouch(4, 22, TouchOption.Create(2));
-            } else if (type_ == 0) {
+            } else if (type_ == TYPE_TALK) {
                 apdat_.DrawWindow(g, 202, 122, 0, "会話ウィンドウ");
                 apdat_.DrawBox(g, 27, 82, 214, 159);
                 g.SetColor(SC_WINDOW_BLACK);
@@ -178,7 +178,7 @@ namespace form {
                     }
                 }
                 GameView.AddTouch(2);
-            } else if (type_ == 13) {
+            } else if (type_ == TYPE_EVENT) {
                 int eve = eventIds_[page_];
                 apdat_.DrawWindow(g, 222, 170, 0, "イベント");
                 apdat_.DrawBox(g, 15, 139, 224, 202);
@@ -262,7 +262,7 @@ namespace form {
                 g.PopClip();
 
                 GameView.AddTouch(2);
-            } else if (type_ == 14) {
+            } else if (type_ == TYPE_CONFIG) {
                 // 各種設定
                 bool jpLayout = Jp();
                 // Language codes other than ja-JP or en-US that do not start with "*" fall back to
@@ -276,7 +276,7 @@ namespace form {
                 } else if (En()) {
                     DrawConfig_en(g);
                 }
-            } else if (type_ == 15) {
+            } else if (type_ == TYPE_MANUAL) {
                 // Non-Japanese text needs a wider manual window. The arrows and the box move out
                 // by half the extra width on each side, so the window stays centred.
                 int spe_x = 0;
@@ -370,7 +370,7 @@ namespace form {
                     textLay_.Draw(g, 48 - spe_x / 2, 80);
                 }
                 GameView.AddTouch(2, TouchOption.Create(2));
-            } else if (type_ == 17) {
+            } else if (type_ == TYPE_NEWS) {
                 if (Jp()) {
                     apdat_.DrawWindow(g, 194, 186, 0, "開幕ｷｯｸｵﾌ通信 " + (page_ + 1) + "/" + pagesNum_ + "");
                 } else if (En()) {
@@ -393,12 +393,12 @@ namespace form {
                 // pixels per page.
                 textLay_.Draw(g, 41, 106, page_ * 18 * 6);
                 GameView.AddTouch(2, TouchOption.Create(2));
-            } else if (type_ == 2 || type_ == 18 || type_ == 20) {
+            } else if (type_ == TYPE_DIALOG_CHARA || type_ == TYPE_WAIT || type_ == TYPE_ENDING) {
                 // 描画なし
-            } else if (type_ == 19) {
+            } else if (type_ == TYPE_CLEARPOINT) {
                 Draw_clearPoint(g);
                 GameView.AddTouch(2, TouchOption.Create(2));
-            } else if (type_ == 23) {
+            } else if (type_ == TYPE_DIALOG_SYSTEM) {
                 // The window width opens from 6 to 232 over frames 1 to 3. The height follows the
                 // text plus a 15-pixel margin but never goes below 59. The
                 // window is centred on (120, 120).
@@ -431,7 +431,7 @@ namespace form {
                         apdat_.DrawSeb(g, 223, 120 + winH / 2 - 8, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[72], 0);
                     }
                 }
-            } else if (type_ == 24) {
+            } else if (type_ == TYPE_FADEIN) {
                 // Type 24 fades to white and type 25 fades from white over FADE_TIME_V frames. The
                 // render mode is always reset to normal after the fill, so later drawing is not
                 // blended.
@@ -442,7 +442,7 @@ namespace form {
                     g.FillRect(0, SoccerForm.VIEW_Y, 240, SoccerForm.VIEW_H);
                     g.SetRenderMode(0, 255, 0);
                 }
-            } else if (type_ == 25) {
+            } else if (type_ == TYPE_FADEOUT) {
                 int alpha = GameUtil.RateConvert(frame_, 0, FADE_TIME_V, 255, 0, true);
                 if (alpha > 0) {
                     g.SetRenderMode(2, alpha, 255);
@@ -450,12 +450,12 @@ namespace form {
                     g.FillRect(0, SoccerForm.VIEW_Y, 240, SoccerForm.VIEW_H);
                     g.SetRenderMode(0, 255, 0);
                 }
-            } else if (type_ == 26) {
+            } else if (type_ == TYPE_TEAMEDIT) {
                 if (apdat_.IsTopForm(this)) {
                     udat_.Draw_edit(g, false);
                     udat_.Draw_edit2(g, false);
                 }
-            } else if (type_ == 27 || type_ == 28 || type_ == TYPE_FAN_TRAINING_P || type_ == TYPE_MEMBERINFO_DISMISSAL) {
+            } else if (type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH || type_ == TYPE_FAN_TRAINING_P || type_ == TYPE_MEMBERINFO_DISMISSAL) {
                 // ウィンドウフレーム サイズ230x200
                 if (type_ == TYPE_FAN_TRAINING_P) {
                     apdat_.DrawWindow(g, 230, 200, 0, "選手選択");
@@ -693,7 +693,7 @@ namespace form {
                     }
                     #endregion
                 }
-            } else if (type_ != 29) {
+            } else if (type_ != TYPE_MEMBERINFO2) {
                 _draw2(g);
             }
         }

@@ -65,7 +65,7 @@ namespace form
             int i = softLabels_[type_][0];
             int j = softLabels_[type_][1];
             SetSoftLabel(AppData.softLabels_[i], AppData.softLabels_[j], null, null);
-            if (type_ == 3) {
+            if (type_ == TYPE_MAIN_MENU) {
                 // Clears menus_ before adding entries, so a repeated Init does not add the same
                 // menu twice.
                 menus_ = null;
@@ -75,14 +75,14 @@ namespace form
                 AddMenu(3, 1);
                 AddMenu(4, 1);
                 AddMenu(5, 1);
-            }  else if (type_ == 4) {
+            }  else if (type_ == TYPE_MAIN_MENU_SOCCER) {
                 menus_ = null;
                 AddMenu(21, 1);
                 AddMenu(22, 1);
                 if (Config.DEBUG_CMD) {
                     AddMenu(25, 1);
                 }
-            }  else if (type_ == 5) {
+            }  else if (type_ == TYPE_GAME_MENU) {
                 // The last menu is left out when the match join type is 2.
                 int joinType = udat_.GetMatchInfoJoin();
                 if (udat_.ChEventFlg(1)) {
@@ -95,10 +95,10 @@ namespace form
                     AddMenu(9, 1);
                 }
             } else
-            if (type_ == 6)
+            if (type_ == TYPE_TEAM_MENU)
             {
             } else
-            if (type_ == 7)
+            if (type_ == TYPE_CLUB_MANAGE)
             {
                 if (udat_.ChEventFlg(16))
                 {
@@ -117,14 +117,14 @@ namespace form
                     AddMenu(16, 1);
                 }
             } else
-            if (type_ == 11)
+            if (type_ == TYPE_INFO_MENU)
             {
                 AddMenu(17, 1);
                 AddMenu(13, 1);
                 AddMenu(18, 1);
                 AddMenu(19, 1);
             } else
-            if (type_ == 12)
+            if (type_ == TYPE_SYSTEM_MENU)
             {
                 AddMenu(20, 1);
                 AddMenu(21, 1);
@@ -133,7 +133,7 @@ namespace form
                 AddMenu(29, 1);
                 AddMenu(24, 1);
             } else
-            if (type_ == 15)
+            if (type_ == TYPE_MANUAL)
             {
                 textLay_ = new TextLayout(false, true);
                 if (MyFormBase.Jp())
@@ -152,39 +152,39 @@ namespace form
                 textLay_.SetText(apdat_.manualTexts_[page_]);
                 textLay_.Flush();
             } else
-            if (type_ == 16)
+            if (type_ == TYPE_SAVE)
             {
                 InitDialog("ゲームセーブ中", string.Empty);
             } else
-            if (type_ == 17)
+            if (type_ == TYPE_NEWS)
             {
             } else
-            if (type_ == 19)
+            if (type_ == TYPE_CLEARPOINT)
             {
                 apdat_.PlayBgm(4);
                 clearPoint_highScore = apdat_.GetHighScore();
                 udat_.SetClearPoint();
             } else
-            if (type_ == 13)
+            if (type_ == TYPE_EVENT)
             {
             } else
-            if (type_ == 14)
+            if (type_ == TYPE_CONFIG)
             {
                 value1_ = apdat_.save_.ints[12];
             } else
-            if (type_ == 22)
+            if (type_ == TYPE_SAVE_MENU)
             {
                 AddMenu(26, 1);
                 AddMenu(27, 1);
                 AddMenu(28, 1);
             }
-            else if (type_ == 23)
+            else if (type_ == TYPE_DIALOG_SYSTEM)
             {
             }
-            else if (type_ == 24 || type_ == 25)
+            else if (type_ == TYPE_FADEIN || type_ == TYPE_FADEOUT)
             {
             }
-            else if (type_ == 26)
+            else if (type_ == TYPE_TEAMEDIT)
             {
                 // Rebuilds the editable formation list from scratch, keeping only formations whose
                 // state is 1.
@@ -210,7 +210,7 @@ namespace form
                 }
                 udat_.SetEditForPos(false);
             }
-            else if (type_ == 27 || type_ == 28 || type_ == 29 || type_ == TYPE_MEMBERINFO_DISMISSAL)
+            else if (type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH || type_ == TYPE_MEMBERINFO2 || type_ == TYPE_MEMBERINFO_DISMISSAL)
             {
                 // Copies the member list, so later removals change ary1 and never the roster
                 // itself.
@@ -220,7 +220,7 @@ namespace form
                     PlayerData member = (PlayerData) udat_.memberPDataist_.ElementAt(n);
                     ary1.AddElement(member);
                 }
-                if (type_ == 28)
+                if (type_ == TYPE_MEMBERINFO_BENCH)
                 {
                     if (playerData_ == null)
                     {
@@ -247,7 +247,7 @@ namespace form
                     }
                 }
             } 
-            else if (type_ == 30)
+            else if (type_ == TYPE_MEMBERINFO_MINI)
             { 
             }
             else if (type_ == TYPE_MEMBERINFO_EXPLAIN_P)
@@ -335,7 +335,7 @@ namespace form
                 textLay_ = new TextLayout(false, true);
                 firstLeague.SetLeagueInfoExplain(textLay_);
             }
-            else if (type_ == 35)
+            else if (type_ == TYPE_LEAGUESELECT3)
             {
             }
             else if (type_ == TYPE_MATCHNEXT)
@@ -590,7 +590,7 @@ namespace form
                 udat_.SetNegotiateResult(sponsor.feelPt_, sponsor.difficult_);
                 apdat_.PlayBgm(4);
             }
-            else if (type_ == 60 || type_ == TYPE_TENANT_VAC)
+            else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC)
             {
                 ary1 = new Vector();
                 for (int n = 0; n < apdat_.tenantData_.Length; n++)
@@ -630,7 +630,7 @@ namespace form
             else if (type_ == TYPE_TENANT_VAC2)
             {
             }
-            else if (type_ == 63)
+            else if (type_ == TYPE_TENANT_STRENGTH2)
             {
             }
             else if (type_ == TYPE_TENANT_LVUP)

@@ -196,7 +196,7 @@ namespace form
 				int y2 = y + 7 + MENUITEM_H * i;
 				int x3 = x2;
 				int y3 = y2;
-				if (type_ == 3)
+				if (type_ == TYPE_MAIN_MENU)
 				{
 					// Maps a menu id to an icon cell. Ids 2 and 3 are swapped on purpose, and ids
 					// outside 0..5 fall back to cell 0.
@@ -233,7 +233,7 @@ namespace form
 					// the key value leaves free.
 					GameView.AddTouch(g, 8, x, y + MENUITEM_H * i, width, MENUITEM_H, bririlin.unity.ui.ActivityVRI.Prs_Up | i);
 				}
-				else if (type_ == 4)
+				else if (type_ == TYPE_MAIN_MENU_SOCCER)
 				{
 					int seq2 = 0;
 					int menu_id2 = menu[0];
@@ -272,7 +272,7 @@ namespace form
 				{
 					continue;
 				}
-				if (type_ == 3)
+				if (type_ == TYPE_MAIN_MENU)
 				{
 					int id = menu[0];
 					if (id == 0)
@@ -306,7 +306,7 @@ namespace form
 						}
 					}
 				}
-				else if (type_ == 5)
+				else if (type_ == TYPE_GAME_MENU)
 				{
 					int x_ofs = - 12;
 					
@@ -326,7 +326,7 @@ namespace form
 						}
 					}
 				}
-				else if (type_ == 7)
+				else if (type_ == TYPE_CLUB_MANAGE)
 				{
 					int x_ofs2 = - 12;
 					
@@ -540,7 +540,7 @@ namespace form
 			}
 			// For the menu types listed, Right also confirms and Left (below) also backs out, just
 			// like OK and the back soft key.
-			if (canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_OK) || (type_ == 3 || type_ == 4 || type_ == 5 || type_ == 6 || type_ == 7 || type_ == 12 || type_ == 11 || type_ == 9 || type_ == 10 || type_ == 8) && canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_Right))
+			if (canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_OK) || (type_ == TYPE_MAIN_MENU || type_ == TYPE_MAIN_MENU_SOCCER || type_ == TYPE_GAME_MENU || type_ == TYPE_TEAM_MENU || type_ == TYPE_CLUB_MANAGE || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU || type_ == TYPE_ACTION_MENU || type_ == TYPE_LIST_MENU || type_ == TYPE_SETTING_MENU) && canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_Right))
 			{
 				// The animation is forced to finish so the last drawn frame shows the full menu
 				// before the choice returns.
@@ -548,7 +548,7 @@ namespace form
 				formMan_.DrawAllForms();
 				return menus_[select_];
 			}
-			if (apdat_.IsPushSoftLabel(2) || (type_ == 3 || type_ == 4 || type_ == 5 || type_ == 6 || type_ == 7 || type_ == 12 || type_ == 11 || type_ == 9 || type_ == 10 || type_ == 8) && canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_Left))
+			if (apdat_.IsPushSoftLabel(2) || (type_ == TYPE_MAIN_MENU || type_ == TYPE_MAIN_MENU_SOCCER || type_ == TYPE_GAME_MENU || type_ == TYPE_TEAM_MENU || type_ == TYPE_CLUB_MANAGE || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU || type_ == TYPE_ACTION_MENU || type_ == TYPE_LIST_MENU || type_ == TYPE_SETTING_MENU) && canvas_.CheckKeyPulse(bririlin.unity.ui.ActivityVRI.Prs_Left))
 			{
 				result_ = backResult;
 				formMan_.Pop();
@@ -591,12 +591,12 @@ namespace form
 		
 		public  bool IsMenu()
 		{
-			return type_ == 3 || type_ == 4 || type_ == 5 || type_ == 6 || type_ == 7 || type_ == 12 || type_ == 22 || type_ == 11 || type_ == 8 || type_ == 9 || type_ == 10;
+			return type_ == TYPE_MAIN_MENU || type_ == TYPE_MAIN_MENU_SOCCER || type_ == TYPE_GAME_MENU || type_ == TYPE_TEAM_MENU || type_ == TYPE_CLUB_MANAGE || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_SAVE_MENU || type_ == TYPE_INFO_MENU || type_ == TYPE_SETTING_MENU || type_ == TYPE_ACTION_MENU || type_ == TYPE_LIST_MENU;
 		}
 		
 		public  bool IsDrawWindow()
 		{
-			return type_ == 26 || type_ == TYPE_FADE_OUT;
+			return type_ == TYPE_TEAMEDIT || type_ == TYPE_FADE_OUT;
 		}
 		public static int GetBoxHeaderY(int boxTop)
 		{

@@ -60,7 +60,7 @@ namespace form
             apdat_.resCom2_.seb[62].Frame();
 
             // メニュー用の共通処理
-            if(type_ == 1 || type_ == 21 || type_ == 2) {
+            if(type_ == TYPE_DIALOG || type_ == TYPE_NO_MYMENU || type_ == TYPE_DIALOG_CHARA) {
 
                 // DOWN
                 if(canvas_.CheckKeyRepeat(Canvas.KY_DOWN)) {
@@ -80,7 +80,7 @@ namespace form
                     result_ = select_;
                     fm.Pop();
                     // 大会終了画面の時に「攻略サイト更新確認」だったら、サイトを開く
-                    if(type_ == 21 && result_ == 0) {
+                    if(type_ == TYPE_NO_MYMENU && result_ == 0) {
 						// The site opens only for type 21 when the first entry is chosen.
 						Canvas.OpenBrowser(AppData.SITE_URL);
                     }
@@ -91,7 +91,7 @@ namespace form
                 
             }
             // 試合画面のメニュー
-            else if(type_ == 3) {
+            else if(type_ == TYPE_MAIN_MENU) {
 
                 if(Config.TRIAL_VERSION 
                    && GetLeftSoftLabel() == AppData.softLabels_[3]) {
@@ -136,7 +136,7 @@ namespace form
                             apdat_.ExecEvent(152);
                         }
                         else {
-                            return Push(new SubForm(5, x_ + cx, y_ + cy*select_));
+                            return Push(new SubForm(TYPE_GAME_MENU, x_ + cx, y_ + cy*select_));
                         }
                     }
                     else if(selId == 1) {
@@ -155,17 +155,17 @@ namespace form
                             apdat_.ExecEvent(175);
                         }
                         else
-                            return Push(new SubForm(7, x_ + cx, y_ + cy*select_));
+                            return Push(new SubForm(TYPE_CLUB_MANAGE, x_ + cx, y_ + cy*select_));
                     }
                     // 自チームメンバー編集
                     else if(selId == 3) {
-                        Push(new SubForm(26));
+                        Push(new SubForm(TYPE_TEAMEDIT));
                     }
                     else if(selId == 4) {
-                        return Push(new SubForm(11, x_ + cx, y_ + cy*select_));
+                        return Push(new SubForm(TYPE_INFO_MENU, x_ + cx, y_ + cy*select_));
                     }
                     else if(selId == 5) {
-                        return Push(new SubForm(12, x_ + cx, y_ + cy*select_));
+                        return Push(new SubForm(TYPE_SYSTEM_MENU, x_ + cx, y_ + cy*select_));
                     }
                     // Any choice that has not already returned closes all menu forms, including
                     // any form just pushed above.
@@ -173,7 +173,7 @@ namespace form
                 }
                 else if(apdat_.IsPushSoftLabel(3)) {
                     fm.Pop();
-                    return Push(new SubForm(16));
+                    return Push(new SubForm(TYPE_SAVE));
                 }
                 else if(apdat_.IsPushSoftLabel(5)) {
 					Canvas.OpenBrowser(GameDefines.URL_SITE);
@@ -181,7 +181,7 @@ namespace form
                 
             }
             // シーズンオフ画面のメニュー
-            else if(type_ == 4) {
+            else if(type_ == TYPE_MAIN_MENU_SOCCER) {
                 // frame2_ advances a second time here, so it moves by two per frame on this
                 // screen.
                 frame2_ = (frame2_ + 1) % System.Int32.MaxValue;
@@ -208,11 +208,11 @@ namespace form
                     
                     // オプション設定
                     if(selId == 21) {
-                        Push(new SubForm(14));
+                        Push(new SubForm(TYPE_CONFIG));
                     }
                     // ゲームマニュアル
                     else if(selId == 22) {
-                        Push(new SubForm(15));
+                        Push(new SubForm(TYPE_MANUAL));
                     }
                     else if(selId == 25) {
                         // This choice jumps the match clock straight to half time and raises the
@@ -226,7 +226,7 @@ namespace form
                 }
                 
             }
-            else if(type_ == 8) {
+            else if(type_ == TYPE_SETTING_MENU) {
 
                 // ダイアログの結果の処理
                 if(dialog_ != null) {
@@ -247,7 +247,7 @@ namespace form
                 }
             }
             // 大会メニュー
-            else if(type_ == 5) {
+            else if(type_ == TYPE_GAME_MENU) {
 
                 // ダイアログの結果の処理
                 if(dialog_ != null) {
@@ -289,19 +289,19 @@ namespace form
                     return apdat_.RemoveAllMenuForms();
                 }
             }
-            else if(type_ == 6) {
+            else if(type_ == TYPE_TEAM_MENU) {
                 int[] result = FrameMenu();
                 if(result != null) {
                     int selId  = result[0];
                     int selIdx = result[1];
 
                     if(selId == 11) {
-                        Push(new SubForm(26));
+                        Push(new SubForm(TYPE_TEAMEDIT));
                     }
                     return apdat_.RemoveAllMenuForms();
                 }
             }
-            else if(type_ == 7) {
+            else if(type_ == TYPE_CLUB_MANAGE) {
                 int[] result = FrameMenu();
                 if(result != null) {
                     int selId  = result[0];
@@ -341,7 +341,7 @@ namespace form
                     else if(selId == 15) {
                         if(!apdat_.CheckAlreadyEvent(164))
                             apdat_.ExecEvent(164);
-                        Push(new SubForm(60));
+                        Push(new SubForm(TYPE_TENANT_STRENGTH));
                     }
                     // スポンサー
                     else if(selId == 16) {
@@ -352,7 +352,7 @@ namespace form
                     return apdat_.RemoveAllMenuForms();
                 }
             }
-            else if(type_ == 11) {
+            else if(type_ == TYPE_INFO_MENU) {
                 int[] result = FrameMenu();
                 if(result != null) {
                     int selId  = result[0];
@@ -362,7 +362,7 @@ namespace form
                         Push(new SubForm(TYPE_TEAM_INFO));
                     }
                     else if(selId == 13) {
-                        Push(new SubForm(50));
+                        Push(new SubForm(TYPE_SUPERVISOR_DATA));
                     }
                     else if(selId == 18) {
                         Push(new SubForm(TYPE_FANBONUS_HISTORY));
@@ -374,7 +374,7 @@ namespace form
                 }
             }
             // 
-            else if(type_ == 12) {
+            else if(type_ == TYPE_SYSTEM_MENU) {
 
                 // ダイアログの結果の処理
                 if(dialog_ != null) {
@@ -398,15 +398,15 @@ namespace form
                     
                     // [セーブ]
                     if(selId == 20) {
-                        Push(new SubForm(16)); 
+                        Push(new SubForm(TYPE_SAVE)); 
                     }
                     // [オプション設定]
                     else if(selId == 21) {
-                        Push(new SubForm(14));
+                        Push(new SubForm(TYPE_CONFIG));
                     }
                     // [ゲームマニュアル]
                     else if(selId == 22) {
-                        Push(new SubForm(15));
+                        Push(new SubForm(TYPE_MANUAL));
                     }
                     // [ハイスコア]
                     else if(selId == 23) {
@@ -441,7 +441,7 @@ namespace form
                 }
             }
             // 
-            else if(type_ == 22) {
+            else if(type_ == TYPE_SAVE_MENU) {
                 // ダイアログの結果の処理
                 if(dialog_ != null) {
                     // 「はい」なら決定
@@ -481,7 +481,7 @@ namespace form
                 
             } 
             // タイトル画面
-            else if(type_ == 0) {
+            else if(type_ == TYPE_TALK) {
                 formMan_.DrawAllForms();
                 
                 textLay_.Frame();
@@ -523,7 +523,7 @@ namespace form
                 }
             }
             // イベント画面
-            else if(type_ == 13) {
+            else if(type_ == TYPE_EVENT) {
                 int ei = eventIds_[page_];
                 
                 // Jingles play only on the first frame so they are not retriggered.
@@ -550,7 +550,7 @@ namespace form
                 }
             }
             // オプション設定画面
-            else if(type_ == 14) {
+            else if(type_ == TYPE_CONFIG) {
                 // frame_ cycles from 0 to 19 on this screen.
                 frame_ = (frame_ + 1) % 20;
 
@@ -706,7 +706,7 @@ namespace form
                 }
             }
             // ゲームマニュアル
-            else if(type_ == 15) {
+            else if(type_ == TYPE_MANUAL) {
                 frame_ = (frame_ + 1) % System.Int32.MaxValue;
                 
                 int oldPage = page_;
@@ -744,7 +744,7 @@ namespace form
                 }
             }
             // ゲームセーブ
-            else if(type_ == 16) {
+            else if(type_ == TYPE_SAVE) {
                 
                 // 状態１
                 // すぐにマスクが画面に表示されるように更新の前に
@@ -791,7 +791,7 @@ namespace form
                 
             }
             // 操作説明
-            else if(type_ == 17) {
+            else if(type_ == TYPE_NEWS) {
                 frame_ = (frame_ + 1) % 20;
                 if(canvas_.CheckKeyRepeat(Canvas.KY_UP)) {
                     // Page keys wrap. Confirm moves forward and closes after the last page.
@@ -810,17 +810,17 @@ namespace form
                 }
             }
             // システム処理
-            else if(type_ == 18) {
+            else if(type_ == TYPE_WAIT) {
                 // value1_ counts down frames. The form closes when it reaches zero or below.
                 value1_--;
                 if(value1_ <= 0) return fm.Pop();
             }
             // クリアポイント
-            else if(type_ == 19) {
+            else if(type_ == TYPE_CLEARPOINT) {
                 Update_clearPoint();
             }
             // 風景
-            else if(type_ == 23) {
+            else if(type_ == TYPE_DIALOG_SYSTEM) {
                 frame_++;
                 
                 formMan_.DrawAllForms();
@@ -837,7 +837,7 @@ namespace form
                 }
             }
             // 
-            else if(type_ == 24 || type_ == 25) {
+            else if(type_ == TYPE_FADEIN || type_ == TYPE_FADEOUT) {
                 frame_++;
                 
                 formMan_.DrawAllForms();
@@ -846,7 +846,7 @@ namespace form
                 if(frame_ >= FADE_TIME_V) Pop();
             }
             // 自チームメンバー編集
-            else if(type_ == 26) {
+            else if(type_ == TYPE_TEAMEDIT) {
                 // Event 160 runs once, on the first frame, and only if it has not run before.
                 if(frame_ == 1 && !apdat_.CheckAlreadyEvent(160)) {
                     apdat_.ExecEvent(160);
@@ -858,7 +858,7 @@ namespace form
             // メンバー情報-成長
             // メンバー情報-ドラフト
             // メンバー情報-解雇
-            else if(type_ == 27 || type_ == 28
+            else if(type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH
                 || type_ == TYPE_MEMBERINFO_DISMISSAL) {
                 
                 // ダイアログの結果の処理
@@ -906,9 +906,9 @@ namespace form
                     // The "new" markers are cleared before any action on a confirmed press.
                     PlayerData.RemoveNew(); // 新人の表示を消す
                     // メンバー情報-成長
-                    if(type_ == 27)
+                    if(type_ == TYPE_MEMBERINFO)
                     {
-                        SubForm sform = new SubForm(30);
+                        SubForm sform = new SubForm(TYPE_MEMBERINFO_MINI);
                         sform.playerData_ = pd;
                         return Push(sform);
                     }
@@ -924,7 +924,7 @@ namespace form
                         return Push(dialog_);
                     }
                     // メンバー情報-ドラフト
-                    else if(type_ == 28)
+                    else if(type_ == TYPE_MEMBERINFO_BENCH)
                     {
                         int tn = pd.id_; 
                         // 自チームと入れ替え
@@ -957,7 +957,7 @@ namespace form
                 }
             }
             // 選手情報-成長詳細表示(新設)
-            else if(type_ == 29) {
+            else if(type_ == TYPE_MEMBERINFO2) {
                 //
                 int mynum = ary1.Size();
                 
@@ -983,7 +983,7 @@ namespace form
                 
                 // ボタン処理
                 if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE)) {
-                    if(type_ == 29) {
+                    if(type_ == TYPE_MEMBERINFO2) {
                         return Pop();
                     }
                 }
@@ -994,7 +994,7 @@ namespace form
             }     
            
             // 選手情報-成長詳細表示
-            else if(type_ == 30) {
+            else if(type_ == TYPE_MEMBERINFO_MINI) {
                 if(canvas_.CheckKeyPulse(Canvas.KY_ACTIVE))
                 {       
                     return Push(new SubForm(TYPE_MEMBERINFO_EXPLAIN_P));
@@ -1167,7 +1167,7 @@ namespace form
                 {
                     // 大会選択-参加
                     
-                    SubForm sform = new SubForm(35);
+                    SubForm sform = new SubForm(TYPE_LEAGUESELECT3);
                     LeagueData selected = (LeagueData)ary1.ElementAt(page_);
                     sform.leagueData_ = selected;
                     
@@ -1183,7 +1183,7 @@ namespace form
                 }
             }
             // 大会選択-参加
-            else if(type_ == 35) {
+            else if(type_ == TYPE_LEAGUESELECT3) {
                 // 上下入力
                 if(canvas_.CheckKeyRepeat(Canvas.KY_UP)) { 
                     select_ = (select_ - 1 + 2 /*Yes/No */) % 2;

@@ -357,7 +357,7 @@ namespace form {
                         }
                     }
                     return true;
-                } else if (type_ == 50) {
+                } else if (type_ == TYPE_SUPERVISOR_DATA) {
                     int count = SupervisorData.TRAINING_POLICY_STR.Length;
                     int prevSelect = select_;
                     if (canvas_.CheckKeyRepeat(65536)) {
@@ -698,7 +698,7 @@ namespace form {
                         return Pop();
                     }
                     return true;
-                } else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
+                } else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
                     int prevSelect = select_;
                     int count = ary1.Size();
                     if (canvas_.CheckKeyRepeat(131072)) {
@@ -730,14 +730,14 @@ namespace form {
                     if (canvas_.CheckKeyPulse(1048576)) {
                         TenantData.RemoveNew();
                         TenantData tenantData = (TenantData)ary1.ElementAt(select_);
-                        if (type_ == 60) {
+                        if (type_ == TYPE_TENANT_STRENGTH) {
                             // In build mode (60), a tenant already in state 2 only shows a
                             // message. Otherwise the upgrade form (63) opens for it.
                             if (tenantData.state_ == 2) {
                                 apdat_.ExecEvent(126, tenantData.name_, null);
                                 return true;
                             }
-                            SubForm subForm = new SubForm(63);
+                            SubForm subForm = new SubForm(TYPE_TENANT_STRENGTH2);
                             subForm.tenantId_ = tenantId_;
                             subForm.tenantDataId_ = tenantData.id_;
                             return Push(subForm);
@@ -789,7 +789,7 @@ namespace form {
                         return Pop();
                     }
                     return true;
-                } else if (type_ == 63) {
+                } else if (type_ == TYPE_TENANT_STRENGTH2) {
                     TenantData tenantData = apdat_.tenantData_[tenantDataId_];
                     // From level 5 the left and right choice is locked, so the cursor stays on its
                     // current option.
@@ -1128,7 +1128,7 @@ namespace form {
                         }
                         return true;
                     } else {
-                        if (type_ == 73) {
+                        if (type_ == TYPE_TRAINING_INIT) {
                             udat_.Training_init();
                             udat_.Init_bus();
                             return Pop();

@@ -1652,7 +1652,7 @@ namespace form
 		/// </summary>
 		public static SubForm MakeWait(int wait)
 		{
-			return new SubForm(18)
+			return new SubForm(TYPE_WAIT)
 			{
 				wait_ = wait
 			};
@@ -1665,7 +1665,7 @@ namespace form
 		/// </summary>
 		public static SubForm MakeSystemDialog(string text)
 		{
-			SubForm subForm = new SubForm(23);
+			SubForm subForm = new SubForm(TYPE_DIALOG_SYSTEM);
 			subForm.type_ = 23;
 			subForm.x_ = 0;
 			subForm.y_ = 0;

@@ -67,7 +67,7 @@ namespace game
 							ChangeEditPhase (10, isSoccerForm);
 						} else if (et_cur [0] == 3) {
 							FormBase fb = formMan_.GetTopForm();
-							fb.Push(new SubForm(50));
+							fb.Push(new SubForm(SubForm.TYPE_SUPERVISOR_DATA));
 							return false;
 						}
 					} else if (apdat_.IsPushSoftLabel (2)) {

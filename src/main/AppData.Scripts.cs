@@ -828,28 +828,28 @@ namespace main
 				// +2016監督会議
 				case 37:
 					{
-						r = new SubForm(72);
+						r = new SubForm(SubForm.TYPE_HUMANR_PLAYER);
 						Push(r);
 						break;
 					}
 				// +監督会議のための準備
 				case 38:
 					{
-						r = new SubForm(52);
+						r = new SubForm(SubForm.TYPE_SUPERVISOR_YEAREND);
 						Push(r);
 						break;
 					}
 				// +2016監督会議2
 				case 39:
 					{
-						r = new SubForm(70);
+						r = new SubForm(SubForm.TYPE_FADE_IN);
 						Push(r);
 						break;
 					}
 				// +2016監督会議(3回目以降)
 				case 40:
 					{
-						r = new SubForm(69);
+						r = new SubForm(SubForm.TYPE_FADE_OUT);
 						r.value1_ = scr[1];
 						Push(r);
 						break;
@@ -873,7 +873,7 @@ namespace main
 				// +隠れトレーニング
 				case 42:
 					{
-						r = new SubForm(73);
+						r = new SubForm(SubForm.TYPE_TRAINING_INIT);
 						Push(r);
 						break;
 					}
