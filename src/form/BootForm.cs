@@ -152,7 +152,7 @@ public class BootForm : MyFormBase , JRunnable {
           string[] args = StringUtil.Split(JString.New(regist_), "\n");
           verUp = JInteger.ParseInt(args[1]) > AppData.APPLI_VERSION;
         } catch (System.Exception) {
-          verUp = false;
+          // A reply without a version line leads to the title, as Run already allows.
         }
         //ver upが必要な場合
         if ( verUp ){
