@@ -223,6 +223,11 @@ namespace tests
 			PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);
 			Gm.gameTime_ = GameManager.HALFTIME;
 			PlayUntil(() => Gm.halfTime && Sf.state_ == SoccerForm.STATE_MAIN && Gm.state_ == GameManager.STATE_PLAY, 400);
+			// The club's aura, started on side 1, runs down.
+			PlayerData pd = Ap.pData_[U.teams_[1].players_[5].pData_id_];
+			pd.Start_aura(U.teams_[1].players_[5]);
+			Frame();
+			Assert.True(pd.auraCnt_ < PlayerData.AURA_TIME);
 			PutBall(1, 0, 5, -895, -10);
 			Assert.Equal(new[] { 2, 0 }, Gm.score_);
 			PlayUntil(() => Gm.state_ == GameManager.STATE_PLAY, 400);

@@ -708,8 +708,9 @@ namespace form {
                         pd.Start_aura(statusPlayer_);
                     }
                 }
-                for (int n = 0; n < udat_.teams_[0].players_.Length; n++) {
-                    Player player = udat_.teams_[0].players_[n];
+                Team myTeam = udat_.teams_[udat_.gm_.halfTime ? 1 : 0];
+                for (int n = 0; n < myTeam.players_.Length; n++) {
+                    Player player = myTeam.players_[n];
                     PlayerData pd = apdat_.pData_[player.pData_id_];
                     pd.Update_aura(player);
                 }
