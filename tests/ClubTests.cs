@@ -235,7 +235,9 @@ namespace tests
 			U.researchPoint_[fa.costType_] = fa.cost_[0];
 			int fans = U.fanParam_[0];
 			Press(SELECT);
-			Press(SELECT);
+			// A tap on the drawn いざ実行 button, near its bottom edge.
+			Touch("Pointer", 0, 80, 207);
+			Touch("Pointer", 2, 80, 207);
 			Assert.Equal(FanActData.STATE_ACTIVE, fa.state_);
 			Assert.Equal(0, U.researchPoint_[fa.costType_]);
 			Talks();

@@ -594,7 +594,7 @@ namespace form
                 buttonSpan = 58;
                 for (int button = 0; button < 2; button++) {
                     x_ = 75 + (-buttonSpan / 2) + (90 * button);
-                    GameView.AddTouch(g, 3, x_ + DLGSEL_TRECT[button][0], y_2 - 2 + DLGSEL_TRECT[button][1], buttonSpan + DLGSEL_TRECT[button][2], 16 + DLGSEL_TRECT[button][3], 0x20000 | button);
+                    GameView.AddTouch(g, 3, x_ + DLGSEL_TRECT[button][0], imageY - 2 + DLGSEL_TRECT[button][1], buttonSpan + DLGSEL_TRECT[button][2], 16 + DLGSEL_TRECT[button][3], 0x20000 | button);
                 }
                 return;
             }
