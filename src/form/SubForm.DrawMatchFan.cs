@@ -904,7 +904,7 @@ namespace form
                     work2 = work[2];
                 }
                 String str = LT(work2);
-                g.DrawString2(LT("<co=FFB000>難易度:</co>", str), 170f, 177f, 2);
+                g.DrawString2(LT("<co=FFB000>難易度:</co><0>", str), 170f, 177f, 2);
                 y_2 = 195;
                 x_ = 193;
                 int buttonSpan = 40;
